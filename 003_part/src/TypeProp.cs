@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Values start at 3.
+/// </summary>
+public enum TypeProp {
+	Double = 3,
+	Shield = 4,
+	Clear = 5
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Extensions
+{
+    public static void DeleteAllChild(this Transform t)
+    {
+        // Destroy is deferred to the end of the frame, so childCount stays constant and indexing
+        // by i visits every child once.
+        for (int i = 0; i < t.childCount; i++)
+        {
+            GameObject gameObject = t.GetChild(i).gameObject;
+            UnityEngine.Object.Destroy(gameObject);
+        }
+    }
+
+    public static void RefreshUIGrid(this Transform t)
+    {
+    }
+
+    public static int ToInt(this string s)
+    {
+        return int.Parse(s);
+    }
+
+    /// <summary>
+    /// The items list only sets how many copies are made; no element's content is applied to the
+    /// instance.
+    /// </summary>
+    public static void AddItemToGrid(this Transform t, GameObject prefab, List<Item> items, bool isZero)
+    {
+        foreach (Item item in items)
+        {
+            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab, Vector3.zero, Quaternion.identity);
+            gameObject.transform.parent = t;
+            // When isZero is true, copies start at zero scale and stay invisible until something
+            // rescales them.
+            gameObject.transform.localScale = ((!isZero) ? Vector3.one : Vector3.zero);
+            gameObject.transform.localPosition = Vector3.zero;
+        }
+    }
+
+    public static void AddItemToGrid(this Transform t, GameObject prefab, List<string> items)
+    {
+        foreach (string text in items)
+        {
+            GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(prefab, Vector3.zero, Quaternion.identity);
+            // Each copy must have a child named "Number", or Find returns null and this line
+            // throws.
+            gameObject.transform.Find("Number").gameObject.SetActive(false);
+            gameObject.transform.parent = t;
+            gameObject.transform.localScale = Vector3.one;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Boss控制工厂
+/// </summary>
+public class BossControlFactory : DefaultDataSerializableFactory<BossControlData>
+{
+}

@@ -1,0 +1,118 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Keeps a waypoint's stored pose consistent with chunk joins: the first waypoint sits at the chunk
+/// origin, and rotations at the ends of a sequence are constrained.
+/// </summary>
+public class CustomDataSerializableWaypointBehavior : CustomDataSerializableBehavior
+{
+	public override IDataSerializable Update(DataSerializableBehavior dataBehavior, IDataSerializable data, ref bool dirty)
+	{
+		TrackWaypoint trackWaypoint = (TrackWaypoint)data;
+		DataSerializableBehavior dataSerializableBehavior = dataBehavior.FindParentWithDataOfType(typeof(SegmentSequence));
+		DataSerializableBehavior dataSerializableBehavior2 = dataBehavior.FindParentWithDataOfType(typeof(global::TrackChunk));
+		if (dataSerializableBehavior2 != null && dataSerializableBehavior != null)
+		{
+			DataSerializableArrayBehavior arrayBehavior = dataSerializableBehavior2.GetArrayBehavior("waypoints");
+			DataSerializableArrayBehavior arrayBehavior2 = dataSerializableBehavior.GetArrayBehavior("chunks");
+			if (arrayBehavior != null && arrayBehavior2 != null)
+			{
+				DataSerializableProxyBehavior[] sortedProxies = arrayBehavior2.GetSortedProxies();
+				int num = Array.IndexOf<DataSerializableBehavior>(sortedProxies, dataSerializableBehavior2);
+				DataSerializableProxyBehavior[] sortedProxies2 = arrayBehavior.GetSortedProxies();
+				int num2 = Array.IndexOf<DataSerializableBehavior>(sortedProxies2, dataBehavior);
+				if (num >= 0 && num2 >= 0)
+				{
+					// The first waypoint of every chunk is pinned to the chunk's local origin, so
+					// a chunk's position alone places its start.
+					if (num2 == 0 && trackWaypoint.position != Vector3.zero)
+					{
+						trackWaypoint.position = Vector3.zero;
+						dataBehavior.transform.localPosition = trackWaypoint.position;
+						dirty = true;
+					}
+					// Only the very first waypoint of the whole sequence is forced to identity
+					// rotation; later chunks keep a start roll to match their predecessor.
+					if (num2 == 0 && num == 0 && trackWaypoint.rotation != Quaternion.identity)
+					{
+						trackWaypoint.rotation = Quaternion.identity;
+						dataBehavior.transform.localRotation = trackWaypoint.rotation;
+						dirty = true;
+					}
+					// The final waypoint of the final chunk keeps only yaw, so the track ends
+					// level with no pitch or roll.
+					if (num2 == sortedProxies2.Length - 1 && num == sortedProxies.Length - 1 && (trackWaypoint.rotation.eulerAngles.x != 0f || trackWaypoint.rotation.eulerAngles.z != 0f))
+					{
+						trackWaypoint.rotation = Quaternion.Euler(0f, trackWaypoint.rotation.eulerAngles.y, 0f);
+						dataBehavior.transform.localRotation = trackWaypoint.rotation;
+						dirty = true;
+					}
+					// The last waypoint of an inner chunk may keep roll but not pitch, since the
+					// next chunk's first waypoint copies that roll.
+					if (num2 == sortedProxies2.Length - 1 && num < sortedProxies.Length - 1 && trackWaypoint.rotation.eulerAngles.x != 0f)
+					{
+						trackWaypoint.rotation = Quaternion.Euler(0f, trackWaypoint.rotation.eulerAngles.y, trackWaypoint.rotation.eulerAngles.z);
+						dataBehavior.transform.localRotation = trackWaypoint.rotation;
+						dirty = true;
+					}
+					// A chunk's first waypoint takes the roll of the previous chunk's last
+					// waypoint, with yaw and pitch zeroed, so banking carries across the join.
+					if (num2 == 0 && num > 0)
+					{
+						DataSerializableBehavior dataSerializableBehavior3 = sortedProxies[num - 1];
+						DataSerializableArrayBehavior arrayBehavior3 = dataSerializableBehavior3.GetArrayBehavior("waypoints");
+						if (arrayBehavior3 != null)
+						{
+							DataSerializableProxyBehavior[] sortedProxies3 = arrayBehavior3.GetSortedProxies();
+							// A previous chunk with a single waypoint is skipped, because its only
+							// waypoint would also be a first waypoint.
+							if (sortedProxies3.Length > 1)
+							{
+								DataSerializableBehavior dataSerializableBehavior4 = sortedProxies3[sortedProxies3.Length - 1];
+								Quaternion localRotation = dataSerializableBehavior4.transform.localRotation;
+								if (trackWaypoint.rotation.eulerAngles.y != 0f || trackWaypoint.rotation.eulerAngles.x != 0f || trackWaypoint.rotation.eulerAngles.z != localRotation.eulerAngles.z)
+								{
+									trackWaypoint.rotation = Quaternion.Euler(0f, 0f, localRotation.eulerAngles.z);
+									dataBehavior.transform.localRotation = trackWaypoint.rotation;
+									dirty = true;
+								}
+							}
+						}
+					}
+					// The original instance is returned when nothing changed, so the caller sees
+					// no edit.
+					return (!dirty) ? data : trackWaypoint;
+				}
+			}
+		}
+		return data;
+	}
+
+	public override void OnDrawGizmos(DataSerializableBehavior dataBehavior, IDataSerializable data)
+	{
+		TrackWaypoint trackWaypoint = (TrackWaypoint)data;
+		Gizmos.matrix = dataBehavior.transform.localToWorldMatrix;
+		Gizmos.color = Color.magenta;
+		// The magenta bar spans the full road width (halfWidth times 2); the green block one unit
+		// ahead marks the forward direction.
+		Gizmos.DrawCube(Vector3.zero, new Vector3(trackWaypoint.halfWidth * 2f, 1f, 1f));
+		Gizmos.color = Color.green;
+		Gizmos.DrawCube(new Vector3(0f, 0f, 1f), new Vector3(0.5f, 0.5f, 1f));
+	}
+
+	public override void OnDrawGizmosSelected(DataSerializableBehavior dataBehavior, IDataSerializable data)
+	{
+		this.OnDrawGizmos(dataBehavior, data);
+	}
+
+	public override bool UseTransformPosition()
+	{
+		return true;
+	}
+
+	public override bool UseTransformRotation()
+	{
+		return true;
+	}
+}

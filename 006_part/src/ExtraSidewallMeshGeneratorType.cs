@@ -1,0 +1,8 @@
+/// <summary>
+/// The values are implicit, so inserting a member shifts every later number.
+/// </summary>
+public enum ExtraSidewallMeshGeneratorType
+{
+    None,
+    BigCave
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 跑道动画类型信息工厂
+/// </summary>
+public class ObstacleAnimClipFactory : DefaultDataSerializableFactory<ObstacleAnimClipData>
+{
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 弯曲组件工厂
+/// </summary>
+public class ObstacleComponentCurvedFactory : DefaultDataSerializableFactory<ObstacleComponentCurvedVO>
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Saved data uses these numbers, so do not renumber existing members.
+/// </summary>
+public enum ObstacleDebuffType
+{
+    NPC = 0,
+    自己 = 1,
+}

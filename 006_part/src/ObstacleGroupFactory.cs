@@ -1,0 +1,6 @@
+/// <summary>
+/// 障碍物组工厂
+/// </summary>
+public class ObstacleGroupFactory : DefaultDataSerializableFactory<ObstacleGroupData>
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Saved data uses these numbers, so do not renumber existing members.
+/// </summary>
+public enum ObstacleMoreItemType
+{
+    显示 = 0,
+    隐藏 = 1,
+    移动 = 2,
+    旋转 = 3,
+    动画 = 4,
+}

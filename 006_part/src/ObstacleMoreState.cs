@@ -1,0 +1,8 @@
+/// <summary>
+/// Saved data uses these numbers, so do not renumber existing members.
+/// </summary>
+public enum ObstacleMoreState
+{
+    初始化 = 0,
+    激活 = 1,
+}

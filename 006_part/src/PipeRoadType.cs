@@ -1,0 +1,9 @@
+/// <summary>
+/// Saved data uses these numbers, so do not renumber existing members.
+/// </summary>
+public enum PipeRoadType
+{
+    无 = 0,
+    变道换路径 = 1,
+    禁止变道 = 2,
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// The values are implicit, so inserting a member shifts every later number.
+/// </summary>
+public enum SidewallMeshGeneratorType
+{
+    None,
+    Wall,
+    Cave,
+    Empty,
+    Hill
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// The values are implicit, so inserting a member shifts every later number.
+/// </summary>
+public enum TrackMeshGeneratorType
+{
+    None,
+    Default,
+    Default3D,
+    Empty,
+    Water
+}

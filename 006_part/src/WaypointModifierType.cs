@@ -1,0 +1,8 @@
+/// <summary>
+/// The values are implicit, so append new members at the end only.
+/// </summary>
+public enum WaypointModifierType
+{
+    None,
+    CaveLighting,
+}

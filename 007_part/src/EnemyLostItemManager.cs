@@ -1,0 +1,14 @@
+using UnityEngine;
+
+using Misc;
+using Spec;
+
+public class EnemyLostItemManager : MonoBehaviour {
+	public EnemyLostItemGroup[] lostItemGroups;
+	public static EnemyLostItemManager instance;
+
+	void Awake() {
+		// The last instance to wake replaces the static reference.
+		instance = this;
+	}
+}

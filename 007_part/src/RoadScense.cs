@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+using Random = System.Random;
+using PlatformBase;
+
+/// <summary>
+/// Serializable, so Unity can store levelID and roadName inside inspector data.
+/// </summary>
+[Serializable]
+public class RoadScense {
+    public int levelID;
+    public string roadName;
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HitMonsterRewardUI : MonoBehaviour {
+	public const string Name = "HitMonsterRewardUI";
+	public static HitMonsterRewardUI instance;
+    void Awake(){
+        instance=this;
+    }
+
+    public Text textDiamondNum;
+    public Text textCoinNum;
+
+    int m_CoinNum;
+    int m_DiamondNum;
+    CallBack_Void m_CallBack;
+    /// <summary>
+    /// Show relies on the instance set in Awake, so this object must have woken before the first
+    /// call. The callback is stored after the page is refreshed and is called once the confirm
+    /// button is pressed.
+    /// </summary>
+    public static void Show(string _reward, CallBack_Void _callback){
+        instance.RefreshPage(_reward);
+        instance.m_CallBack=_callback;
+    }
+
+    string m_RewardStr="";
+    void RefreshPage(string _reward){
+        m_RewardStr = _reward;
+        if (string.IsNullOrEmpty(m_RewardStr)) {
+            Debug.LogError("奖励为空");
+            return;
+        }
+        // The reward string is comma-separated "type_num" entries, e.g. "1_100,2_5". An entry
+        // without '_' or with a non-numeric part throws during parsing.
+        string[] _rewardArr = m_RewardStr.Split(',');//有两种类型的奖励，金币和钻石
+        int l = _rewardArr.Length;
+        for (int i = 0; i < l; i++) {
+            string _ty_num = _rewardArr[i];
+            string[] _info = _ty_num.Split('_');
+            int _type = int.Parse(_info[0]);
+            int _num = int.Parse(_info[1]);
+
+        }
+
+    }
+//点击确认按钮回调
+    public void OnClickConfirmBtn() {
+        Close();
+    }
+    void Close() {
+        // The callback is optional; with none stored, confirming does nothing.
+        if (m_CallBack != null) {
+            m_CallBack();
+        }
+    }
+
+}

@@ -1,0 +1,4 @@
+public class RiderConfig
+{
+	public string mServerURL;
+}

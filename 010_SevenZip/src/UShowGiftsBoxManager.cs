@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using System;
+using USDKUtils;
+using UnityEngine;
+internal class UShowGiftsBoxManager
+{
+    private static UShowGiftsBoxManager _instance = null;
+    public static UShowGiftsBoxManager Instance{
+        get{
+            if (_instance == null)
+            {
+                _instance = new UShowGiftsBoxManager();
+            }
+            return _instance;
+        }    
+    }
+    private UShowGiftsBoxManager()
+    {
+        alreadyShowTimes = new Dictionary<string, int>();
+    }
+    private Dictionary<string, UShowGiftItem> configs = new Dictionary<string, UShowGiftItem>();
+    private static string serverData = "";
+    /// <summary>
+    /// Counts are in memory only, so caps reset each session.
+    /// </summary>
+    private Dictionary<string, int> alreadyShowTimes;
+    private void TryReadServerConfig() {
+        // Configs are parsed once; an empty server value caches nothing, so later calls read it
+        // again.
+        if (configs.Count > 0) return;
+        serverData = UServerData.GetServerParamS("ShowGiftsbox", "");
+        if (string.IsNullOrEmpty(serverData))return;
+        // Entries are giftType_pageId_showRate_showTimes, comma separated; a later entry for the
+        // same gift and page replaces earlier ones, and unparsable fields become 0.
+        string[] s = serverData.Split(',');
+        foreach(string i in s) {
+            string[] ss = i.Split('_');
+            var item = new UShowGiftItem();
+            int.TryParse(ss[0],out item.giftType);
+            int.TryParse(ss[1],out item.pageId);
+            int.TryParse(ss[2],out item.showRate);
+            int.TryParse(ss[3],out item.showTimes);
+            configs[item.giftType+"_"+item.pageId] = item;
+        }
+    }
+    public void TryShow(int pageId, Action<int> callback) {
+        int id = pageId;
+        TryReadServerConfig();
+        foreach(var i in configs) {
+            var item = i.Value;
+            if (i.Key.Split('_')[1] == id.ToString())
+            {
+                if (!alreadyShowTimes.ContainsKey(item.giftType+"_"+id)) {
+                    alreadyShowTimes.Add(item.giftType+"_"+id,0);
+                }
+                if (alreadyShowTimes[item.giftType+"_"+id] >= item.showTimes)return;
+                // Integer Range excludes 100, so showRate is a percentage: 30 shows about 30% of
+                // the time, 100 always, 0 never.
+                int r = UnityEngine.Random.Range(0, 100);
+                if (r >= item.showRate)return;
+                alreadyShowTimes[item.giftType+"_"+id] += 1;
+                if (callback != null) {
+                    callback(item.giftType);
+                }
+                return;
+            }
+        }
+        if (callback != null) {
+            callback(-1);
+        }
+    }
+    /// <summary>
+    /// Checks the cap only, without rolling the chance or counting a showing.
+    /// </summary>
+    public int HasGiftToShow(int pageId) {
+        int id = pageId;
+        TryReadServerConfig();
+        foreach(var i in configs) {
+            var item = i.Value;
+            if (i.Key.Split('_')[1] == id.ToString())
+            {
+                if (!alreadyShowTimes.ContainsKey(item.giftType+"_"+id)) {
+                    alreadyShowTimes.Add(item.giftType+"_"+id,0);
+                }
+                if (alreadyShowTimes[item.giftType+"_"+id] >= item.showTimes)return -1;
+                return item.giftType;
+            }
+        }
+        return -1;
+    }
+}
