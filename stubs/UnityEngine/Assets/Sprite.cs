@@ -1,0 +1,16 @@
+// Stands in for the Unity engine: Sprite (a rectangle of a texture).
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+        public Sprite() { }
+
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, rect = rect };
+        }
+    }
+}

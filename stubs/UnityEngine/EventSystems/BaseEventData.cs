@@ -1,0 +1,8 @@
+// Stands in for the Unity engine: BaseEventData, the data sent with a UI event.
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+}

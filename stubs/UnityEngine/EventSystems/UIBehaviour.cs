@@ -1,0 +1,11 @@
+// Stands in for the Unity engine: UIBehaviour, the base of the UI components.
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        public virtual bool IsActive() { return isActiveAndEnabled; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: AudioListener, an enabled flag (nothing is heard).
+namespace UnityEngine
+{
+    public class AudioListener : Behaviour
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for the Unity engine: SphereCollider, a sphere's center and radius.
+namespace UnityEngine
+{
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+    }
+}

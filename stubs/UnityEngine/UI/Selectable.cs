@@ -1,0 +1,13 @@
+// Stands in for the Unity engine: Selectable, the base of the UI controls that can be interacted with.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        bool canInteract = true;
+
+        public bool interactable { get { return canInteract; } set { canInteract = value; } }
+        public virtual bool IsInteractable() { return canInteract; }
+    }
+}
