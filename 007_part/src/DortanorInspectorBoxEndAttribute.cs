@@ -1,0 +1,6 @@
+/// <summary>
+/// The older name of HowinInspectorBoxEnd.
+/// </summary>
+public class DortanorInspectorBoxEndAttribute : HowinInspectorBoxEndAttribute
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The older name of HowinInspectorTag.
+/// </summary>
+public class DortanorInspectorTagAttribute : HowinInspectorTagAttribute
+{
+    public DortanorInspectorTagAttribute(string text) : base(text)
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Inspector button that calls the named method; read only by the editor.
+/// </summary>
+public class HowinInspectorButtonAttribute : PropertyAttribute
+{
+    public string text;
+    public string methodName;
+    public int index;
+
+    public HowinInspectorButtonAttribute(string text, string methodName)
+    {
+        this.text = text;
+        this.methodName = methodName;
+    }
+}
