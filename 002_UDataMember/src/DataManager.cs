@@ -1,7 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using USDKUtils;
+using UDataMember;
+using static USDKUtils;
 
 /// <summary>
 /// Extension helpers over UDataBase that keep per-id level and count in player storage, run
@@ -10,6 +11,7 @@ using USDKUtils;
 public static class DataManager {
     public const string c_keyLevel = "DataManagerL";
     public const string c_keyCount = "DataManagerC";
+    public const UDataType DATA_TYPE_DRIVER = UDataType.UDataMountConfig;
 
     private static Action<int> s_callback;
     /// <summary>
@@ -68,7 +70,7 @@ public static class DataManager {
         UPlayerUtils.Save(c_keyCount + id, count);
         sendListener(id);
     }
-    public static void addCount(this UDataBase data, int count) {
+    public static void addCount(this UDataBase data, int count = 1) {
         addCount(data.id, count);
     }
     public static void addCount(int id, int count) {
@@ -188,7 +190,7 @@ public static class DataManager {
     public static void setDataCurrent(UDataType type,int id) {
         UPlayerUtils.Save("DataManager" + type, id);
     }
-    public static int getDataCurrent(UDataType type, int id) {
+    public static int getDataCurrent(UDataType type, int id = -1) {
         return UPlayerUtils.GetInt("DataManager" + type,id);
     }
     public static void dealPayCustom(this UDataBase data, UDealPayReason reason, int countOrLevel, Action<bool> action = null,int pageID = -1) {

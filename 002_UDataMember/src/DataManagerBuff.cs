@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UDataMember;
 
 /// <summary>
 /// The buff table is loaded lazily on first access and cached for the process.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UDataMember;
 
 /// <summary>
 /// Groups building configs in table order into sets of up to c_count (3). Example: 7 rows give

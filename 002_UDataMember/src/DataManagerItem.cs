@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UDataMember;
 
 public static class DataManagerItem {
     private static UDataItem _dataCoin;

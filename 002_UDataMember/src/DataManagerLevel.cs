@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UTools;
+using UDataMember;
 
 /// <summary>
 /// Read-only lookup over the level table; the list is loaded lazily on first use and cached for the

@@ -142,6 +142,9 @@ public static class DataManagerMount {
 		MountAttackProgress,
 		MountDefenseLevel,
 		MountDefenseProgress,
+		Hp=MountHPLevel, Hp_Lv=MountHPLevel, 血量=MountHPLevel, HpExp=MountHPProgress, Hp_Val=MountHPProgress,
+		Atk=MountAttackLevel, Atk_Lv=MountAttackLevel, 攻击=MountAttackLevel, AtkExp=MountAttackProgress, Atk_Val=MountAttackProgress,
+		Def=MountDefenseLevel, Def_Lv=MountDefenseLevel, 防守=MountDefenseLevel, DefExp=MountDefenseProgress, Def_Val=MountDefenseProgress,
 	}
 	public static void setProperty(this UDataMountConfig data,TypeProperty type, int property) {
 		init();
@@ -181,9 +184,7 @@ public static class DataManagerMount {
 				int index=sumProperty/GetPropertyMaxValue(mount,type);
 				TypeProperty uplevel=type-1;//当前属性的小类型
 				addProperty(mount,uplevel,index);
-				// This reads the progress key, not the level, so the comparison is against the
-				// current progress value.
-				if(getProperty(mount,type)==mount.levelMax){
+				if(getProperty(mount,uplevel)==mount.levelMax){
 					sumProperty=GetPropertyMaxValue(mount,type);
 				}else{
 					sumProperty-=index*GetPropertyMaxValue(mount,type);

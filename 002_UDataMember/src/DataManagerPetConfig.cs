@@ -5,11 +5,11 @@ using UTools;
 public static class DataManagerPetConfig {
 
 	/// <summary>
-	/// Groups pets into evolution stages, c_count = 2 entries per group, indexed by evolution-1.
+	/// Groups pets into evolution stages, c_count = 3 entries per group, indexed by evolution-1.
 	/// </summary>
 	private class DataPetConfig{
 		//升数
-		public int c_count=2;
+		public int c_count=3;
 
 
 		public List<UDataPetConfig> pet;

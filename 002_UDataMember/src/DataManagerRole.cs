@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UTools;
+using UDataMember;
 
 public static class DataManagerRole {
 	private class DataRole{
@@ -174,9 +175,7 @@ public static class DataManagerRole {
 	public static UDataEquip getEquipmentNext(this UDataRole role){
 		init();
 		List<UDataEquip> equips= getEquips(role);
-		// Also scans from the end, returning the last unowned entry rather than the one after the
-		// current equipment.
-		for(int i=equips.Count-1;i>=0;i--){
+		for(int i=getEquipCurrentIndex(role)+1;i<equips.Count;i++){
 			if(!DataManager.isGet(equips[i])){
 				return equips[i];
 			}

@@ -51,6 +51,9 @@ public static class DataManagerWing {
         /// 防御等级
         /// </summary>
         DefenseLevel,
+        atk = AttackLevel,
+        def = DefenseLevel,
+        life = HPLevel,
     }
     /// <summary>
     /// 设置属性

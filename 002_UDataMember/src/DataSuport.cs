@@ -15,8 +15,7 @@ public class DataSuport : UDataSupport
     {
         get
         {
-            // Built once on first use and never rebuilt, so goods that become owned later are
-            // missing from the list until a new instance is made.
+            // Built on first use after GetPakcageData clears it, so goods owned since are listed.
             if (_list == null)
             {
                 _list = new List<UDataBase>();
@@ -85,6 +84,7 @@ public class DataSuport : UDataSupport
         // Despite its name, this becomes true after the first entry is written, so a comma goes
         // before every later entry but never before the first.
         bool isFirst = false;
+        _list = null;
         for (int i = 0; i < list.Count; i++)
         {
             if (DataManager.getCount(list[i]) > 0)

@@ -86,6 +86,20 @@ public class UDataSoundProp : UDataBase
 
 
 #endregion
+
+    /// <summary>
+    /// The clip sndName under its group's path (the UDataSoundGroup row of that name) in Resources.
+    /// </summary>
+    public AudioClip GetAudioClip()
+    {
+        string path = "";
+        foreach (UDataSoundGroup soundGroup in UDataManager.Find<UDataSoundGroup>("name", group))
+        {
+            path = soundGroup.path;
+            break;
+        }
+        return Resources.Load<AudioClip>(path + sndName);
+    }
     
 
     

@@ -75,4 +75,14 @@ public enum UDataType
     /// 台词
     /// </summary>
     UDataSpeakConfig,
+    //别名
+    nun = 未定义,
+    TYPE_PLAYER = UDataRole, PlayerData = UDataRole, Role = UDataRole, ROLE = UDataRole, role = UDataRole, 角色 = UDataRole,
+    TYPE_WEAPON = UDataEquip, equip = UDataEquip,
+    TYPE_PET = UDataPetConfig, Pet = UDataPetConfig, pet = UDataPetConfig, petConfig = UDataPetConfig, 宠物 = UDataPetConfig, 当前人物模型 = UDataPetConfig,
+    TYPE_DRIVER = UDataMountConfig, Mount = UDataMountConfig, UDataMount = UDataMountConfig, driver = UDataMountConfig, forRide = UDataMountConfig, 坐骑 = UDataMountConfig,
+    TYPE_WING = UDataWingsConfig,
+    //道具ID
+    内购钻石 = 1,
+    内购金币 = 2,
 }

@@ -1,5 +1,4 @@
 using System;
-using HW;
 using UnityEngine;
 using Object = UnityEngine.Object;
 

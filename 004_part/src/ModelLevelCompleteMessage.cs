@@ -48,11 +48,7 @@ public class ModelLevelCompleteMessage : System.IComparable
               return LevelID.CompareTo(t.LevelID);
           }
     }
-    /// <summary>
-    /// This does not override object.ToString, so it only runs when called through this type;
-    /// string concatenation or a call through an object reference uses the default text instead.
-    /// </summary>
-    public string ToString()
+    public override string ToString()
     {
         int canChallenge = _canChallenge ? 1 : 0;
         // Example: level 12, open, 3 stars, score 4500 gives "12,1,3,4500". The bool is written as

@@ -59,6 +59,13 @@ public class PetConfigs
 	}
 }
 
+/// <summary>
+/// One pet's settings in the pet config list.
+/// </summary>
+public class PetConfig
+{
+}
+
 [System.Serializable]
 public class PetBuff
 {
@@ -369,7 +376,7 @@ public class PetModelCtrl : MonoBehaviour
                     curScale = destScale;
                     update = false;
                 }
-                mTrans.localScale = Vector3.one;
+                mTrans.localScale = Vector3.one * curScale;
             }
         }
     }

@@ -10,6 +10,7 @@ class ABConfig
 
     public string version = "";
     public ABPath pathType = ABPath.编辑;
+    public string server = "";//线上资源服务器地址
 
     /// <summary>
     /// Builds an eight-digit yyyyMMdd string; month and day are zero-padded so later days always
@@ -65,6 +66,11 @@ class ABConfig
         else
         {
             CreatVersion();
+        }
+
+        if (dic.ContainsKey("server"))
+        {
+            server = dic["server"].ToString();
         }
 
         if (dic.ContainsKey("pathType"))

@@ -9,7 +9,7 @@ public class Singleton<T> where T : Singleton<T>
         {
             if (mTrans == null)
             {
-                mTrans = UTools.CreateTransform<T>();
+                mTrans = UTools.UTool.CreateTransform<T>();
             }
             return mTrans;
         }

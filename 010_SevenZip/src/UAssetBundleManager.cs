@@ -141,7 +141,7 @@ public class UAssetBundleManager: MonoBehaviour
         {
             id = USDKLinker.Instance.appId;
         }
-        serverPath = "http://res.example/" + id + "/"; //资源服务器
+        serverPath = config.server + id + "/"; //资源服务器
         rootPath = Application.persistentDataPath + "/";
     }
     #endregion
@@ -323,7 +323,7 @@ public class UAssetBundleManager: MonoBehaviour
                 {
                     ABInfoVO vo = LocalInfoData[i];
                     HowinLog.Log();
-                    if(!File.Exists(GetFilePath(vo.name)))//本地版本文件，如果不存在，则下载info进入流程
+                    if(!File.Exists(GetFilePath(vo.name)) || !VerifyBytesAB(File.ReadAllBytes(GetFilePath(vo.name)), vo.crc))//本地版本文件，如果不存在或校验不过，则下载info进入流程
                     {
                         loadList.Add(vo.id);
                         break;

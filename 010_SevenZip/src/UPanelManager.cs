@@ -30,7 +30,7 @@ public class UPanelManager : USingletonMono<UPanelManager>
         // Awake.
         if (isAlreadyInit) return;
         Init();
-        UTools.UpdateList += new OnManagerUpdate(DoUpdate);
+        UTools.UTool.UpdateList += new OnManagerUpdate(DoUpdate);
     }
 
     private void Init()
@@ -268,8 +268,9 @@ public class UPanelManager : USingletonMono<UPanelManager>
         {
             if (mShownPanelStack[i] != panelName)
             {
-                HidePanel(mShownPanelStack[i]);
-                mShownPanelStack.RemoveAt(i);
+                string name = mShownPanelStack[i];
+                HidePanel(name);
+                RemovePanelStack(name);
             }
             else
             { 
@@ -349,7 +350,6 @@ public class UPanelManager : USingletonMono<UPanelManager>
             AddReturnFunction(toPanelName);
 
             shownTrans.gameObject.SetActive(true);
-            shownTrans.gameObject.SendMessage("UpdateLayerOnEnable");
         }
     }
     

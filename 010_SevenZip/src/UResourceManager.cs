@@ -100,7 +100,7 @@ public class UResourceManager : Singleton<UResourceManager>
         if (IsLog) HowinLog.Log("缓存池初始化完成！" + Trans);
         // Loading advances only from OnUpdate, so nothing is preloaded until UTools drives its
         // update list.
-        UTools.UpdateList += OnUpdate;
+        UTools.UTool.UpdateList += OnUpdate;
 	}
 
 	#endregion

@@ -28,7 +28,7 @@ public class USDKLinker : MonoBehaviour
 			    // layout early.
 			    _instance = FindObjectOfType<USDKLinker>();
                 // 强制创建部分资源和组件
-			    _instance.CreateLayout();
+			    if (_instance != null) _instance.CreateLayout();
 			}
 			return _instance;
 		}

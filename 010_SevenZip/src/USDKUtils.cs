@@ -739,7 +739,7 @@ public class USDKUtils {
         /// <param name="from">跳转来源界面id</param>
         /// <param name="to">跳转去往界面的id</param>
         /// <param name="mark">备注（关卡进度统计需要，填写关卡ID）</param>
-        public static void SendPageLog(bool isPage, string from, string to, string mark) {
+        public static void SendPageLog(bool isPage, string from, string to, string mark = "") {
             UAldenia.Instance.logSender.SendPageLog(isPage, from, to, mark);
         }
     }
@@ -882,7 +882,7 @@ public class USDKUtils {
         /// <param name="data"></param>
         /// <param name="linkType"></param>
         public static void OpenWebPage(string data = "", string linkType = "normal") {
-            UAldenia.Instance.OpenWebPage("", "normal");
+            UAldenia.Instance.OpenWebPage(data, linkType);
         }
             
         /// <summary>

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using USDKUtils;
+using static USDKUtils;
 using UnityEngine;
 internal class UShowGiftsBoxManager
 {
@@ -53,11 +53,11 @@ internal class UShowGiftsBoxManager
                 if (!alreadyShowTimes.ContainsKey(item.giftType+"_"+id)) {
                     alreadyShowTimes.Add(item.giftType+"_"+id,0);
                 }
-                if (alreadyShowTimes[item.giftType+"_"+id] >= item.showTimes)return;
+                if (alreadyShowTimes[item.giftType+"_"+id] >= item.showTimes)break;
                 // Integer Range excludes 100, so showRate is a percentage: 30 shows about 30% of
                 // the time, 100 always, 0 never.
                 int r = UnityEngine.Random.Range(0, 100);
-                if (r >= item.showRate)return;
+                if (r >= item.showRate)break;
                 alreadyShowTimes[item.giftType+"_"+id] += 1;
                 if (callback != null) {
                     callback(item.giftType);

@@ -119,9 +119,7 @@ class USoundGroup
     {
         if (sound == null || paused) return null;
 
-        // The callback is passed both as the intro callback and as the fade callback, so it can
-        // run twice: when the fade ends and when the intro ends.
-        USoundChannel channel = Play(sound, completeCallback);
+        USoundChannel channel = Play(sound);
         if (channel != null)
         {
             channel.FadeIn(time, completeCallback);

@@ -64,6 +64,8 @@ namespace UnityEngine
         public static Type FindType(string name)
         {
             if (typeCache.TryGetValue(name, out var type)) return type;
+            var entry = Assembly.GetEntryAssembly();
+            if (entry != null) foreach (var r in entry.GetReferencedAssemblies()) Assembly.Load(r);
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

@@ -1,0 +1,9 @@
+/// <summary>
+/// A goods or reward entry: an item id with its count and level.
+/// </summary>
+public class Item
+{
+    public int itemId;
+    public int Count;
+    public int Level;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One reward pack an egg can give.
+/// </summary>
+public class EggRewardPack
+{
+}

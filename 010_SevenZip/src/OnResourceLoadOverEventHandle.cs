@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool loading finished.
+/// </summary>
+public delegate void OnResourceLoadOverEventHandle();

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool loading progress, 0 to 1.
+/// </summary>
+public delegate void OnResourceLoadingEventHandle(float percent);

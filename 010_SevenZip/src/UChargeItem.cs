@@ -1,0 +1,5 @@
+// 计费点：ID 与金额（元）
+public class UChargeItem {
+    public int chargeId;
+    public float price;
+}

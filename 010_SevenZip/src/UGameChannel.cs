@@ -1,0 +1,4 @@
+// 游戏渠道
+public enum UGameChannel {
+    默认,
+}

@@ -1,0 +1,24 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class SoundTests
+{
+    static string[] Clips() { return Object.FindObjectsOfType<AudioSource>().Where(a => a.clip != null).Select(a => a.clip.name + (a.isPlaying ? "" : "-")).OrderBy(n => n).ToArray(); }
+
+    [Fact]
+    public void SoundsPlayOnTheirGroupsChannelsUntilTheirClipsEnd()
+    {
+        Engine.Reset();
+        USoundManager.Play(new[] { "Game", "hit" });
+        USoundManager.Play("click");
+        USoundManager.Play("bgm_menu");
+        // BGM has one channel, and looping music there is not taken over.
+        USoundManager.Play("bgm_game");
+        Engine.RunFrame();
+        Assert.Equal(new[] { "bgm_menu", "click", "hit" }, Clips());
+        for (int i = 0; i < 40; i++) Engine.RunFrame();
+        Assert.Equal(new[] { "bgm_menu" }, Clips());
+    }
+}
