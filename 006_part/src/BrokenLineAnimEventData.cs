@@ -1,5 +1,3 @@
-using Dortanor.Pojo;
-using Plugin;
 
 /// <summary>
 /// Event settings for a broken-line animation; all fields start at type defaults, so animName is

@@ -464,9 +464,7 @@ public class DataSerializableBehavior : MonoBehaviour
 
 	public T FindParentDataWithDataOfType<T>() where T : IDataSerializable
 	{
-		// Passes the parent, and the static version starts from that parent's parent, so the
-		// immediate parent is skipped.
-		return DataSerializableBehavior.FindParentDataWithDataOfType<T>(base.transform.parent);
+		return DataSerializableBehavior.FindParentDataWithDataOfType<T>(base.transform);
 	}
 
 	public static T FindParentDataWithDataOfType<T>(Transform fromT) where T : IDataSerializable

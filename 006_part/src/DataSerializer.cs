@@ -21,6 +21,8 @@ public class DataSerializer
    }
 
    static DataSerializer dataSerializer = null;
+   // Type of the empty object saved for a null array element; it loads back as null.
+   const int NullElementType = -1;
    static bool insideSerialize = false;
    
    public static byte[] Serialize(IDataSerializable data)
@@ -134,7 +136,7 @@ public class DataSerializer
       }
       else
       {
-         value = dataObject.GetIntArray(id, value);
+         value = (int[])dataObject.GetIntArray(id, value)?.Clone();
       }
    }
 
@@ -178,7 +180,7 @@ public class DataSerializer
       if (writeMode)
          dataObject.SetFloatArray(id, value);
       else
-         value = dataObject.GetFloatArray(id, value);
+         value = (float[])dataObject.GetFloatArray(id, value)?.Clone();
    }
 
    public void Serialize(string id, ref string value)
@@ -304,8 +306,7 @@ public class DataSerializer
 
             for (int i = 0; i < data.Length; i++)
             {
-               // A null inner array stays null in dataArray and is written as such; null elements
-               // inside an inner array are not checked here.
+               // A null inner array is written as an empty one.
                if (data[i] != null)
                {
                   dataArray[i] = new DataObject[data[i].Length];
@@ -313,11 +314,14 @@ public class DataSerializer
                   for (int j = 0; j < data[i].Length; j++)
                   {
                      dataArray[i][j] = DataSerializerPool.GetDataObject();
+                     if (data[i][j] == null) { dataArray[i][j].type = NullElementType; continue; }
                      dataArray[i][j].type = factory.GetSerializableType(data[i][j]);
                      this.dataObject = dataArray[i][j];
                      data[i][j].Serialize(this);
                   }
                }
+               else
+                  dataArray[i] = new DataObject[0];
             }
             dataObject.SetDataObjectArray2(id, dataArray);
             this.dataObject = dataObject;
@@ -340,6 +344,7 @@ public class DataSerializer
                   for (int j = 0; j < dataArray[i].Length; j++)
                   {
                      DataObject newDataObject = dataArray[i][j];
+                     if (newDataObject.type == NullElementType) continue;
                      data[i][j] = (T)factory.GetInstance(newDataObject.type);
                      // An unknown type leaves that slot null and carries on with the rest.
                      if (data[i][j] == null)
@@ -360,8 +365,8 @@ public class DataSerializer
    }
 
    /// <summary>
-   /// A null element is skipped on write, leaving a null DataObject in its slot; on read each
-   /// slot's type is looked up through the factory.
+   /// A null element is written as an empty object of NullElementType and read back as null; on
+   /// read each other slot's type is looked up through the factory.
    /// </summary>
    public void Serialize<T>(string id, ref T[] data, IDataSerializableFactory factory) where T : IDataSerializable
    {
@@ -385,6 +390,11 @@ public class DataSerializer
                   this.dataObject = dataArray[i];
                   data[i].Serialize(this);
                }
+               else
+               {
+                  dataArray[i] = DataSerializerPool.GetDataObject();
+                  dataArray[i].type = NullElementType;
+               }
             }
 
             dataObject.SetDataObjectArray(id, dataArray);
@@ -402,6 +412,7 @@ public class DataSerializer
             for (int i = 0; i < dataArray.Length; i++)
             {
                DataObject newDataObject = dataArray[i];
+               if (newDataObject.type == NullElementType) continue;
                data[i] = (T)factory.GetInstance(newDataObject.type);
                if (data[i] == null)
                {

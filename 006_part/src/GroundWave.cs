@@ -61,7 +61,7 @@ public class GroundWave : MonoBehaviour {
 	}
 	
 	private void UpdateCurve(){
-		if(Enabled)
+		if(Enabled && isOpen)
 		{
 			wavetime = Time.time;
 			if(waveCurve)

@@ -1,5 +1,3 @@
-using Plugin;
-using Dortanor.Pojo;
 using UnityEngine;
 
 /// <summary>

@@ -5,4 +5,6 @@ public enum ObstacleDebuffType
 {
     NPC = 0,
     自己 = 1,
+    触发对象是对方 = NPC,
+    触发对象是主角 = 自己,
 }

@@ -5,4 +5,6 @@ public enum ObstacleMoreState
 {
     初始化 = 0,
     激活 = 1,
+    初始值 = 初始化,
+    接受值 = 激活,
 }

@@ -1,5 +1,3 @@
-using Dortanor.Pojo;
-using Plugin;
 using UnityEngine;
 
 /// <summary>

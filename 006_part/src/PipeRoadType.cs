@@ -6,4 +6,7 @@ public enum PipeRoadType
     无 = 0,
     变道换路径 = 1,
     禁止变道 = 2,
+    None = 无,
+    ChangePath = 变道换路径,
+    ChangeDirection = 禁止变道,
 }

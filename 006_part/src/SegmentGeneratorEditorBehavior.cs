@@ -56,7 +56,7 @@ public class SegmentGeneratorEditorBehavior : DataSerializableBehavior
 							return;
 						}
 						// The chunk pose is placed relative to this object's world transform.
-						Gizmos.matrix = Matrix4x4.TRS(base.transform.rotation * trackChunk.position + base.transform.position, trackChunk.rotation * base.transform.rotation, Vector3.one);
+						Gizmos.matrix = Matrix4x4.TRS(base.transform.rotation * trackChunk.position + base.transform.position, base.transform.rotation * trackChunk.rotation, Vector3.one);
 						if (j == 0)
 						{
 							TrackWaypoint trackWaypoint = trackChunk.interpolatedWaypoints[0];

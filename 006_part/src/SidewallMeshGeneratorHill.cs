@@ -99,12 +99,11 @@ public class SidewallMeshGeneratorHill : SidewallMeshGenerator
         bottomUV3.y = bottom;
 
         Vector2 bottomUV4;
-        // This is half of u1, not the midpoint between u0 and u1; the two match only when u0 is 0.
-        bottomUV4.x = u1 / 2;
+        bottomUV4.x = Mathf.Lerp(u0, u1, 0.5f);
         bottomUV4.y = bottom;
 
         Vector2 bottomUV5;
-        bottomUV5.x = u1 / 2;
+        bottomUV5.x = Mathf.Lerp(u0, u1, 0.5f);
         bottomUV5.y = bottom;
 
         Vector2 bottomUV6;
@@ -173,11 +172,11 @@ public class SidewallMeshGeneratorHill : SidewallMeshGenerator
             topUV0.y = top;
 
             Vector2 topUV4;
-            topUV4.x = u1 / 2;
+            topUV4.x = Mathf.Lerp(u0, u1, 0.5f);
             topUV4.y = top;
 
             Vector2 topUV5;
-            topUV5.x = u1 / 2;
+            topUV5.x = Mathf.Lerp(u0, u1, 0.5f);
             topUV5.y = top;
 
             Vector2 topUV6;

@@ -76,9 +76,7 @@ public class Spline : MonoBehaviour
         float len = 0f;
         while (!found)
         {
-            // Stopping at point.Length - 2 keeps nodes[i + 1] in range; at least two nodes are
-            // needed.
-            if (i >= point.Length - 2)
+            if (i >= point.Length - 1)
             {
                 found = true;
             }
@@ -95,7 +93,9 @@ public class Spline : MonoBehaviour
                 }
             }
         }
-        return Quaternion.Lerp(nodes[i].rotation, nodes[i + 1].rotation, 1 - (len - distance) / length[i + 1]);
+        if (i == 0)
+            return nodes[0].rotation;
+        return Quaternion.Lerp(nodes[i - 1].rotation, nodes[i].rotation, 1 - (len - distance) / length[i]);
     }
 
     public SplineTrackInfo GetPointAtDistance(float distance)

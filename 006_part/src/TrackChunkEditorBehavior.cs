@@ -227,7 +227,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                         { 
                             // The left tube sits trackDis from the centre toward positionLeft.
                             Graphics.DrawMesh(scaledPipeHead,
-                            chunk.position + start.position + (start.positionLeft - start.position).normalized*trackMesh.trackDis - start.normal * offset,
+                            chunk.position + chunk.rotation * (start.position + (start.positionLeft - start.position).normalized*trackMesh.trackDis - start.normal * offset),
                             chunk.rotation * start.rotation,
                             material.PipeHeadMat,0);
                         }
@@ -236,7 +236,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                             // End caps are turned 180° about the normal so they face outward, away
                             // from the track.
                             Graphics.DrawMesh(scaledPipeHead,
-                            chunk.position + end.position + (end.positionLeft - end.position).normalized*trackMesh.trackDis - end.normal * offset,
+                            chunk.position + chunk.rotation * (end.position + (end.positionLeft - end.position).normalized*trackMesh.trackDis - end.normal * offset),
                             Quaternion.AngleAxis(180, end.normal) *chunk.rotation *  end.rotation,
                             material.PipeHeadMat,0);
                         }
@@ -250,7 +250,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                         if (trackMesh.showCenterTrackStartPipeHead)
                         {
                             Graphics.DrawMesh(scaledPipeHead,
-                                chunk.position + start.position - start.normal * offset,
+                                chunk.position + chunk.rotation * (start.position - start.normal * offset),
                                 chunk.rotation * start.rotation,
                                 material.PipeHeadMat,0);
                         }
@@ -258,7 +258,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                         if (trackMesh.showCenterTrackEndPipeHead)
                         {
                             Graphics.DrawMesh(scaledPipeHead,
-                                chunk.position + end.position - end.normal * offset,
+                                chunk.position + chunk.rotation * (end.position - end.normal * offset),
                                 Quaternion.AngleAxis(180, end.normal) *chunk.rotation *  end.rotation,
                                 material.PipeHeadMat,0);
                         }
@@ -270,7 +270,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                         if (trackMesh.showRightTrackStartPipeHead)
                         {
                             Graphics.DrawMesh(scaledPipeHead,
-                                chunk.position + start.position + (start.positionRight - start.position).normalized*trackMesh.trackDis- start.normal * offset,
+                                chunk.position + chunk.rotation * (start.position + (start.positionRight - start.position).normalized*trackMesh.trackDis- start.normal * offset),
                                 chunk.rotation * start.rotation,
                                 material.PipeHeadMat,0);
                         }
@@ -278,7 +278,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
                         if (trackMesh.showRightTrackEndPipeHead)
                         {
                             Graphics.DrawMesh(scaledPipeHead,
-                                chunk.position + end.position + (end.positionRight - end.position).normalized*trackMesh.trackDis - end.normal * offset,
+                                chunk.position + chunk.rotation * (end.position + (end.positionRight - end.position).normalized*trackMesh.trackDis - end.normal * offset),
                                 Quaternion.AngleAxis(180, end.normal) *chunk.rotation *  end.rotation,
                                 material.PipeHeadMat,0);
                         }

@@ -8,6 +8,6 @@ public struct TrackChunkStartPosition : IDataSerializable
 	public void Serialize(DataSerializer dataSerializer)
 	{
 		// Saved data is read back under the "position" key, so renaming it breaks loading.
-		dataSerializer.Serialize<Vector3>("position", ref this.position);
+		dataSerializer.Serialize("position", ref this.position);
 	}
 }

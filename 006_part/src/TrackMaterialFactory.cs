@@ -60,7 +60,7 @@ public class TrackMaterialFactory : MonoBehaviour
 					}
 				}
 				else if ( !initializedAtLeastOnce ){
-					Debug.LogError( "Missing Singleton '" + typeof( MonoBehaviorSingleton ).Name + "'" );
+					Debug.LogError( "Missing Singleton '" + typeof( TrackMaterialFactory ).Name + "'" );
 				}
 			}
 			return instance;
@@ -86,7 +86,7 @@ public class TrackMaterialFactory : MonoBehaviour
 	}
 	
 	public static bool IsAvailable(){
-		return IsInitialized() || FindObjectOfType( typeof( MonoBehaviorSingleton ) ) != null;
+		return IsInitialized() || FindObjectOfType( typeof( TrackMaterialFactory ) ) != null;
 	}
 		
 	public TrackMaterial GetMaterial(TrackMaterialType materialType){

@@ -9,5 +9,6 @@ public enum TrackMeshGeneratorType
     Default,
     Default3D,
     Empty,
-    Water
+    Water,
+    LevelFlatTrackMeshGenerator = Default,
 }

@@ -6,5 +6,6 @@ using UnityEngine;
 public enum TrackPointGeneratorType
 {
     None,
-    Default
+    Default,
+    Generator1 = Default,
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GF;
  
 /// <summary>
 /// Maps WaypointModifierType values to instances so the serializer can recreate the right subclass

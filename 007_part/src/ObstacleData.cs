@@ -1,7 +1,7 @@
 using UnityEngine;
 using Howin.Map3d;
 using System;
-using TrackMaterialType;
+using static TrackMaterialType;
 
 /// <summary>
 /// 动画数据

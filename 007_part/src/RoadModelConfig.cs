@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 
-using Dortanor;
-using Spec;
-using Misc;
-using Data;
-
 using UnityEngine;
 
 public class RoadModelConfig {

@@ -1,0 +1,9 @@
+/// <summary>
+/// A camera setting zone placed in an obstacle plan.
+/// </summary>
+public class CameraParameterRecorderData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Settings of a standing enemy (crossType 4).
+/// </summary>
+public class StaticEnemyBaseData : IDataSerializable
+{
+    public void Serialize(DataSerializer dataSerializer)
+    {
+    }
+}
