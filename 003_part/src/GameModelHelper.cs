@@ -1,9 +1,7 @@
-using GMGSDK;
-using Howin;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using USDKUtils;
+using static USDKUtils;
 using UnityEngine;
 
 /// <summary>
@@ -414,9 +412,9 @@ public class GameModelHelper : MonoBehaviour
 
     public void Awake()
     {
-        // Dictionary.Add throws if two helpers share one m_itemIDStart, so each type needs exactly
-        // one helper. The instance field keeps the last helper to wake.
-        m_dicHelper.Add(m_itemIDStart, this);
+        // The last helper to wake for an m_itemIDStart is the one registered, also when the start
+        // scene loads again. The instance field keeps the last helper to wake.
+        m_dicHelper[m_itemIDStart] = this;
         // Passing the component still keeps its whole GameObject across scene loads.
         DontDestroyOnLoad(this);
         instance = this;

@@ -65,4 +65,6 @@ public enum ItemIDCustom {
     超级铠骑合体 = 5010,
     超值优惠 = 5011,
     豪礼回馈 = 5012,
+	// 其它部分使用的名称
+	player = Role1, pet = Pet, driver = Mount, Driver = Mount, Armor = Weapon, Wings = Wing,
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UTools;
-using GameHelper;
-using Data;
+using static GameHelper;
 
 public enum petId
 {
@@ -174,6 +173,7 @@ public enum RewardType //金币奖励的方式
     /// </summary>
     Coin = 0,//vip笑脸奖励金币
     Score,
+    CateenCoin = Coin,
 }
 
 /// <summary>        

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Game;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -413,12 +412,12 @@ public class DriverUI : UPanelBase<DriverUI>
 
         //购买按钮设置
         buyBtnPayConfig.init(DataManager.getPayItem(curMountData, UDealPayReason.Mount, 1),
-            delegate { return !DataManager.isGet(curMountData); },
+            delegate () { return !DataManager.isGet(curMountData); },
             "购 买", null, TypeButtonPay.Dimond);
 
         //一键满级按钮设置           
         oneKeyUpGradePayConfig.init(DataManager.getPayItem(curMountData, UDealPayReason.MountUpgrade, 1),
-            delegate { return !DataManager.isMaxLevel(curMountData); },
+            delegate () { return !DataManager.isMaxLevel(curMountData); },
             "一键满级", null, TypeButtonPay.OneKeyMax);
 
     }

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using DortanorGame.USystem;
-using DortanorGame.UAudio;
 using DG.Tweening;
 
 public class LevelBuilderUI : UPanelBase<LevelBuilderUI>

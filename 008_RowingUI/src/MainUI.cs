@@ -3,7 +3,7 @@ using System.Collections;
 
 using System.Collections.Generic;
 using UTools;
-using GameHelper;
+using static GameHelper;
 using DG.Tweening;
 using System;
 using UnityEngine.UI;

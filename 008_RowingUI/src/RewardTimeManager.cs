@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Common;
-using GameHelper;
+using static GameHelper;
 
 public class RewardTimeManager
 {
@@ -71,7 +70,7 @@ public class RewardTimeManager
         m_dictRewardTime[version][0].count = count;
         // The saved time uses the new step's delay, measured from now; a missing version key
         // throws here.
-        GameHelper.GameHelper.saveTimeByKey("reward_timeItemButton" + version, DateTime.Now.AddSeconds(m_dictRewardTime[version][count].time));
+        GameHelper.saveTimeByKey("reward_timeItemButton" + version, DateTime.Now.AddSeconds(m_dictRewardTime[version][count].time));
         if (m_callback != null)
         {
             m_callback();
@@ -83,7 +82,7 @@ public class RewardTimeManager
         RewardTimeItem item = getRewardTimeItemByVersion(version);
 
         // When nothing is saved yet, the fallback is now plus the current step's delay.
-        return GameHelper.GameHelper.getTimeByKey("reward_timeItemButton" + version, DateTime.Now.AddSeconds(item.time));
+        return GameHelper.getTimeByKey("reward_timeItemButton" + version, DateTime.Now.AddSeconds(item.time));
     }
 
     public void addListener(CallBack_Void callback)

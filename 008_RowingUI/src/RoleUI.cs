@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Howin.Data;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

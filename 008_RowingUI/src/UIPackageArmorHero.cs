@@ -1,6 +1,3 @@
-using Data;
-using PathologicalGames;
-using UParticleSystem;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,5 @@
-using Data;
-using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
-using UParticleSystem;
 using System.Collections.Generic;
 
 /// <summary>

@@ -312,7 +312,7 @@ public class WarWingUI : UPanelBase<WarWingUI>
         // when it runs, so it follows later wing switches.
         upGradeButtonPayConfig.init(DataManager.getPayItem(warWingData, UDealPayReason.UpGrade, 1), () => { return !DataManager.isMaxLevel(warWingData); }, "升 级", null, TypeButtonPay.Coin, 0);
         OneKeyGradeButtonPayConcig.init(DataManager.getPayItem(warWingData, UDealPayReason.OnekeyGrade, 1),() => { return !DataManager.isMaxLevel(warWingData); }, "一键满级", null, TypeButtonPay.Money, 0);
-        buyButtonPayConfig.init(DataManager.getPayItem(warWingData, UDealPayReason.Buy, 1),() => { return !DataManager.isGet(warWingData); }, "购 买", null, TypeButtonPay.Diamon, 0);
+        buyButtonPayConfig.init(DataManager.getPayItem(warWingData, UDealPayReason.购买, 1),() => { return !DataManager.isGet(warWingData); }, "购 买", null, TypeButtonPay.Diamon, 0);
     }
 
     void RefeshShowInfo()
@@ -507,7 +507,7 @@ public class WarWingUI : UPanelBase<WarWingUI>
     {
         // Refreshes run only when the callback reports the payment confirmed. A refused or
         // cancelled payment changes nothing on screen.
-        DataManager.dealPay(warWingData, UDealPayReason.Buy, (_isComfirm) => {
+        DataManager.dealPay(warWingData, UDealPayReason.购买, (_isComfirm) => {
             if (_isComfirm)
             {
                 modelShow.PlayUpgradeEffect("Wing");

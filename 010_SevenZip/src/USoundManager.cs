@@ -37,6 +37,15 @@ public class USoundManager : Singleton<USoundManager>
         if (group != null) group.Play(sound);
     }
 
+    /// <summary>
+    /// Stops every sound playing in the named group.
+    /// </summary>
+    public static void Stop(string groupName)
+    {
+        USoundGroup group = GetGroup(groupName);
+        if (group != null) group.StopAll();
+    }
+
     private static UDataSoundProp FindSound(string soundName)
     {
         if (string.IsNullOrEmpty(soundName)) return null;

@@ -1,8 +1,9 @@
-// Stands in for the Unity engine: AnimationClip, a blank asset placeholder that lasts one second.
+// Stands in for the Unity engine: AnimationClip, a blank asset placeholder that lasts one second, or as long as its controller file says, with its events.
 namespace UnityEngine
 {
     public class AnimationClip : Object
     {
         public float length { get; internal set; } = 1f;
+        public AnimationEvent[] events { get; set; } = new AnimationEvent[0];
     }
 }

@@ -71,7 +71,7 @@ namespace UnityEngine
 
         static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
-        /// <summary>The stand-in's own components keep their state in properties: copy every field they declare; events start empty.</summary>
+        /// <summary>The stand-in's own components keep their state in properties: copy every field they declare; events keep only their prefab listeners.</summary>
         static void CopyEngineState(Component source, object target, Dictionary<Object, Object> map)
         {
             for (var t = source.GetType(); t != typeof(Behaviour) && t != typeof(Component) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
@@ -79,7 +79,7 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly) continue;
                     object v = f.GetValue(source);
-                    if (v is Events.UnityEventBase) v = Activator.CreateInstance(v.GetType());
+                    if (v is Events.UnityEventBase e) v = e.CopyPersistent(map);
                     else if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
                     f.SetValue(target, v);
                 }

@@ -308,6 +308,7 @@ namespace UnityEngine
             }
             CallAll("FixedUpdate");
             CallAll("Update");
+            Animator.FireEvents();
             RunInvokes();
             RunCoroutines(false);
             SceneManagement.SceneManager.Tick();

@@ -27,7 +27,7 @@ namespace UnityEngine
             finally { Engine.buildingAssets--; }
         }
 
-        static GameObject Build(JsonElement json, string defaultName)
+        static GameObject Build(JsonElement json, string defaultName, Transform parent = null)
         {
             GameObject go;
             if (json.TryGetProperty("prefab", out var nested))
@@ -38,6 +38,8 @@ namespace UnityEngine
                 go.name = source.name;
             }
             else go = new GameObject(defaultName);
+            // A child stands under its parent before its fields are set, so that its listeners find the components above it.
+            if (parent != null) go.transform.SetParent(parent, false);
             if (json.TryGetProperty("name", out var n)) go.name = n.GetString();
             if (json.TryGetProperty("active", out var a)) go.activeSelfValue = a.GetBoolean();
             if (json.TryGetProperty("tag", out var tag)) go.tag = tag.GetString();
@@ -57,7 +59,7 @@ namespace UnityEngine
                 }
             if (json.TryGetProperty("children", out var children))
                 foreach (var child in children.EnumerateArray())
-                    Build(child, "GameObject").transform.SetParent(t, false);
+                    Build(child, "GameObject", t);
             // Field values are set once the whole tree stands, so that "@path" references find their objects.
             foreach (var pair in pending) SetFields(pair.Key, pair.Value, go);
             foreach (var pair in pending) FillBlanks(pair.Key, go, BlankDepth);
@@ -94,6 +96,7 @@ namespace UnityEngine
                 if (type == typeof(Quaternion)) return Quaternion.Euler(At(0, 0), At(1, 0), At(2, 0));
                 return new Color(At(0, 0), At(1, 0), At(2, 0), At(3, 1));
             }
+            if (typeof(Events.UnityEventBase).IsAssignableFrom(type)) return Listeners(v, type, owner);
             if (typeof(Object).IsAssignableFrom(type)) return Reference(v.GetString(), type, root);
             Type element = Serialization.ElementType(type);
             if (element != null)
@@ -113,6 +116,25 @@ namespace UnityEngine
             SetFields(obj, v, root);
             FillBlanks(obj, owner, BlankDepth);
             return obj;
+        }
+
+        /// <summary>"Type.Method" or a list of them: persistent listeners on the nearest component of that type at or above the owner.</summary>
+        static object Listeners(JsonElement v, Type type, GameObject owner)
+        {
+            var e = (Events.UnityEventBase)Activator.CreateInstance(type);
+            var bt = type;
+            while (bt.BaseType != typeof(Events.UnityEventBase)) bt = bt.BaseType;
+            Type del = bt.IsGenericType ? typeof(Events.UnityAction<>).MakeGenericType(bt.GetGenericArguments()) : typeof(Events.UnityAction);
+            foreach (var s in v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(x => x.GetString()).ToArray() : new[] { v.GetString() })
+            {
+                int dot = s.LastIndexOf('.');
+                Type t = Serialization.FindType(s.Substring(0, dot));
+                Component target = null;
+                for (var tr = owner.transform; tr != null && target == null; tr = tr.parent) target = tr.gameObject.GetComponent(t);
+                if (target == null) throw new ArgumentException("No " + t.Name + " at or above " + owner.name + " for " + s);
+                e.AddPersistentCall(Delegate.CreateDelegate(del, target, s.Substring(dot + 1)));
+            }
+            return e;
         }
 
         /// <summary>"@path" is an object inside this prefab ("@" alone is its root); anything else is a Resources path.</summary>

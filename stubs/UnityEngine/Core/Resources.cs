@@ -43,6 +43,8 @@ namespace UnityEngine
                 if (type == typeof(GameObject) || wantsObject) return prefab;
                 return prefab.GetComponent(type);
             }
+            if (type == typeof(RuntimeAnimatorController) && File.Exists(file + ".controller"))
+                return RuntimeAnimatorController.Parse(Path.GetFileName(path), File.ReadAllText(file + ".controller"));
             if (wantsObject || type == typeof(TextAsset))
             {
                 string text = TextExtensions.Select(e => file + e).FirstOrDefault(File.Exists);

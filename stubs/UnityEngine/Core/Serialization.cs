@@ -66,6 +66,9 @@ namespace UnityEngine
             if (typeCache.TryGetValue(name, out var type)) return type;
             var entry = Assembly.GetEntryAssembly();
             if (entry != null) foreach (var r in entry.GetReferencedAssemblies()) Assembly.Load(r);
+            // A reference the entry program never uses is not in its metadata: load the program's own folder too.
+            foreach (var f in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                try { Assembly.Load(AssemblyName.GetAssemblyName(f)); } catch (Exception) { }
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

@@ -1,6 +1,7 @@
-// Stands in for the Unity engine: UnityEventBase, the base of every UnityEvent (listeners kept in memory).
+// Stands in for the Unity engine: UnityEventBase, the base of every UnityEvent (listeners added at run time, and those a prefab sets, which Instantiate keeps).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -8,14 +9,24 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         readonly List<Delegate> calls = new List<Delegate>();
+        // Listeners set in a prefab: kept by Instantiate (aimed at the copies), untouched by RemoveAllListeners.
+        readonly List<Delegate> persistent = new List<Delegate>();
 
         internal void AddCall(Delegate call) { calls.Add(call); }
+        internal void AddPersistentCall(Delegate call) { persistent.Add(call); }
+        internal UnityEventBase CopyPersistent(IDictionary<Object, Object> map)
+        {
+            var copy = (UnityEventBase)Activator.CreateInstance(GetType());
+            foreach (var c in persistent)
+                copy.persistent.Add(c.Target is Object o && map.TryGetValue(o, out var m) ? Delegate.CreateDelegate(c.GetType(), m, c.Method) : c);
+            return copy;
+        }
         internal void RemoveCall(Delegate call) { calls.RemoveAll(c => c != null && call != null && c.Target == call.Target && c.Method == call.Method); }
 
         // Listeners added or removed while the event runs take effect from the next Invoke; a listener on a destroyed object is skipped.
         internal IEnumerable<Delegate> CallsToInvoke()
         {
-            foreach (var c in calls.ToArray())
+            foreach (var c in persistent.Concat(calls).ToArray())
             {
                 var target = c?.Target as Object;
                 if (!ReferenceEquals(target, null) && target == null) continue;

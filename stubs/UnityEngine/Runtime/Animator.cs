@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Animator, a state holder (parameters, the state last played and its time; no state machine runs).
+// Stands in for the Unity engine: Animator, a state holder (parameters, the state last played and its time); no state machine runs, but a trigger named like a controller clip enters that state, whose clip events call the object's functions as its time passes them.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -8,6 +8,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         static readonly Dictionary<int, string> knownNames = new Dictionary<int, string>();
+        static readonly List<Animator> withEvents = new List<Animator>();
         static readonly uint[] crcTable = Enumerable.Range(0, 256).Select(n =>
         {
             uint c = (uint)n;
@@ -21,7 +22,7 @@ namespace UnityEngine
         readonly State state = new State();
         RuntimeAnimatorController controller;
 
-        sealed class State { public int hash; public float time, clock = Time.time, speed = 1f; }
+        sealed class State { public int hash; public float time, clock = Time.time, speed = 1f, eventsDone; }
 
         // Unity's hash: the CRC-32 of the UTF-8 name.
         public static int StringToHash(string name)
@@ -50,7 +51,13 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { Set(name, AnimatorControllerParameterType.Bool, value); }
         public void SetInteger(string name, int value) { Set(name, AnimatorControllerParameterType.Int, value); }
-        public void SetTrigger(string name) { Set(name, AnimatorControllerParameterType.Trigger, true); }
+        public void SetTrigger(string name)
+        {
+            Set(name, AnimatorControllerParameterType.Trigger, true);
+            if (Clip(name) == null) return;
+            Set(name, AnimatorControllerParameterType.Trigger, false);
+            Enter(StringToHash(name), 0f);
+        }
         public void ResetTrigger(string name) { Set(name, AnimatorControllerParameterType.Trigger, false); }
         public bool GetBool(string name) { return values.TryGetValue(name ?? "", out var v) && v is bool b && b; }
 
@@ -79,6 +86,27 @@ namespace UnityEngine
             state.hash = hash;
             state.time = normalizedTime * StateLength();
             state.clock = Time.time;
+            state.eventsDone = state.time - 0.0001f;
+            lock (withEvents) if (CurrentClip() != null && CurrentClip().events.Length > 0 && !withEvents.Contains(this)) withEvents.Add(this);
+        }
+
+        AnimationClip Clip(string name) { return controller != null ? controller.animationClips.FirstOrDefault(c => c != null && c.name == name) : null; }
+        AnimationClip CurrentClip() { string name; lock (knownNames) knownNames.TryGetValue(state.hash, out name); return name != null ? Clip(name) : null; }
+
+        // Runs once a frame after Update: each active animator calls the functions of the events its state's time has passed since the last frame.
+        internal static void FireEvents()
+        {
+            Animator[] list;
+            lock (withEvents) { withEvents.RemoveAll(a => a == null); list = withEvents.ToArray(); }
+            foreach (var a in list)
+            {
+                if (!a.isActiveAndEnabled || a.CurrentClip() == null) continue;
+                float from = a.state.eventsDone, to = a.CurrentTime();
+                a.state.eventsDone = to;
+                int hash = a.state.hash;
+                foreach (var e in a.CurrentClip().events.Where(e => e.time > from && e.time <= to).ToArray())
+                    if (a.state.hash == hash && a != null) Engine.SendMessage(a.gameObject, e.functionName, null);
+            }
         }
 
         // Advances the current state by deltaTime at the animator's speed.
@@ -89,9 +117,7 @@ namespace UnityEngine
         // The length of the clip named like the state, else a placeholder clip's second.
         float StateLength()
         {
-            string name;
-            lock (knownNames) knownNames.TryGetValue(state.hash, out name);
-            var clip = controller != null && name != null ? controller.animationClips.FirstOrDefault(c => c != null && c.name == name) : null;
+            var clip = CurrentClip();
             return clip != null && clip.length > 0f ? clip.length : 1f;
         }
 
