@@ -12,6 +12,9 @@ public static class GameHelper
     private static Dictionary<GameObject, Stack<GameObject>> pool = new Dictionary<GameObject, Stack<GameObject>>();
     private static Transform buffer;
 
+    /// <summary>True once the game is played from its menu, false in a scene started on its own.</summary>
+    public static bool isGame;
+
     public static bool isIOS
     {
         get { return Application.platform == RuntimePlatform.IPhonePlayer; }
@@ -20,6 +23,41 @@ public static class GameHelper
     public static void SetSpriteCustom(Image image, Sprite sprite)
     {
         if (image != null) image.sprite = sprite;
+    }
+
+    public static void SetSpriteCustom(Button button, Sprite sprite)
+    {
+        if (button != null) SetSpriteCustom(button.GetComponent<Image>(), sprite);
+    }
+
+    public static void SetSpriteCustom(Image image, string spriteName)
+    {
+        if (image != null) image.SetSprite(spriteName);
+    }
+
+    /// <summary>
+    /// The older screens' purchase: buys (Unlock), raises one level (Upgrade) or fills to the top
+    /// level (QuickUpgrade) the config row of the item through DataManager.dealPay, then tells the item.
+    /// </summary>
+    public static void dealPay(IPayData data, DealReason reason, Action<bool> callback = null, PayPosCustom pos = PayPosCustom.None)
+    {
+        UDealPayReason payReason = reason == DealReason.Unlock ? UDealPayReason.BuyCount : reason == DealReason.Upgrade ? UDealPayReason.Buy : UDealPayReason.UpdateQuick;
+        DataManager.dealPay(DataManager.getDataByID(data.Iitem.itemId), payReason, ok =>
+        {
+            if (ok) data.dealSuccess(reason, data.Iitem.Level);
+            if (callback != null) callback(ok);
+        }, (int)pos);
+    }
+
+    /// <summary>Times the item was reborn: nothing in this version is reborn.</summary>
+    public static int getRebornCount(IPayData data)
+    {
+        return 0;
+    }
+
+    public static void sendLogButton(string page, string button)
+    {
+        USDKUtils.ULogSender.SendPageLog(false, page, button);
     }
 
     /// <summary>

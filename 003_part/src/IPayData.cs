@@ -7,7 +7,11 @@ public enum DealReason {
 	Upgrade,		//升级
 	QuickUpgrade,	//快速升级
 	QuickReborn,	//快速复活(购买)
-	Other			//其它
+	Other,			//其它
+	// 旧界面使用的名称
+	BUY = Unlock, Buy = Unlock, DealReason_Buy = Unlock, Shopping = Unlock,
+	UPGRADE = Upgrade, DealReason_UpGrade = Upgrade,
+	ONEKEYUPGRADE = QuickUpgrade, DealReason_QuickUpGrade = QuickUpgrade,
 }
 
 /// <summary>

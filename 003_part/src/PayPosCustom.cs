@@ -75,6 +75,8 @@ public enum PayPosCustom {
 	翅膀界面,
 	选关守望先锋界面,	
 	选关翅膀界面,
+	// 伙伴（宠物）界面的其它名称
+	PayPartner = 宠物界面, OnPartnerPanelBuy = 宠物界面,
 	
 	
 	//推送 为通过按钮跳转使用

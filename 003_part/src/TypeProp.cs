@@ -6,5 +6,8 @@ using UnityEngine;
 public enum TypeProp {
 	Double = 3,
 	Shield = 4,
-	Clear = 5
+	Clear = 5,
+	护盾 = Shield,
+	双倍进度 = Double,
+	一击必杀 = Clear
 }

@@ -3,7 +3,14 @@
 /// </summary>
 public class EnemyDeadBackData : IDataSerializable
 {
+    [DataSerializable]
+    public string clipName = "";
+    [DataSerializable]
+    public float distance;
+
     public void Serialize(DataSerializer dataSerializer)
     {
+        dataSerializer.Serialize("clipName", ref clipName);
+        dataSerializer.Serialize("distance", ref distance);
     }
 }

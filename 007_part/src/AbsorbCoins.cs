@@ -1,8 +1,6 @@
 #pragma warning disable 0618
-using Misc;
 
 using UnityEngine;
-using Data;
 
 /// <summary>
 /// Carries one setting, activeDis, which defaults to 0.

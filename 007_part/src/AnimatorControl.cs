@@ -3,10 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using MissionSystem;
-using PetSystem;
-using Data;
-using GameHelper;
 
 public class AnimatorControl : MonoBehaviour
 {
@@ -285,8 +281,8 @@ public class AnimatorControl : MonoBehaviour
         // Waits 0.1 seconds rather than one frame, then returns Skill_Ani_Id to 0 so the same id
         // can start the skill again.
         yield return new WaitForSeconds(0.1f);
-        animator.SetBool("IsUseSkill", false);
-        animator.SetInteger("Skill_Ani_Id", 0);
+        SetBool("IsUseSkill", false);
+        SetInteger("Skill_Ani_Id", 0);
     }
 
     bool isInLooping = false;

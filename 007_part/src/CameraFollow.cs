@@ -531,7 +531,7 @@ public class CameraFollow : MonoBehaviour
 	    }
 	    else
 	    {
-	        tr.position = tr.InverseTransformPoint(new Vector3(tr.TransformPoint(temppos).x, tr.TransformPoint(tr.position).y, tr.TransformPoint(tr.position).z));
+	        tr.position = tr.TransformPoint(new Vector3(tr.InverseTransformPoint(temppos).x, tr.InverseTransformPoint(tr.position).y, tr.InverseTransformPoint(tr.position).z));
 	    }
 
         // Runs after the position is computed, so multipliers set here take effect next frame; in

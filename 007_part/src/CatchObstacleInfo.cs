@@ -1,8 +1,6 @@
 using System;
 using UTools;
 using UnityEngine;
-using ColliderType;
-using Utils;
 
 /// <summary>
 /// 抓取障碍物信息

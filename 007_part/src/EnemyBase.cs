@@ -1194,7 +1194,7 @@ public abstract class EnemyBase : MovementBehaviour
             }
 
             PlaySoundDead();
-            enemySound.PlayDeadSound(hurtSoundId);
+            enemySound.PlayDeadSound(deadSoundId);
             //隐藏滑怪碰撞体
             slideCollider.enabled = false;
             //隐藏标记对象

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Data;
 /// <summary>
 /// Each child transform marks one pickup slot; its local pose shapes the item dropped there.
 /// </summary>

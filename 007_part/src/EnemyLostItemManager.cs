@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Misc;
-using Spec;
 
 public class EnemyLostItemManager : MonoBehaviour {
 	public EnemyLostItemGroup[] lostItemGroups;

@@ -1,4 +1,3 @@
-using CommonDefine.SimpleStorage;
 using UnityEngine;
 using UnityEngine.Profiling;
 using UnityEngine.SceneManagement;

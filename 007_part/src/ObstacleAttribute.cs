@@ -1,4 +1,3 @@
-using Howin.Map3d;
 using UnityEngine;
 
 /// <summary>

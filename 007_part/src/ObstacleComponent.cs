@@ -565,7 +565,7 @@ public class ObstacleComponent : MonoBehaviour
                     if (animClip != null)
                     {
                         anim[animClip.name].speed = animClip.speed;
-                        anim[animClip.name].time = UnityEngine.Random.Range(0, 1) * anim[animClip.name].length;
+                        anim[animClip.name].time = UnityEngine.Random.Range(0, 1f) * anim[animClip.name].length;
                         anim[animClip.name].wrapMode = WrapMode.Once;
                         anim.Play(animClip.name);
                         isCanbeTap = true;
@@ -648,7 +648,7 @@ public class ObstacleComponent : MonoBehaviour
                     
                     if (!animClip.name.Equals(""))
                     {
-                        anim[animClip.name].time = UnityEngine.Random.RandomRange(0, 1) * anim[animClip.name].length;
+                        anim[animClip.name].time = UnityEngine.Random.RandomRange(0, 1f) * anim[animClip.name].length;
                         anim[animClip.name].wrapMode = WrapMode.Loop;
                     }
                     break;
@@ -1460,7 +1460,7 @@ public class ObstacleComponent : MonoBehaviour
                 this.moreDataMoveList[i].Update(Time.deltaTime);
                 if (this.moreDataMoveList[i].IsComplete())
                 {
-                    this.moreDataMoveList.RemoveAt(i);
+                    this.moreDataMoveList.RemoveAt(i--);
                 }
             }
         }
@@ -1492,7 +1492,7 @@ public class ObstacleComponent : MonoBehaviour
             multAnimMoveList[i].Update(dTime);
             if (multAnimMoveList[i].IsComplete())
             {
-                multAnimMoveList.RemoveAt(i);
+                multAnimMoveList.RemoveAt(i--);
             }
 
         }
@@ -1746,7 +1746,7 @@ public class ObstacleComponent : MonoBehaviour
                         isPlayActiveAnim = true;
                         anim.Play(activeAnimClip.name);
 			}
-			else if (!isPlayActiveAnim && !animClip.Equals(""))
+			else if (!isPlayActiveAnim && !animClip.name.Equals(""))
 			{
                         anim.Play(animClip.name);
             }
@@ -1785,7 +1785,7 @@ public class ObstacleComponent : MonoBehaviour
                     {
                         isPlayActiveAnim = true;
                         //转换到击飞动画
-                        if (!activeAnimClip.Equals(""))
+                        if (!activeAnimClip.name.Equals(""))
                             anim.Play(activeAnimClip.name);//(换击飞状态动画)
                     }
                     else if (!isPlayActiveAnim && !animClip.name.Equals(""))
@@ -1807,7 +1807,7 @@ public class ObstacleComponent : MonoBehaviour
                         isPlayActiveAnim = true;
                         anim.Play(activeAnimClip.name);
                     }
-                    else if (!isPlayActiveAnim && !animClip.Equals(""))
+                    else if (!isPlayActiveAnim && !animClip.name.Equals(""))
                     {
                         anim.Play(animClip.name);
                     }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Howin.Map3d;
 using System;
 using static TrackMaterialType;
 

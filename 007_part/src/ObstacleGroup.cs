@@ -1,8 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Data;
-using ResoureceSystem;
+using Chronos;
+using ContainerTypeEnum = ObstacleContainerType;
 
 [ExecuteInEditMode]
 public class ObstacleGroup : MonoBehaviour
@@ -619,7 +619,7 @@ public class ObstacleGroup : MonoBehaviour
 			{
 				if (obsts[i].obstacleID == 0)
 				{
-					DortanorLog.Error(transform.GetChild(i).name + " 的 ObstacleID == 0");
+					DortanorLog.Error(obsts[i].name + " 的 ObstacleID == 0");
 					return;
 				}
 				obstacleList.Add(obsts[i]);
@@ -1541,11 +1541,12 @@ public class ObstacleGroup : MonoBehaviour
                 timeline.mode =  TimelineMode.Local;
                 LocalClock clock = go.AddComponent<LocalClock>();
                 obstacleTriggers[i] = go.AddComponent<ObstacleTrigger>();
-                Transform containerTrans = GetObstacleContainerTrans(data.obstacleTriggers[i].containerId, true);
+                Transform containerTrans = GetObstacleContainerTrans(data.obstacleTriggers[i].containerId, isPlaying);
                 go.transform.parent = containerTrans == null ? transform : containerTrans;
                 ObstacleGroupTransition.TransObstalceTrigger(obstacleTriggers[i], data.obstacleTriggers[i]);
             }
         }
+        else obstacleTriggers = new ObstacleTrigger[0];
     }
 
     bool CheckRecycle(Vector3 obstaclePos, float dis)

@@ -12,6 +12,7 @@ public class PathRun : CharacterState
 			return;
 		}
 		base.Init();
+		this.pathInit = true;
 		// Replaces the character found in Awake with the controller's character.
 		this.character = this.playerCtrl.character;
 		this.playerTransform = this.playerCtrl.transform;

@@ -76,6 +76,12 @@ public class PlebControl : CharacterControl
     {
         base.Awake();
     }
+
+    // Set up on its first frame, once the marker that showed it has placed and equipped it.
+    void Start()
+    {
+        Init();
+    }
     //===================================================//
 
     public override void Init()

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common;
 using UnityEngine;
 
 /// <summary>
@@ -173,10 +172,9 @@ public class PlebObstacle : MonoBehaviour
 
     private void InitPlebControlSite(Transform tr)
     {
-        // points[0] is added as a world offset, without the marker's rotation or scale.
         if (plebData.points.Length > 0)
         {
-            tr.position = plebData.points[0] + transform.position;
+            tr.position = transform.TransformPoint(plebData.points[0]);
         }
         else
         {

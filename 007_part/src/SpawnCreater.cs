@@ -201,7 +201,7 @@ public class SpawnCreater : MonoBehaviour
 						rot = transform.rotation;
 						
 						//只有路点大于2个以上的时候才生效
-						if(splineController.mTransforms != null && splineController.mTransforms.Length > 2)
+						if(splineController.mTransforms != null && splineController.mTransforms.Length > 1)
 						{
 							pos = splineController.getPointAtTime( t * splineController.Duration);
 							rot = splineController.GetQuaternionAtTime( t * splineController.Duration);

@@ -172,7 +172,8 @@ public enum GameState
     Running,
     Die,
     Resume,
-    LevelComplete
+    LevelComplete,
+    Show
 }
 
 
@@ -181,6 +182,7 @@ public enum ObstacleContainerType
 {
 	两点移动,
 	曲线移动,
+	移动容器 = 两点移动,
 }
 
 public enum GroundType
@@ -389,6 +391,13 @@ public enum LevelType
 	BossReapet=16,
 	RunAfter=17,
     Run=18,
+	ENDLESS = Enemy,
+	MISSION = GetPickup,
+	HELP_TEACH_ID = Run,
+	NEW_SKILL = GetProp,
+	BOSS_3 = Boss,
+	RING = GetObstacle,
+	FIXED_ROAD = RunDistance,
 }
 
 //复活类型
@@ -438,4 +447,5 @@ public enum SkillLauncher
     PET = 2,//玩家的宠物
     NPC = 3,//非玩家
     Driver=4,//骑乘
+    prop=5,//道具
 }

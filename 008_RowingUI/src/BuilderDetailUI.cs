@@ -5,6 +5,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using UButton = UnityEngine.UI.Button;
 /// <summary>
 /// Detail panel for one building: upgrades it by buying levels, animates the level bar, and builds
 /// the three stage slots per building that can sell an item before the stage opens.
@@ -258,7 +259,7 @@ public class BuilderDetailUI : UPanelBase<BuilderDetailUI>
         priceCountText.text = GetPayPrice().ToString();
         // The shown level runs on across tiers, 4 per tier; e.g. tier 2, level 3 gives 3 + 4 = 7.
         levelText.text = (DataManager.getLevel(curBuilderData) + (curBuilderData.pinji - 1) * 4).ToString();
-        nextBuilderNameText.name = nextPijiBuilderData.name;
+        nextBuilderNameText.text = nextPijiBuilderData.name;
         for (int i = 0; i < curLevelText.Count; i++)
         {
             curLevelText[i].text = (DataManager.getLevel(curBuilderData)).ToString();

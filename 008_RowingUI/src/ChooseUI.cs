@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Data;
 using UnityEngine.SceneManagement;
+using StorePanel = ShopUI;
+using SelectModelUI = MainUI;
 
 /// <summary>
 /// Character select screen: a normal panel with buy/start and role switching, and an upgrade panel
@@ -145,6 +147,7 @@ public class ChooseUI : MonoBehaviour
         objRightLeftBtn.SetActive(true);
         objStartBtn.SetActive(true);
         cur_RoleAttr = RoleManager.instance.getRoleAttr(cur_RoleIndex);
+        cur_RoleItem = cur_RoleAttr.Iitem;
         //设置名称
 
         ImageUtil.SetSprite(imgRoleQuality, cur_RoleAttr.gradeSpriteName);

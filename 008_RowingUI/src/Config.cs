@@ -598,6 +598,8 @@ public enum ComboType
 	Hit,
 	Track,
 	Star,
+	撞击 = Hit,
+	弹跳 = Track,
 }
 
 public enum BtnType

@@ -1,5 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
+using PayConfigItem = UPayItem;
 
 /// <summary>
 /// Shows a price split into real money, diamond and coin sections.

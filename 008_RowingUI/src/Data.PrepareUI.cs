@@ -1,4 +1,5 @@
 using Data;
+using ShowModelHelp = UIModelHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

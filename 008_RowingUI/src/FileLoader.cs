@@ -154,9 +154,7 @@ public class FileLoader : MonoBehaviour
 
     void onImgLoadComplete(Texture img, string url)
     {
-        // The branch follows whichever loadAsyncImage overload was called most recently, not the
-        // one that queued this url.
-        if (loadOverResault == LoadOverResault.SET)
+        if (textureList.ContainsKey(url))
         {
             List<Image> textures;
             // The keys are copied first because removing an entry while enumerating the dictionary
@@ -189,7 +187,7 @@ public class FileLoader : MonoBehaviour
                 }
             }
         }
-        else if (loadOverResault == LoadOverResault.CALLBACK)
+        if (methodList.ContainsKey(url))
         {
             List<LoadImgCallback> methods;
             List<string> keys = new List<string>(methodList.Keys);

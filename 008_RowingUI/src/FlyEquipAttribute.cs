@@ -1,6 +1,15 @@
 /// <summary>
-/// The older prepare flow's FlyEquipAttribute record; only its type is used so far (FightValueControl).
+/// The older flow's fly gear (a UDataWingsConfig row): its name and description; wings have no skills.
 /// </summary>
-public class FlyEquipAttribute
+public class FlyEquipAttribute : ItemAttribute
 {
+    public string Name;
+    public string flyEquipDes;
+    public int[] skillIds = new int[0];
+
+    public FlyEquipAttribute(UDataWingsConfig wing) : base(wing, wing.Pinji)
+    {
+        Name = wing.name;
+        flyEquipDes = wing.describe;
+    }
 }

@@ -175,6 +175,7 @@ public class FlyEquipPanel : MonoBehaviour
     private void RefreshFlyEquipInfo()
     {
         cur_FlyEquipAttr = FlyEquipManager.instance.GetFlyEquipAttribute(cur_FlyEquipIndex);
+        cur_FlyEquipItem = cur_FlyEquipAttr.Iitem;
         cur_FlyEquipSkillAttr = new FlyEquipSkillAttribute[cur_FlyEquipAttr.skillIds.Length];
         for (int i = 0; i < cur_FlyEquipAttr.skillIds.Length; i++)
         {
@@ -185,8 +186,6 @@ public class FlyEquipPanel : MonoBehaviour
         textFlyEquipName.text = cur_FlyEquipAttr.Name;
         textFlyEquipDesc.text = cur_FlyEquipAttr.flyEquipDes;
 
-        // cur_FlyEquipItem is read here but never assigned in this class, so it must be set before
-        // the first refresh.
         if (cur_FlyEquipItem.Count <= 0)
         {
             // An unowned item always falls back to the normal panel, since there is nothing to

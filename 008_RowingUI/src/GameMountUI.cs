@@ -158,7 +158,7 @@ public class GameMountUI : MonoBehaviour
          }        
          // Coins and score shown are run totals minus what DataController tracks, and are redrawn
          // every frame.
-         m_textCoins.text = UGameDataManager.getVali(GameData.PickUp_Id) - DataController.curGamePickCoin + "";
+         else m_textCoins.text = UGameDataManager.getVali(GameData.PickUp_Id) - DataController.curGamePickCoin + "";
          m_textScore.text = (int)DynamicData.RunScore -  DataController.curGamePickScore + "";
 	}
 }

@@ -118,7 +118,7 @@ public class GameNormalUI : MonoBehaviour
          }        
          // Shown coins and score are run totals minus the amounts DataController holds, rewritten
          // every frame by Update.
-         m_textCoins.text = UGameDataManager.getVali(GameData.PickUp_Id) - DataController.curGamePickCoin + "";
+         else m_textCoins.text = UGameDataManager.getVali(GameData.PickUp_Id) - DataController.curGamePickCoin + "";
          m_textScore.text = (int)DynamicData.RunScore -  DataController.curGamePickScore + "";
 	}
 

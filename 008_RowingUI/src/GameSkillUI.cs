@@ -185,7 +185,7 @@ public class GameSkillUI : MonoBehaviour
             {
                 return false;
             }
-            return false;
+            return true;
         });
 
         if (dataLst.Count > 0)
@@ -758,7 +758,7 @@ public class GameSkillUI : MonoBehaviour
             case 3:
                 petPushObj.SetActive(true);
                 isPetSkillCd = false;
-                weapon2SkillCoverImg.fillAmount = 0;
+                petSkillCoverImg.fillAmount = 0;
 
 
                 isPetSkillCd = false;

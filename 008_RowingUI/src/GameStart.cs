@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 游戏启动: the object scene 0 holds. Makes the managers the menu needs from their prefabs, then
-/// opens the main menu.
+/// 游戏启动: the object scene 0 holds. Makes the managers the menu needs from their prefabs and loads
+/// the task and skill configs, then shows the publisher splash over the main menu.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -11,14 +11,24 @@ public class GameStart : MonoBehaviour
 
     void Awake()
     {
+        ModelLevelUIController.ModelLevelImpl = ModelLevelManager.instance;
         foreach (GameObject manager in managers)
         {
             Instantiate(manager).name = manager.name;
         }
+        TaskManager.instance.Initialize();
+        SkillConfigManager.Initialize();
     }
 
+    /// <summary>Back from a level, the level map opens over the main menu.</summary>
     void Start()
     {
+        PublishInfoUI.Show();
         MainUI.Show();
+        if (ModelLevelManager.instance.isBackFromLevel)
+        {
+            ModelLevelManager.instance.isBackFromLevel = false;
+            LevelBuilderUI.Show(false);
+        }
     }
 }

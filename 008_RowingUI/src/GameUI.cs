@@ -63,7 +63,7 @@ public class GameUI : UPanelBase<GameUI>
     {
         normalUIObj.SetActive( false );
         mountUIObj.SetActive( true );
-        InitHpSlider(false);
+        InitHpSlider(true);
     }
 
     /// <summary>

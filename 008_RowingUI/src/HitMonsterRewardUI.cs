@@ -35,17 +35,30 @@ public class HitMonsterRewardUI : MonoBehaviour {
         // without '_' or with a non-numeric part throws during parsing.
         string[] _rewardArr = m_RewardStr.Split(',');//有两种类型的奖励，金币和钻石
         int l = _rewardArr.Length;
+        m_CoinNum = 0;
+        m_DiamondNum = 0;
         for (int i = 0; i < l; i++) {
             string _ty_num = _rewardArr[i];
             string[] _info = _ty_num.Split('_');
             int _type = int.Parse(_info[0]);
             int _num = int.Parse(_info[1]);
-
+            // 类型1:金币，类型2:钻石
+            if (_type == 1) {
+                m_CoinNum += _num;
+            } else {
+                m_DiamondNum += _num;
+            }
         }
+        textCoinNum.text = m_CoinNum.ToString();
+        textDiamondNum.text = m_DiamondNum.ToString();
 
     }
 //点击确认按钮回调
     public void OnClickConfirmBtn() {
+        DataManager.addCount((int)ItemIDCustom.Coin, m_CoinNum);
+        DataManager.addCount((int)ItemIDCustom.Diamond, m_DiamondNum);
+        m_CoinNum = 0;
+        m_DiamondNum = 0;
         Close();
     }
     void Close() {

@@ -75,18 +75,20 @@ public class HitMonsterUI : MonoBehaviour {
 
     float cur_MonsterHP {
         get {
-            return 0;
+            return PlayerPrefs.GetFloat("HitMonsterHP", cur_MonsterAttr.m_MonsterHP);
         }
         set {
+            PlayerPrefs.SetFloat("HitMonsterHP", value);
         }
     }
 
     DateTime LastKillMonster {
         get {
-            return DateTime.Now;
+            return GameHelper.getTimeByKey("HitMonsterLastKill", DateTime.MinValue);
         }
 
         set {
+            GameHelper.saveTimeByKey("HitMonsterLastKill", value);
         }
     }
     void Update() {
@@ -196,14 +198,14 @@ public class HitMonsterUI : MonoBehaviour {
         }
     }
     int GetMonsterInex(){
-            return 0;
+            return UPlayerUtils.GetInt("HitMonsterIndex", 0);
     }
     void SaveMonsterIndex(int _index){
         // Indexes past the last monster wrap back to the first one.
         if(_index>=m_MonsterAttrs.Length){
             _index=0;
         }
-        
+        UPlayerUtils.Save("HitMonsterIndex", _index);
     }
 
 //点击事件 攻击
@@ -322,7 +324,8 @@ public class HitMonsterUI : MonoBehaviour {
 
     #region is first open page
     bool CheckIsFirstOpenPage() {
-        return true;
+        // The monster's HP is saved from the first opening on.
+        return !PlayerPrefs.HasKey("HitMonsterHP");
     }
     #endregion
     #region reward anim

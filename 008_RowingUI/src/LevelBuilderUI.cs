@@ -172,9 +172,8 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
     }
     private void InitLevelItemGrid()
     {
-        // The child objects are destroyed, but levelLst is never cleared, so each Init appends
-        // another full set of entries.
         levelItemParent.UIDeleteAllChild();
+        levelLst.Clear();
         levelDataLst = DataManagerLevel.getDataByCondition(_levelData => { return true; });
         for (int i = 0; i < levelDataLst.Count; i++)
         {

@@ -44,6 +44,11 @@ public class ModelShow:UPanelBase<ModelShow>
         UPanelManager.Instance.OpenPanel(ModelShow.c_name, null, true);
     }
 
+    public static void Hide()
+    {
+        UPanelManager.Instance.HidePanel(c_name);
+    }
+
     public void ShowModel(int itemId, string tag, bool isAnim = true, bool isTouch = false)
     {
         isSelect = false;

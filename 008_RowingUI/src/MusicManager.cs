@@ -63,4 +63,8 @@ public class MusicManager : MonoBehaviour
     public void PlaySelectPet(int index) { Play("pet_" + index); }
     public void PlayUpgradePet(int index) { Play("pet_upgrade_" + index); }
     public void PlayPetSkill(int index) { Play("pet_skill_" + index); }
+    public void PlaySkillSound(int skillId) { Play("skill_" + skillId); }
+    public void PlayOneKeyKill() { Play("one_key_kill"); }
+    public void PlayTouchEnemy(int soundId) { Play("touch_enemy_" + soundId); }
+    public void PlaySpringboardStart() { Play("springboard"); }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using DataTable;
 
 /// <summary>
 /// Partner browse screen. Awake stores the one static instance that Show and the other screens
@@ -185,6 +184,7 @@ public class PartnerPanel : MonoBehaviour
         // Skill attributes are rebuilt per partner in skillIds order. Every skill UI array is
         // indexed the same way, so each needs at least skillIds.Length slots.
         cur_PartnerAttr = PartnerManager.instance.GetPartnerAttribute(cur_PartnerIndex);
+        cur_PartnerItem = cur_PartnerAttr.Iitem;
         cur_PartnerSkillAttr = new PartnerSkillAttribute[cur_PartnerAttr.skillIds.Length];
 
         for (int i = 0; i < cur_PartnerAttr.skillIds.Length; i++)

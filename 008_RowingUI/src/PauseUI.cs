@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DataTable;
+using ConfirmUI = TwiceConfirmUI;
 
 
 /// <summary>
@@ -74,7 +74,7 @@ public class PauseUI : UPanelBase<PauseUI>
     private void Refresh()
     {
 
-        m_labelName.name = "宝箱:";
+        m_labelName.text = "宝箱:";
         GameHelper.SetSpriteCustom(m_spriteBox, m_spriteScore);
 
         currentTimes.text = LTUIInterface.instance.GetPlayerRunTime();

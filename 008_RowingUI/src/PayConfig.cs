@@ -14,4 +14,10 @@ public class PayConfig
 
     public int buyInFragmentId = 0;   //如果none，则提示碎片不足
     public int priceInFragment = 0;  //如果不能以此种货币购买，则提示碎片不足。如果为0，则不提示。
+
+    /// <summary>The deal reasons (global DealReason) under their older names.</summary>
+    public static class DealReason
+    {
+        public const global::DealReason UNLOCK = global::DealReason.Unlock, UPGRADE = global::DealReason.Upgrade, QuickUPGRADE = global::DealReason.QuickUpgrade;
+    }
 }

@@ -113,7 +113,7 @@ public class PetFarmItem : MonoBehaviour
                 "升 级", null, TypeButtonPay.Normal);
 
         buyBtnPayConfig.init(
-               DataManager.getPayItem(petData, UDealPayReason.Buy, 1),
+               DataManager.getPayItem(petData, UDealPayReason.购买, 1),
                () =>
                {
                    return !DataManager.isGet(petData);
@@ -181,7 +181,7 @@ public class PetFarmItem : MonoBehaviour
                 "升 级", null, TypeButtonPay.Normal);
 
         buyBtnPayConfig.init(
-               DataManager.getPayItem(petData, UDealPayReason.Buy, 1),
+               DataManager.getPayItem(petData, UDealPayReason.购买, 1),
                () =>
                {
                    return !DataManager.isGet(petData);
@@ -194,7 +194,7 @@ public class PetFarmItem : MonoBehaviour
         if (_nextPetData != null)
         {
             OneKeyEvelutionBtnPayConfig.init(
-            DataManager.getPayItem(_nextPetData, UDealPayReason.Buy, 1),
+            DataManager.getPayItem(_nextPetData, UDealPayReason.购买, 1),
             () =>
             {
                 return !DataManager.isGet(_nextPetData);
@@ -323,7 +323,7 @@ public class PetFarmItem : MonoBehaviour
     //购买按钮点击
     public void OnBuyBtnClick()
     {
-        DataManager.dealPay(petData, UDealPayReason.Buy, (isConfirm) =>
+        DataManager.dealPay(petData, UDealPayReason.购买, (isConfirm) =>
         {
             if (isConfirm)
             {
@@ -361,7 +361,7 @@ public class PetFarmItem : MonoBehaviour
 
         if (_nextPetData != null)
         {
-            DataManager.dealPay(_nextPetData, UDealPayReason.Buy, (IsComfirm) =>
+            DataManager.dealPay(_nextPetData, UDealPayReason.购买, (IsComfirm) =>
             {
                 if (IsComfirm)
                 {

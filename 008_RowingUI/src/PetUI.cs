@@ -886,7 +886,7 @@ public class PetUI : UPanelBase<PetUI>
             });
             if (tLstRole.Count > 0)
             {
-                curPetId = tLstRole[Random.Range(0, tLst.Count)].id;
+                curPetId = tLstRole[Random.Range(0, tLstRole.Count)].id;
             }
         }
     }

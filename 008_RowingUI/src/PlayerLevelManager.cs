@@ -1,6 +1,5 @@
 using System;
 
-using GameHelper;
 using UTools;
 
 /// <summary>
@@ -126,7 +125,7 @@ public class PlayerLevelManager
             Save();
 
 			if(onLevelUp != null){
-				onLevelUp(false);
+				onLevelUp(true);
 			}
 		} else {
 			if(onLevelUp != null){

@@ -75,7 +75,8 @@ public class PrepareUI : MonoBehaviour
     /// </summary>
     void RefreshRoleAttr()
     {
-        cur_RoleAttr = RoleManager.instance.getRoleAttr(cur_RoleItemId);
+        cur_RoleAttr = RoleManager.instance.getRoleAttr(cur_RoleItemId - (int)ItemIDCustom.Role1);
+        cur_RoleItem = cur_RoleAttr.Iitem;
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using USocketNet;
+using WeaponManger = WeaponManager;
 
 
 public class PreviewPanel : MonoBehaviour
@@ -96,15 +96,17 @@ public class PreviewPanel : MonoBehaviour
         {
             case PanelGoToPreview.PartnerPanel:
                 partnerSkillAttr = PartnerManager.instance.GetPartnerSkillAttr(skillId);
+                partnerAttr = PartnerManager.instance.GetPartnerAttribute(item.itemId - (int)ItemIDCustom.Pet);
                 break;
             case PanelGoToPreview.WeaponPanel:
                 weaponSkillAttr = WeaponManger.instance.GetWeaponSkillAttr(skillId);
+                weaponAttr = WeaponManager.instance.GetWeaponAttribute(item.itemId - (int)ItemIDCustom.Weapon);
                 break;
             case PanelGoToPreview.FlyEquipPanel:
                 flyEquipSkillAttr = FlyEquipManager.instance.GetFlyEquipSkillAttr(skillId);
-                // The flying gear attribute key is the item id minus 850, so item 853 reads key 3;
-                // ids below 850 give a negative key.
-                flyEquipAttr = FlyEquipManager.instance.GetFlyEquipAttribute(item.itemId - 850);
+                // The flying gear attribute key is the item id minus the first wing's id (9001), so
+                // item 9003 reads key 2.
+                flyEquipAttr = FlyEquipManager.instance.GetFlyEquipAttribute(item.itemId - (int)ItemIDCustom.Wing);
                 break;
             default:
                 HowinLog.Error("whichpanel找不到对应值！");
@@ -120,7 +122,10 @@ public class PreviewPanel : MonoBehaviour
     /// </summary>
     void RefreshPage()
     {
-
+        SkillAttribute skill = whichPanel == PanelGoToPreview.PartnerPanel ? partnerSkillAttr
+            : whichPanel == PanelGoToPreview.WeaponPanel ? (SkillAttribute)weaponSkillAttr : flyEquipSkillAttr;
+        skillName.text = skill.skillName;
+        skillDes.text = skill.skillDes;
     }
 
     //立即使用按钮回调

@@ -103,6 +103,11 @@ public class ReadyFightUI : UPanelBase<ReadyFightUI>
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name, null);
     }
 
+    public static void Hide()
+    {
+        USingletonMono<UPanelManager>.Instance.HidePanel(c_name);
+    }
+
     public Text fightValueText;
 
     public override void _OnEnable()
@@ -1083,7 +1088,7 @@ public class ReadyFightUI : UPanelBase<ReadyFightUI>
                 MusicManager.instance.PlayUpgradeMenu();
                 break;
             case "pet":
-                MusicManager.instance.PlayUpgradePet(curPetId);
+                MusicManager.instance.PlayUpgradePet(curPetId - DataManagerPetConfig.getIDStart());
                 break;
             case "equipment":
                 MusicManager.instance.PlayEquipmentUpgrade(4001);

@@ -26,7 +26,7 @@ public class RewardTimeManager
         // The dictionary is static, so clearing it resets state shared by every instance.
         m_dictRewardTime.Clear();
 
-        List<RewardTimeItem> list = new List<RewardTimeItem>();
+        List<RewardTimeItem> list = XMLReader<List<RewardTimeItem>>.ImportXMLDataInPlayingMode("Data/" + c_path);
 
         foreach (RewardTimeItem item in list)
         {

@@ -1,6 +1,22 @@
 /// <summary>
-/// The older prepare flow's RoleAttr record; only its type is used so far (FightValueControl).
+/// The older flow's role (a UDataRole row): name, description and the health icons it shows per level.
 /// </summary>
-public class RoleAttr
+public class RoleAttr : ItemAttribute
 {
+    /// <summary>Health points one icon stands for.</summary>
+    public const int BloodPerIcon = 100;
+
+    public string RoleName;
+    public string RoleDescribe;
+
+    public RoleAttr(UDataRole role) : base(role, role.Pinji)
+    {
+        RoleName = role.name;
+        RoleDescribe = role.describe;
+    }
+
+    public int getBlood(int level)
+    {
+        return ((UDataRole)data).getHPByLevel(level) / BloodPerIcon;
+    }
 }

@@ -15,7 +15,7 @@ public class SkillConfigManager
 
     private static void LoadCfg()
     {
-        List<SkillV2> skillList = new List<SkillV2>();
+        List<SkillV2> skillList = XMLReader<List<SkillV2>>.ImportXMLDataInPlayingMode("Data/" + CFG_NAME);
         if (skillList != null && skillList.Count > 0)
         {
             int listCount = skillList.Count;
@@ -23,6 +23,7 @@ public class SkillConfigManager
             for (int i = 0; i < listCount; i++)
             {
                 SkillV2 tempSkill = skillList[i];
+                skills.Add(tempSkill.skillId, tempSkill);
             }
         }
     }

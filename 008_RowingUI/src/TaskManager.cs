@@ -33,7 +33,7 @@ public class TaskManager : MonoBehaviour
     /// </summary>
     private void LoadConfig()
     {
-        List<TaskData> Tasks = new List<TaskData>();
+        List<TaskData> Tasks = XMLReader<List<TaskData>>.ImportXMLDataInPlayingMode("Data/" + Task_Config_Name);
         if (Tasks != null && Tasks.Count > 0)
         {
             int count = Tasks.Count;

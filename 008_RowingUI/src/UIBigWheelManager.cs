@@ -206,7 +206,7 @@ public class UIBigWheelManager : MonoBehaviour {
         List<BigWheelConfig> _possibilityModels = new List<BigWheelConfig>();
         for (int i = 0; i < curcompetition_version_bigwheelconfigList.Count; i++)
         {
-
+            _possibilityModels.Add(curcompetition_version_bigwheelconfigList[i]);
         }
 
         //（点击转盘熄灭后）在未获取的技能中随机显示灯光闪烁等
@@ -240,7 +240,7 @@ public class UIBigWheelManager : MonoBehaviour {
     /// </summary>
     /// <param name="cv">赛事版本</param>
     /// <param name="rewarditemid">道具ID</param>
-    public void init(int cv, int rewarditemid, int rewardNums = 1)
+    public void init(int cv, int rewarditemid, int rewardNums)
     {
         curCompetition_version = cv;
         RewardNums = rewardNums;

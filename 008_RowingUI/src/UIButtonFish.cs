@@ -78,9 +78,9 @@ public class UIButtonFish : MonoBehaviour
 
             }
             m_listQuality[index].transform.localPosition = new Vector3(index * m_qualityInterval - allWidth / 2f, 0);
+            m_listQuality[index].gameObject.SetActive(true);
         }
-        // Stars beyond the quality count are hidden but never shown again, so a later refresh with
-        // a higher quality leaves reused stars hidden.
+        // Stars beyond the quality count are hidden.
         index = num;
         for (; index < m_listQuality.Count; index++)
         {

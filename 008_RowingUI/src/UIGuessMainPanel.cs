@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
+using UnityEngine.EventSystems;
 
 public class UIGuessMainPanel : MonoBehaviour
 {
@@ -142,6 +143,7 @@ public class UIGuessMainPanel : MonoBehaviour
 		}
 		RefreshFiveStars(curlevel);
 		RefreshRewardInfo();
+		RefreshTopInfo();
 
 		//大奖panel关闭
 		m_BigWinPanel.BigWinPanelObj.SetActive(false);
@@ -174,9 +176,11 @@ public class UIGuessMainPanel : MonoBehaviour
 		m_RewardInfo.RewardItem.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 	}
 
-	//刷新top info信息
+	//刷新top info信息: 下注物品和奖励物品的数量
 	private void RefreshTopInfo()
 	{
+		m_TopInfo.daibiInfo_1.daibi_num.text = DataManager.getCount(m_UIGuessMgr.guessConfigList[guessConfigId].use_itemid) + "";
+		m_TopInfo.daibiInfo_2.daibi_num.text = DataManager.getCount(m_UIGuessMgr.guessConfigList[guessConfigId].rewarditem_id) + "";
 	}
 
 	//根据实际情况，生成概率节点obj
@@ -275,8 +279,15 @@ public class UIGuessMainPanel : MonoBehaviour
 		// moves the state back to Choosing.
 		if (guessState == GuessState.Choosed) return;
 		if (PaoMaDengsBegin.SharedPaoMaDengsBegin().doingPaoMaDengsBegin) return;
+		curbtn = EventSystem.current.currentSelectedGameObject.GetComponent<Button>();
 
 		int useitemnum = m_UIGuessMgr.guessConfigList[guessConfigId].use_itemnum;
+		int useitemid = m_UIGuessMgr.guessConfigList[guessConfigId].use_itemid;
+		if (!DataManager.useCount(useitemid, useitemnum))
+		{
+			m_UIGuessMgr.mInf.OpenShop(useitemid);
+			return;
+		}
 		// curlevel must be below guesschanceList.Count here. After a big win it equals Count until
 		// init resets it or the stars are refreshed.
 		int curnum = guesschanceList[curlevel];
@@ -416,6 +427,7 @@ public class UIGuessMainPanel : MonoBehaviour
 	{
 		//停止暂停
 		gamePause = false;
+		m_UIGuessMgr.mInf.DoGetBigReward();
 		if (m_UIGuessMgr.guessConfigList[guessConfigId].fromserver.Equals("Y"))
 		{
 		}

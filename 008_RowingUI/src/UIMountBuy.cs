@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UIModelShow = ModelShow;
+using UIReady = ReadyFightUI;
 
 /// <summary>
 /// Button handler on the ready screen that launches the level in m_level.

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using Common;
 
 #region 数据资源区
 

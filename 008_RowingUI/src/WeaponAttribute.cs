@@ -1,6 +1,18 @@
+using UDataMember;
+
 /// <summary>
-/// The older prepare flow's WeaponAttribute record; only its type is used so far (FightValueControl).
+/// The older flow's weapon (a UDataEquip row): its name, description and skill.
 /// </summary>
-public class WeaponAttribute
+public class WeaponAttribute : ItemAttribute
 {
+    public string Name;
+    public string weaponDes;
+    public int[] skillIds;
+
+    public WeaponAttribute(UDataEquip equip) : base(equip, equip.pinji)
+    {
+        Name = equip.name;
+        weaponDes = equip.describe;
+        skillIds = new int[] { equip.SkillID };
+    }
 }

@@ -156,6 +156,7 @@ public class WeaponPanel : MonoBehaviour
     private void RefreshWeaponInfo()
     {
         cur_WeaponAttr = WeaponManager.instance.GetWeaponAttribute(cur_WeaponIndex);
+        cur_WeaponItem = cur_WeaponAttr.Iitem;
         cur_WeaponSkillAttr = new WeaponSkillAttribute[cur_WeaponAttr.skillIds.Length];
 
         for (int i = 0; i < cur_WeaponAttr.skillIds.Length; i++)

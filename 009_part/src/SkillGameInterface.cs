@@ -1,9 +1,4 @@
 using UnityEngine;
-using LuaInterface;
-using ValdaRix.Blade;
-using GameHelper;
-using Dortanor.Skill;
-using Skill;
 using RowingUI;
 using UTools;
 using Vector3 = UnityEngine.Vector3;

@@ -207,7 +207,7 @@ public class SkillManager : MonoBehaviour
 			for(int i=0;i<listSkillData.Count;)
 			{
 				// An entry is dropped once its skill stops playing or it has no repeats left.
-				if(!listSkillData[i].skill.IsPlaySkill() || listSkillData[i].skillCount<=0)
+				if(listSkillData[i].skill == null || !listSkillData[i].skill.IsPlaySkill() || listSkillData[i].skillCount<=0)
 				{
 					listSkillData.RemoveAt(i);
 					continue;
@@ -303,7 +303,7 @@ public class SkillManager : MonoBehaviour
 
 			// The skill animation plays only without a driver. ResumeRunAni ends it after the
 			// skill duration.
-			if(sk.skill.roleAniId > 0 && !PlayerControl.Instance.shipsContrl.isHaveDriver)
+			if(sk.skill != null && sk.skill.roleAniId > 0 && !PlayerControl.Instance.shipsContrl.isHaveDriver)
 			{
 				m_player.characterModelCtrl.aniControl.PlaySkillAni(sk.skill.roleAniId);
 				StartCoroutine("ResumeRunAni", sk.duration);

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Inspector button that calls the named method; read only by the editor.
 /// </summary>
+[System.AttributeUsage(System.AttributeTargets.Field, AllowMultiple = true)]
 public class HowinInspectorButtonAttribute : PropertyAttribute
 {
     public string text;

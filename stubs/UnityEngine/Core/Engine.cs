@@ -307,6 +307,7 @@ namespace UnityEngine
                 foreach (var mb in toStart) if (Runs(mb) && !mb.started) { mb.started = true; Call(mb, "Start"); }
             }
             CallAll("FixedUpdate");
+            TriggerPass.Run();
             CallAll("Update");
             Animator.FireEvents();
             RunInvokes();

@@ -118,31 +118,40 @@ namespace UnityEngine
             return obj;
         }
 
-        /// <summary>"Type.Method" or a list of them: persistent listeners on the nearest component of that type at or above the owner.</summary>
+        /// <summary>"Type.Method" or "Type.Method(argument)", or a list of them: persistent listeners on the nearest component of that type at or above the owner.</summary>
         static object Listeners(JsonElement v, Type type, GameObject owner)
         {
             var e = (Events.UnityEventBase)Activator.CreateInstance(type);
             var bt = type;
             while (bt.BaseType != typeof(Events.UnityEventBase)) bt = bt.BaseType;
             Type del = bt.IsGenericType ? typeof(Events.UnityAction<>).MakeGenericType(bt.GetGenericArguments()) : typeof(Events.UnityAction);
-            foreach (var s in v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(x => x.GetString()).ToArray() : new[] { v.GetString() })
+            foreach (var call in v.ValueKind == JsonValueKind.Array ? v.EnumerateArray().Select(x => x.GetString()).ToArray() : new[] { v.GetString() })
             {
+                int open = call.IndexOf('(');
+                string s = open < 0 ? call : call.Substring(0, open);
                 int dot = s.LastIndexOf('.');
                 Type t = Serialization.FindType(s.Substring(0, dot));
                 Component target = null;
                 for (var tr = owner.transform; tr != null && target == null; tr = tr.parent) target = tr.gameObject.GetComponent(t);
                 if (target == null) throw new ArgumentException("No " + t.Name + " at or above " + owner.name + " for " + s);
-                e.AddPersistentCall(Delegate.CreateDelegate(del, target, s.Substring(dot + 1)));
+                if (open < 0) { e.AddPersistentCall(Delegate.CreateDelegate(del, target, s.Substring(dot + 1))); continue; }
+                var method = t.GetMethods().First(m => m.Name == s.Substring(dot + 1) && m.GetParameters().Length == 1);
+                Type argType = method.GetParameters()[0].ParameterType;
+                string text = call.Substring(open + 1, call.Length - open - 2);
+                object arg = typeof(Object).IsAssignableFrom(argType) ? Reference(text, argType, owner)
+                    : argType == typeof(string) ? text : System.Convert.ChangeType(text, argType, CultureInfo.InvariantCulture);
+                e.AddPersistentCall((Events.UnityAction)new Events.UnityEventBase.ArgCall { target = target, method = method, arg = arg }.Invoke);
             }
             return e;
         }
 
-        /// <summary>"@path" is an object inside this prefab ("@" alone is its root); anything else is a Resources path.</summary>
+        /// <summary>"@path" is an object inside this prefab ("@" alone is its root): below the object being read, else below one above it; anything else is a Resources path.</summary>
         static Object Reference(string text, Type type, GameObject root)
         {
             if (text.StartsWith("@"))
             {
-                var t = text.Length == 1 ? root.transform : root.transform.Find(text.Substring(1));
+                Transform t = null;
+                for (var r = root.transform; r != null && t == null; r = r.parent) t = text.Length == 1 ? r : r.Find(text.Substring(1));
                 if (t == null) throw new ArgumentException("No object at " + text + " in prefab " + root.name);
                 if (type == typeof(GameObject)) return t.gameObject;
                 if (type == typeof(Object)) return t.gameObject;

@@ -45,6 +45,9 @@ namespace UnityEngine
             }
             if (type == typeof(RuntimeAnimatorController) && File.Exists(file + ".controller"))
                 return RuntimeAnimatorController.Parse(Path.GetFileName(path), File.ReadAllText(file + ".controller"));
+            // A legacy Animation's clip: the first clip its controller file lists.
+            if (type == typeof(AnimationClip) && File.Exists(file + ".controller"))
+                return RuntimeAnimatorController.Parse(Path.GetFileName(path), File.ReadAllText(file + ".controller")).animationClips[0];
             if (wantsObject || type == typeof(TextAsset))
             {
                 string text = TextExtensions.Select(e => file + e).FirstOrDefault(File.Exists);

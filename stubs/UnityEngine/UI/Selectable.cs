@@ -9,5 +9,6 @@ namespace UnityEngine.UI
 
         public bool interactable { get { return canInteract; } set { canInteract = value; } }
         public virtual bool IsInteractable() { return canInteract; }
+        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
     }
 }

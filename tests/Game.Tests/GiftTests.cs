@@ -1,0 +1,60 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class GiftTests
+{
+    [Fact]
+    public void GiftPacksOfferTheirPriceAndARealMoneyPackEndsUnpaid()
+    {
+        Play.Start("");
+        UIPackageDiscount.Show();
+        Assert.Equal("6元", Play.Text("_PopupRoot/UIPackagePrivilege/priceObj"));
+        Play.Click("_PopupRoot/UIPackagePrivilege/buyBtn");
+        Assert.False(DataManager.isGet(DataManagerShop.getDataByID(5011)));
+        Assert.Equal("UIPackagePrivilege", Play.Top());
+
+        UIPackageRole.Show();
+        Assert.Equal("30元", Play.Text("_PopupRoot/UIPackageRole/buyBtn/priceText"));
+        UPayment.AnswerPaidForTest = true;
+        try { Play.Click("_PopupRoot/UIPackageRole/buyBtn"); }
+        finally { UPayment.AnswerPaidForTest = false; }
+        Assert.True(DataManager.isGet(DataManagerShop.getDataByID(5006)));
+        Assert.Null(Play.At("_PopupRoot/UIPackageRole"));
+    }
+
+    [Fact]
+    public void PushedPacksShowOnTheirPageUntilTheirShowsRunOut()
+    {
+        Play.Start("");
+        GiftSeverDataManager.Instance.isNeedPush = true;
+        string shown = "";
+        for (int i = 0; i < 4; i++)
+        {
+            GiftSeverDataManager.Instance.SetCurGiftLst(PagesId.宠物, "宠物界面");
+            foreach (string pack in new[] { "UIPackageWing", "UIPackagePet" })
+                if (Play.At("_PopupRoot/" + pack) != null) { shown += pack + ";"; UPanelManager.Instance.HidePanel(pack); }
+        }
+        Assert.Equal("UIPackageWing;UIPackagePet;UIPackagePet;", shown);
+    }
+
+    [Fact]
+    public void DialogueAdvancesByClickAndIsNotShownTwice()
+    {
+        Play.Start("");
+        bool? done = null;
+        UISpeak.Show(13001, ok => done = ok);
+        Assert.Equal("准备出发，冲向终点！", Play.Text("_PopupRoot/UISpeak/m_labelMessage"));
+        Play.Click("_PopupRoot/UISpeak/nextBtn");
+        Assert.Equal("神秘人", Play.Text("_PopupRoot/UISpeak/m_textHeadName"));
+        Assert.Equal("前方有敌人拦路，小心！", Play.Text("_PopupRoot/UISpeak/m_labelMessage"));
+        Play.Click("_PopupRoot/UISpeak/nextBtn");
+        Assert.True(done);
+        Assert.Null(Play.At("_PopupRoot/UISpeak"));
+
+        done = null;
+        UISpeak.Show(13001, ok => done = ok);
+        Assert.True(done);
+        Assert.Null(Play.At("_PopupRoot/UISpeak"));
+    }
+}
