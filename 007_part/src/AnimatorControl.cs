@@ -169,7 +169,7 @@ public class AnimatorControl : MonoBehaviour
         SetTrigger("isPropBuffOver");
     }
 
-    public void playRun(int type)
+    public void playRun(int type = 0)
     {
         SetTrigger("IsRunning");
     }

@@ -1,4 +1,3 @@
-using RS;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using YAnimation;
-using RS;
 
 public class HowinPlayerTest : MonoBehaviour
 {

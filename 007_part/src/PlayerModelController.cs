@@ -7,6 +7,10 @@ public class PlayerModelController : MonoBehaviour
 {
 	[HideInInspector]
 	public AnimatorControl aniControl;
+	/// <summary>The role's wing and its big effect, and the weapon's effect, as the shop previews show them.</summary>
+	public GameObject wing;
+	public GameObject wingBigEffect;
+	public GameObject weaponEffect;
 
 	void Awake()
 	{
@@ -17,6 +21,51 @@ public class PlayerModelController : MonoBehaviour
 	public void init(CharacterControl ctrl, bool isPlayRun)
 	{
 		OnAnimatorPlay(ctrl, isPlayRun ? AnimatorEventType.Run : AnimatorEventType.Stand, 0);
+	}
+
+	/// <summary>In a menu preview the model stands until a pose is asked for.</summary>
+	public void InitFromUI(int id)
+	{
+		OnAnimatorPlay(null, AnimatorEventType.Stand, 0);
+	}
+
+	/// <summary>The animator holds the weapon form ("weaponId") that the armed poses play.</summary>
+	public void PutOnEquipInGame(int equipId, bool isWeapon = true)
+	{
+		aniControl.SetInteger("weaponId", equipId);
+	}
+
+	public void PlayWeaponStand(int weaponId)
+	{
+		aniControl.PlayRoleOpenStand(weaponId);
+	}
+
+	public void PlayWeaponEffectInGame(int weaponId)
+	{
+		weaponEffect.SetActive(false);
+		weaponEffect.SetActive(true);
+	}
+
+	public void playSelectRoleAni(int weaponId)
+	{
+		aniControl.playSelectRoleAni(weaponId);
+	}
+
+	public void ShowWing(bool isShow)
+	{
+		wing.SetActive(isShow);
+	}
+
+	public void ShowWingBigEffect()
+	{
+		wingBigEffect.SetActive(false);
+		wingBigEffect.SetActive(true);
+	}
+
+	public void PlayWingShowAni(int weaponId)
+	{
+		aniControl.SetInteger("weaponId", weaponId);
+		aniControl.playWingShowAni();
 	}
 
 	public void OnAnimatorPlay(CharacterControl ctrl, AnimatorEventType type, int param)

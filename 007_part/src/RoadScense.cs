@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Random = System.Random;
-using PlatformBase;
 
 /// <summary>
 /// Serializable, so Unity can store levelID and roadName inside inspector data.

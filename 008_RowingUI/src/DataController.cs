@@ -33,6 +33,18 @@ public class DataController : MonoBehaviour, UIGuessInf, UIBigWheelInf
         return ServerDataControl.instance.ShowSpecialTextType == 2 ? "立即领取" : "购 买";
     }
 
+    /// <summary>The hint finger shows until the tutorial is done (PlayerPrefs "IsTutorial", which Testing's 跳过新手教学 sets).</summary>
+    public bool isShowFinger()
+    {
+        return PlayerPrefs.GetInt("IsTutorial", 0) == 0;
+    }
+
+    /// <summary>On a button the finger shows where the screen forces it, else as isShowFinger.</summary>
+    public bool GetShowFingerInButton(bool isForce)
+    {
+        return isForce || isShowFinger();
+    }
+
     /// <summary>Too few of the item to play: the shop sells it.</summary>
     public void OpenShop(int itemId)
     {

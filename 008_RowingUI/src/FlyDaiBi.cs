@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Data;
-using GameHelper;
+using static GameHelper;
 using UTools;
 using UnityEngine.UI;
 

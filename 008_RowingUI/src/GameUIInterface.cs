@@ -117,6 +117,7 @@ public class GameUIInterface : MonoBehaviour, UIInterface
     public bool isTouchPetAvilable(GameObject obj) { return false; }
     public bool isShoot(int levelType) { return false; }
     public bool isTouchEnemyUI() { return false; }
-    public void ShowSmallVideo(GameObject vedioRenderer, int itemId) { }
-    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PlayerData) { }
+    /// <summary>The shop's small videos: the item's skill demo, or its model on the road, in the given display.</summary>
+    public void ShowSmallVideo(GameObject vedioRenderer, int itemId) { PreviewSkillScene.Show(vedioRenderer, itemId); }
+    public void Show(GameObject objVideo, int playerItemID, int petItemID, int driverItemID, UDataType type = UDataType.PlayerData) { PreviewPushScene.Show(objVideo, playerItemID, petItemID, driverItemID, type); }
 }

@@ -9,6 +9,9 @@ public class ItemAttribute : IPayData
 
     public string gradeSpriteName;
 
+    /// <summary>A blank item with no row yet (Testing's default configs).</summary>
+    protected ItemAttribute() { }
+
     public ItemAttribute(UDataBase data, string gradeSpriteName)
     {
         this.data = data;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Common.Utils;
 using Data;
-using Common.Structs;
 /// <summary>
 /// One distance band and its price; minInterval and maxInterval hold the band's bounds.
 /// </summary>

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Common.Utils;
 using Data;
-using Common.Structs;
 /// <summary>
 /// One red-envelope reward: rewardNumber of rewardID, goal to reach, payID for payment; fields
 /// default to 1, payID to 0.

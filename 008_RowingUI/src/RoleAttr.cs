@@ -9,6 +9,8 @@ public class RoleAttr : ItemAttribute
     public string RoleName;
     public string RoleDescribe;
 
+    public RoleAttr() { }
+
     public RoleAttr(UDataRole role) : base(role, role.Pinji)
     {
         RoleName = role.name;

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Security.Cryptography;
 
-using GameHelper;
+using static GameHelper;
 
 /// <summary>
 /// Editor context menu actions for trying items, configs and file formats.

@@ -9,6 +9,7 @@ public class PoolTests
     public void PoolLoadsAFewEachFrameWithProgressThenSpawnsAndTakesBack()
     {
         Engine.Reset();
+        UResourceManager.poolItems.Clear();
         Transform holder = UResourceManager.Trans;
         var progress = new List<float>();
         bool done = false;

@@ -1,0 +1,157 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>A level played from the menu scene, as the level map's start does.</summary>
+static class Level
+{
+    public static PlayerControl Play(int level)
+    {
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "run-tests-" + Guid.NewGuid().ToString("N"));
+        Engine.Reset();
+        // What an earlier test left: its pooled objects went with its scene, its run state stays.
+        UResourceManager.ReleaseAll();
+        Master.GameState = GameState.None;
+        SceneManager.LoadScene(0);
+        Engine.RunFrame();
+        UGameDataManager.setVal(GameData.Role_Id, 1000);
+        UGameDataManager.setVal(GameData.Pet_Id, -1);
+        ModelLevelManager.instance.CurLevelID = level;
+        ModelLevelUIController.ModelLevelImpl.EnterModelLevel();
+        Until(() => Master.GameState == GameState.Running, 300);
+        // What the run pooled after its preload (skills) is made now, as the next preload would, so no load waits for later tests.
+        UResourceManager.StartLoad(p => { }, () => { });
+        return PlayerControl.Instance;
+    }
+
+    public static bool Until(Func<bool> done, int max = 900)
+    {
+        for (int i = 0; i < max && !done(); i++) Engine.RunFrame();
+        return done();
+    }
+
+    public static void Swipe(Vector2 step)
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            Input.QueueTouch(new Touch { position = new Vector2(640, 360) + step * i, phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved });
+            Engine.RunFrame();
+        }
+    }
+
+    public static int Coins { get { return UGameDataManager.getVali(GameData.PickUp_Id); } }
+
+    /// <summary>How far t is ahead of the player.</summary>
+    public static float Ahead(Component t)
+    {
+        Transform player = PlayerControl.Instance.trans;
+        return Vector3.Dot(t.transform.position - player.position, player.forward);
+    }
+
+    public static T Nearest<T>(Func<T, bool> which) where T : Component
+    {
+        return Object.FindObjectsOfType<T>().Where(which).OrderBy(c => Mathf.Abs(Ahead(c))).FirstOrDefault();
+    }
+}
+
+[Collection("Engine")]
+public class ObstacleTests
+{
+    [Fact]
+    public void ObstaclesComeUpAheadHurtUnlessJumpedThenGoBackBehindAndCoinsCount()
+    {
+        PlayerControl player = Level.Play(1);
+        Engine.RunFrame();
+        ObstacleComponent rock = Level.Nearest<ObstacleComponent>(o => o.obstacleID == 1001);
+        Assert.True(rock.gameObject.activeInHierarchy && Level.Ahead(rock) > 40);
+
+        Assert.True(Level.Until(() => Level.Ahead(rock) < 3));
+        Assert.Equal(10, Level.Coins);
+        Assert.True(Level.Until(() => Level.Ahead(rock) < -3));
+        Assert.Equal(490f, player.character.healthy.hp);
+
+        ObstacleComponent log = Level.Nearest<ObstacleComponent>(o => o.obstacleID == 1002 && Level.Ahead(o) > 0);
+        Assert.True(Level.Until(() => Level.Ahead(log) < 3.5f));
+        Level.Swipe(new Vector2(0, 150));
+        Assert.True(Level.Until(() => Level.Ahead(rock) < -35));
+        Assert.Equal(490f, player.character.healthy.hp);
+        Assert.False(rock.gameObject.activeInHierarchy);
+    }
+
+    [Fact]
+    public void EachCollisionResultDoesItsOwnThingAndAHurtCountsOnce()
+    {
+        PlayerControl player = Level.Play(1);
+        ObstacleComponent Make(TriggerResult result)
+        {
+            var obstacle = UResourceManager.Spawn("Obstacle", "1001").GetComponent<ObstacleComponent>();
+            obstacle.transform.position = Vector3.up * 100;
+            obstacle.triggerResult = result;
+            obstacle.Init();
+            return obstacle;
+        }
+        var pickup = Make(TriggerResult.收集);
+        pickup.GetObstacle(player);
+        Engine.RunFrame();
+        Assert.False(pickup.gameObject.activeSelf);
+
+        var hurt = Make(TriggerResult.不销毁加角色受伤);
+        hurt.GetObstacle(player);
+        hurt.GetObstacle(player);
+        Assert.Equal(490f, player.character.healthy.hp);
+
+        var poison = Make(TriggerResult.中毒);
+        poison.obstacleDebuff.debuffType = ObstacleDebuffType.触发对象是主角;
+        poison.GetObstacle(player);
+        Assert.True(player.characterData.debuffInfo.isDebuff);
+        Assert.False(poison.gameObject.activeSelf);
+
+        var bend = Make(TriggerResult.道路弯曲);
+        bend.obstacleCurved.target = new Vector2(3, 0);
+        bend.GetObstacle(player);
+        Assert.True(Level.Until(() => CurvedShaderManager.Instance.curved.x == 3, 90));
+
+        var kick = Make(TriggerResult.上跳击飞加不上跳角色受伤);
+        kick.DoHitFlyTriggerResult(player);
+        Engine.RunFrame();
+        Assert.True(kick.ObstacleTrans.position.y > 100);
+        Assert.True(Level.Until(() => !kick.gameObject.activeSelf, 90));
+        Assert.Equal(490f, player.character.healthy.hp);
+    }
+
+    [Fact]
+    public void APlanSavedAsItsRecordLoadsBackIntoItsPartsAndSavesTheSame()
+    {
+        Engine.Reset();
+        var data = new ObstacleGroupData
+        {
+            obstacleTag = "a;b",
+            obstacleInfoList = new[] { new ObstacleComponentFieldInfoData { obstacleID = 7, activeType = (int)ActiveType.触发器激活, animClip = new ObstacleAnimClipData { name = "idle", speed = 2 } } },
+            pickupGroups = new[] { new PickupSpawnGroupData { spawnID = 20, position = new[] { Vector3.forward } } },
+            enemys = new[] { new EnemyControlData { crossType = 2, runAfterEnemy = new RunAfterEnemyBaseData { keepDistance = 4 } } },
+            plebs = new[] { new PlebData { plebId = 3, selfSpawnDataList = new[] { new PickupData { type = PickUpType.积分, num = 9 } } } },
+        };
+        var loaded = (ObstacleGroupData)DataSerializer.Deserialize(DataSerializer.Serialize(data, ObstacleGroupFactory.Instance), ObstacleGroupFactory.Instance);
+        var group = new GameObject("plan").AddComponent<ObstacleGroup>();
+        group.CreateObstacleGroup(loaded, true);
+        Assert.Equal("a;b", group.obstacleTag);
+        Assert.Equal(ActiveType.触发器激活, group.obstacleInfoList[0].activeType);
+        Assert.Equal(2f, group.obstacleInfoList[0].animClip.speed);
+        Assert.Equal(new[] { Vector3.forward }, group.pickupGroups[0].position);
+        Assert.Equal(EnemyControl.CrossType.追赶, group.enemys[0].crossType);
+        Assert.Equal(4f, group.enemys[0].runAfterEnemyData.keepDistance);
+        Assert.Equal(PickUpType.积分, group.plebs[0].plebData.selfSpawnDataList[0].type);
+
+        var proxy = DataSerializableProxyBehavior.CreateDataSerializableProxy(group.transform, new ObstacleGroupData(), ObstacleGroupFactory.Instance, "data");
+        group.TransObstacleGroupData(proxy);
+        var saved = (ObstacleGroupData)proxy.GetDataSerializable();
+        Assert.Equal((int)ActiveType.触发器激活, saved.obstacleInfoList[0].activeType);
+        Assert.Equal("idle", saved.obstacleInfoList[0].animClip.name);
+        Assert.Equal(4f, saved.enemys[0].runAfterEnemy.keepDistance);
+        Assert.Equal(9, saved.plebs[0].selfSpawnDataList[0].num);
+    }
+}
