@@ -79,16 +79,21 @@ public static class Program
         }
     }
 
-    /// <summary>The active object at a hierarchy path, from a scene root.</summary>
+    /// <summary>The active object at a hierarchy path, from a scene root; "name#N" is the N-th active object of that name among its siblings.</summary>
     static GameObject FindActive(string path)
     {
-        string[] parts = path.Trim('/').Split('/');
-        foreach (var root in Engine.Roots().Where(r => r.activeInHierarchy && r.name == parts[0]))
+        Transform found = null;
+        foreach (string part in path.Trim('/').Split('/'))
         {
-            Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
-            if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+            string name = part;
+            int nth = 1, hash = part.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(part.Substring(hash + 1), out nth)) name = part.Substring(0, hash);
+            else nth = 1;
+            var candidates = found == null ? Engine.Roots().Select(r => r.transform) : found.Cast<Transform>();
+            found = candidates.Where(t => t.gameObject.activeInHierarchy && t.name == name).Skip(nth - 1).FirstOrDefault();
+            if (found == null) return null;
         }
-        return null;
+        return found.gameObject;
     }
 
     static string Click(string path)

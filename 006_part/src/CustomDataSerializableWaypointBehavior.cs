@@ -15,7 +15,7 @@ public class CustomDataSerializableWaypointBehavior : CustomDataSerializableBeha
 		if (dataSerializableBehavior2 != null && dataSerializableBehavior != null)
 		{
 			DataSerializableArrayBehavior arrayBehavior = dataSerializableBehavior2.GetArrayBehavior("waypoints");
-			DataSerializableArrayBehavior arrayBehavior2 = dataSerializableBehavior.GetArrayBehavior("chunks");
+			DataSerializableArrayBehavior arrayBehavior2 = dataSerializableBehavior2.GetComponentInParent<DataSerializableArrayBehavior>();
 			if (arrayBehavior != null && arrayBehavior2 != null)
 			{
 				DataSerializableProxyBehavior[] sortedProxies = arrayBehavior2.GetSortedProxies();

@@ -7,10 +7,8 @@ public class PlayerModelController : MonoBehaviour
 {
 	[HideInInspector]
 	public AnimatorControl aniControl;
-	/// <summary>The role's wing and its big effect, and the weapon's effect, as the shop previews show them.</summary>
-	public GameObject wing;
-	public GameObject wingBigEffect;
-	public GameObject weaponEffect;
+	private int playerId;
+	private GameObject wing;
 
 	void Awake()
 	{
@@ -23,9 +21,11 @@ public class PlayerModelController : MonoBehaviour
 		OnAnimatorPlay(ctrl, isPlayRun ? AnimatorEventType.Run : AnimatorEventType.Stand, 0);
 	}
 
-	/// <summary>In a menu preview the model stands until a pose is asked for.</summary>
+	/// <summary>In a menu preview the model loaded under this root brings the animator; it stands until a pose is asked for.</summary>
 	public void InitFromUI(int id)
 	{
+		playerId = id;
+		aniControl = GetComponentInChildren<AnimatorControl>();
 		OnAnimatorPlay(null, AnimatorEventType.Stand, 0);
 	}
 
@@ -40,10 +40,10 @@ public class PlayerModelController : MonoBehaviour
 		aniControl.PlayRoleOpenStand(weaponId);
 	}
 
+	/// <summary>The weapon's effects are the particles on the model.</summary>
 	public void PlayWeaponEffectInGame(int weaponId)
 	{
-		weaponEffect.SetActive(false);
-		weaponEffect.SetActive(true);
+		foreach (ParticleSystem particle in aniControl.GetComponentsInChildren<ParticleSystem>()) particle.Play();
 	}
 
 	public void playSelectRoleAni(int weaponId)
@@ -51,15 +51,21 @@ public class PlayerModelController : MonoBehaviour
 		aniControl.playSelectRoleAni(weaponId);
 	}
 
+	/// <summary>The role's wing (the wing model helper's) rides on the model, its animator moved with the role's.</summary>
 	public void ShowWing(bool isShow)
 	{
+		if (wing == null)
+		{
+			wing = GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.Wing).loadModle((int)ItemIDCustom.Wing + playerId).modelObj;
+			wing.transform.SetParent(aniControl.transform, false);
+			aniControl.WingAnimator = wing.GetComponentInChildren<Animator>();
+		}
 		wing.SetActive(isShow);
 	}
 
 	public void ShowWingBigEffect()
 	{
-		wingBigEffect.SetActive(false);
-		wingBigEffect.SetActive(true);
+		foreach (ParticleSystem particle in wing.GetComponentsInChildren<ParticleSystem>()) particle.Play();
 	}
 
 	public void PlayWingShowAni(int weaponId)

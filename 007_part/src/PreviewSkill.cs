@@ -236,9 +236,9 @@ public class PreviewSkill : MonoBehaviour
 					}
 					else
 					{
-						// The hit effect is indexed by the list position, so it lines up with
-						// skillObjs only while no earlier entry has been removed.
-						if(i < hitEffect.Length)hitEffect[i].SetActive(true);
+						// The hit effect belongs to the skill object, whatever its list position.
+						int objIndex = GetSkillObjIndex(skillList[i].gameObject);
+						if(objIndex < hitEffect.Length)hitEffect[objIndex].SetActive(true);
 						skillList[i].delay = recycleDelay;
 					}
 				}

@@ -152,10 +152,10 @@ public class PreviewSkillScene : MonoBehaviour
 			if(curDataType == UDataType.TYPE_PLAYER)
 			{
 				int idx = playerId * 2 + (weaponId - 1);
-				if(idx < roleCameraAnimNames.Length && !string.IsNullOrEmpty(curPreviewSkill.roleAnimatorName))
+				if(idx < roleCameraAnimNames.Length && !string.IsNullOrEmpty(roleCameraAnimNames[idx]))
 				{
 					cameraAnim.Stop();
-					cameraAnim.Play(curPreviewSkill.roleAnimatorName);
+					cameraAnim.Play(roleCameraAnimNames[idx]);
 				}
 			}
 			else if(curDataType == UDataType.TYPE_PET)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 游戏启动: the object scene 0 holds. Makes the managers the menu needs from their prefabs and loads
+/// 游戏启动: the object scene 0 holds (with the menu's swipe input). Makes the managers the menu needs from their prefabs and loads
 /// the task and skill configs, then shows the publisher splash over the main menu.
 /// </summary>
 public class GameStart : MonoBehaviour
@@ -14,7 +14,9 @@ public class GameStart : MonoBehaviour
         ModelLevelUIController.ModelLevelImpl = ModelLevelManager.instance;
         foreach (GameObject manager in managers)
         {
-            Instantiate(manager).name = manager.name;
+            // Back from a level, the managers kept across scenes are already there.
+            if (GameObject.Find(manager.name) == null)
+                Instantiate(manager).name = manager.name;
         }
         TaskManager.instance.Initialize();
         SkillConfigManager.Initialize();

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// 游戏界面接口: the run's side of UIInterface, which the screens reach through
 /// LTUIInterface.instance.mInf while the game scene is on — pausing and resuming, skills and
-/// props, the run's figures and giving up.
+/// props, the run's figures and giving up — and in the menu (on its Start object) for the shop's
+/// small videos.
 /// </summary>
 public class GameUIInterface : MonoBehaviour, UIInterface
 {

@@ -9,7 +9,7 @@ using Xunit;
 [Collection("Engine")]
 public class MenuTests
 {
-    // The run's side of the screen bridge (no file implements it yet): records the preview asked for.
+    // Stands in for the screen bridge the menu installs (GameUIInterface): records the preview asked for.
     public class FakeGame : DispatchProxy
     {
         public static int videoItem;
@@ -123,8 +123,8 @@ public class MenuTests
     [Fact]
     public void WeaponAndWingScreensOpenFromTheRoleScreenAndBuyThere()
     {
-        LTUIInterface.instance.mInf = DispatchProxy.Create<UIInterface, FakeGame>();
         ToRoleScreen("\"DataManagerC2\": 1000, \"DataManagerC1\": 500");
+        LTUIInterface.instance.mInf = DispatchProxy.Create<UIInterface, FakeGame>();
         Click("_NormalRoot/RoleUI/weaponBtn");
         Frames(30);
         Assert.Equal("WeaponUI", Top());

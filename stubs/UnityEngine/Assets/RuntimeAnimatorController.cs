@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: RuntimeAnimatorController, a blank placeholder, or the clips (a state each) a Resources/<path>.controller file lists: {"clips": [{"name", "length", "events": [{"time", "functionName"}]}]}.
+// Stands in for the Unity engine: RuntimeAnimatorController, a blank placeholder, or the clips (a state each) a Resources/<path>.controller file lists: {"clips": [{"name", "length", "tag", "events": [{"time", "functionName"}]}]}.
 using System.Linq;
 using System.Text.Json;
 
@@ -18,6 +18,7 @@ namespace UnityEngine
                     {
                         name = c.GetProperty("name").GetString(),
                         length = c.TryGetProperty("length", out var l) ? l.GetSingle() : 1f,
+                        tag = c.TryGetProperty("tag", out var t) ? t.GetString() : null,
                         events = c.TryGetProperty("events", out var e) ? e.EnumerateArray().Select(x => new AnimationEvent { time = x.GetProperty("time").GetSingle(), functionName = x.GetProperty("functionName").GetString() }).ToArray() : new AnimationEvent[0],
                     }).ToArray(),
                 };

@@ -36,22 +36,29 @@ namespace UnityEngine
             Time.ResetClock();
         }
 
-        internal static MethodInfo FindMethod(Type type, string name)
+        /// <summary>The method a message reaches: with an argument, the overload that takes it (as Unity picks).</summary>
+        internal static MethodInfo FindMethod(Type type, string name, Type argType = null)
         {
-            var key = (type, name);
+            var key = (type, name + "/" + argType);
             if (methodCache.TryGetValue(key, out var m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
                 m = t.GetMethods(AnyInstance | BindingFlags.DeclaredOnly).Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition)
-                    .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+                    .OrderBy(x => argType == null ? x.GetParameters().Length : x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsAssignableFrom(argType) ? 0 : 1)
+                    .FirstOrDefault();
             methodCache[key] = m;
             return m;
         }
 
         static object Call(Object target, string name, object arg = null, bool hasArg = false)
         {
-            var m = FindMethod(target.GetType(), name);
+            var m = FindMethod(target.GetType(), name, arg?.GetType());
             if (m == null) return null;
             var ps = m.GetParameters();
+            if (arg != null && ps.Length == 1 && !ps[0].ParameterType.IsInstanceOfType(arg))
+            {
+                Debug.LogError("Failed to call function " + name + " of class " + target.GetType().Name + ": it takes a " + ps[0].ParameterType.Name + ", not a " + arg.GetType().Name);
+                return null;
+            }
             try
             {
                 return m.Invoke(target, ps.Length == 0 ? null : new[] { hasArg || arg != null ? arg : (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) });

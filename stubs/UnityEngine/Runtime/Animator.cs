@@ -124,7 +124,7 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             float length = StateLength();
-            return new AnimatorStateInfo(state.hash, length, CurrentTime() / length);
+            return new AnimatorStateInfo(state.hash, length, CurrentTime() / length, CurrentClip()?.tag);
         }
     }
 
@@ -132,12 +132,13 @@ namespace UnityEngine
     {
         readonly int nameHash;
         readonly float stateLength, time;
+        readonly string tag;
 
-        internal AnimatorStateInfo(int nameHash, float length, float normalizedTime) { this.nameHash = nameHash; stateLength = length; time = normalizedTime; }
+        internal AnimatorStateInfo(int nameHash, float length, float normalizedTime, string tag) { this.nameHash = nameHash; stateLength = length; time = normalizedTime; this.tag = tag; }
 
         public bool IsName(string name) { int h = Animator.StringToHash(name); return h == nameHash || (h != 0 && name.StartsWith("Base Layer.") && Animator.StringToHash(name.Substring(11)) == nameHash); }
-        // States carry no tags in the stand-in.
-        public bool IsTag(string tag) { return string.IsNullOrEmpty(tag); }
+        // A state's tag is its clip's in the controller file; with no state machine, a tagged one-shot state counts as left once its clip has played (the exit transition).
+        public bool IsTag(string tag) { return string.IsNullOrEmpty(tag) ? string.IsNullOrEmpty(this.tag) : tag == this.tag && time < 1f; }
         public float length { get { return stateLength; } }
         public float normalizedTime { get { return time; } }
     }
