@@ -58,7 +58,7 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed) continue;
                 var cc = copy.AddComponent(c.GetType());
-                ((Behaviour)(cc as Behaviour ?? new Behaviour())).enabled = !(c is Behaviour b) || b.enabled;
+                if (cc is Behaviour copied && c is Behaviour b) copied.enabled = b.enabled;
                 map[c] = cc;
             }
             foreach (var child in st.children)
