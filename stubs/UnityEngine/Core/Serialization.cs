@@ -11,6 +11,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
+        static bool folderLoaded;
 
         /// <summary>The fields Unity would save for this type: public or [SerializeField], not static, const, readonly or [NonSerialized].</summary>
         public static FieldInfo[] Fields(Type type)
@@ -64,11 +65,14 @@ namespace UnityEngine
         public static Type FindType(string name)
         {
             if (typeCache.TryGetValue(name, out var type)) return type;
-            var entry = Assembly.GetEntryAssembly();
-            if (entry != null) foreach (var r in entry.GetReferencedAssemblies()) Assembly.Load(r);
-            // A reference the entry program never uses is not in its metadata: load the program's own folder too.
-            foreach (var f in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
-                try { Assembly.Load(AssemblyName.GetAssemblyName(f)); } catch (Exception) { }
+            // The game's assembly may not be loaded yet (a reference the entry program never uses is not even in its
+            // metadata): load every assembly in the program's folder, once.
+            if (!folderLoaded)
+            {
+                folderLoaded = true;
+                foreach (var f in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                    try { Assembly.Load(AssemblyName.GetAssemblyName(f)); } catch (Exception) { }
+            }
             foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;

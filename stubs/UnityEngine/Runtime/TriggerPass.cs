@@ -18,10 +18,11 @@ namespace UnityEngine
             var colliders = Engine.FindObjects(typeof(Collider), false).Cast<Collider>()
                 .Where(c => c.enabled && (c is BoxCollider || c is SphereCollider || c is CharacterController)).ToArray();
             var bounds = colliders.ToDictionary(c => c, WorldBounds);
+            var bodies = colliders.ToDictionary(c => c, Body);
             var now = new HashSet<(Collider, Collider)>();
-            foreach (var a in colliders.Where(Moves))
+            foreach (var a in colliders.Where(c => c is CharacterController || bodies[c] != null))
                 foreach (var b in colliders)
-                    if (b.gameObject != a.gameObject && (a.isTrigger || b.isTrigger) && (Body(a) == null || Body(a) != Body(b)) && !now.Contains((b, a)) && bounds[a].Intersects(bounds[b]))
+                    if (b.gameObject != a.gameObject && (a.isTrigger || b.isTrigger) && (bodies[a] == null || bodies[a] != bodies[b]) && !now.Contains((b, a)) && bounds[a].Intersects(bounds[b]))
                         now.Add((a, b));
             var before = touching;
             touching = now;
@@ -32,8 +33,6 @@ namespace UnityEngine
         static bool Alive(Collider c) { return !c.destroyed && c.enabled && c.gameObject.activeInHierarchy; }
 
         static Rigidbody Body(Collider c) { return c.GetComponentInParent<Rigidbody>(); }
-
-        static bool Moves(Collider c) { return c is CharacterController || Body(c) != null; }
 
         static void Send((Collider, Collider) pair, string message)
         {
