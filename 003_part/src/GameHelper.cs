@@ -101,6 +101,22 @@ public static class GameHelper
         free.Push(obj);
     }
 
+    /// <summary>
+    /// Plays a rewarded video in the slot of type and tells callback whether it was watched; with no
+    /// video to show, false at once.
+    /// </summary>
+    public static void IOSVideo(TypeVideoAD type, CallBack_Void_B callback)
+    {
+        if (!GMGHelper.checkCanDisplayVideoEnter((int)type)) callback(false);
+        else GMGHelper.ShowCommonDomobVideo((int)type, () => callback(true));
+    }
+
+    /// <summary>A watched video gives one diamond (TypeVideo.Diamond is the diamond's item id).</summary>
+    public static void AddVideoReward()
+    {
+        DataManager.addCount((int)TypeVideo.Diamond, 1);
+    }
+
     public static void saveTimeByKey(string key, DateTime time)
     {
         UPlayerUtils.Save(key, time.Ticks.ToString());

@@ -48,6 +48,8 @@ public class MusicManager : MonoBehaviour
     public void PlayBGM1() { PlayBGM("bgm_game"); }
     public void StopBGM() { USoundManager.Stop("BGM"); }
     public void StopUIAudio() { USoundManager.Stop("UI"); }
+    public void StopMusic() { StopBGM(); }
+    public void ResumeMusic() { PlayBGM(curBGM); }
 
     public void PlayMenuStart() { Play("menu_start"); }
     public void PlayUpgradeMenu() { Play("upgrade"); }

@@ -57,4 +57,20 @@ public class GiftTests
         Assert.True(done);
         Assert.Null(Play.At("_PopupRoot/UISpeak"));
     }
+
+    [Fact]
+    public void RewardedVideoWithNoVideoGivesNothingAndTheMusicResumes()
+    {
+        Play.Start("");
+        IosADPushUI.Show();
+        Play.Click("_PopupRoot/IosADPushUI/videoBtn");
+        Assert.Equal(0, DataManager.getCount((int)ItemIDCustom.Diamond));
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip != null && a.clip.name == "bgm_start");
+
+        // In the editor the video box gives its reward at once.
+        Application.platform = RuntimePlatform.LinuxEditor;
+        try { new GameObject("box").AddComponent<IosADBox>().OnClickVideo(); }
+        finally { Application.platform = RuntimePlatform.LinuxPlayer; }
+        Assert.Equal(1, DataManager.getCount((int)ItemIDCustom.Diamond));
+    }
 }
