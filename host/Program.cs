@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const string Help = "commands: frames N | click PATH | key NAME | swipe left|right|up|down [PATH] | screen | quit";
+    const string Help = "commands: frames N | open PATH | click PATH | key NAME | swipe left|right|up|down [PATH] | screen | quit";
 
     public static int Main(string[] args)
     {
@@ -53,6 +53,14 @@ public static class Program
                 int n = arg.Length == 0 ? 1 : int.Parse(arg);
                 for (int i = 0; i < n && !Application.quitRequested; i++) Engine.RunFrame();
                 Console.WriteLine("ran " + n + " frames (time " + Time.time.ToString("0.00") + "s)");
+                return true;
+            case "open":
+                // As a prefab placed in the scene: the copy keeps the prefab's name.
+                GameObject prefab = Resources.Load<GameObject>(arg);
+                if (prefab == null) { Console.WriteLine("no prefab at Resources/" + arg); return true; }
+                UnityEngine.Object.Instantiate(prefab).name = prefab.name;
+                Engine.RunFrame();
+                Console.WriteLine("opened " + prefab.name);
                 return true;
             case "click":
                 Console.WriteLine(Click(arg));
