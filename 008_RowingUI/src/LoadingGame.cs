@@ -23,8 +23,18 @@ public class LoadingGame : MonoBehaviour {
     int m_NodesIndex=0;
     float i_ShowNodesTime=0;
     TaskData m_TaskData;
+    /// <summary>
+    /// Every start of a level comes here (the level map and the house): hands over the pet and
+    /// mount chosen (-1 for none), puts up the loading screen if the scene has none, shows a task
+    /// and loads the game scene.
+    /// </summary>
     public static void Show(){
+        GameHelper.isGame = true;
+        UGameDataManager.setVal(GameData.Pet_Id, DataManager.getDataCurrent(UDataType.宠物, -1));
+        UGameDataManager.setVal(GameData.Driver_Id, DataManager.getDataCurrent(UDataType.坐骑, -1));
+        if (instance == null) Instantiate(Resources.Load<GameObject>("Game/LoadingGame"));
 		instance.ShowTask();
+        instance.StartLoading();
 	}
     void ShowTask(){
 		m_TaskData = TaskManager.instance.GetRandomTaskData();

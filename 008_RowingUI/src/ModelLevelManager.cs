@@ -21,17 +21,10 @@ public class ModelLevelManager : ModelLevelInterface
         get { return DataManagerLevel.getDataByID(Mathf.Max(1, CurLevelID) - 1 + DataManagerLevel.getIDStart()); }
     }
 
-    /// <summary>
-    /// From the menu into the run: hands over the pet and mount chosen (-1 for none), saves the game
-    /// and loads the game scene behind the loading screen.
-    /// </summary>
+    /// <summary>From the menu into the run, behind the loading screen.</summary>
     public void EnterModelLevel()
     {
-        GameHelper.isGame = true;
-        UGameDataManager.setVal(GameData.Pet_Id, DataManager.getDataCurrent(UDataType.宠物, -1));
-        UGameDataManager.setVal(GameData.Driver_Id, DataManager.getDataCurrent(UDataType.坐骑, -1));
-        if (LoadingGame.instance == null) Object.Instantiate(Resources.Load<GameObject>("Game/LoadingGame"));
-        LoadingGame.instance.StartLoading();
+        LoadingGame.Show();
     }
 
     /// <summary>The run is over (result 1 passed, 0 not): back to the menu scene and its level map.</summary>

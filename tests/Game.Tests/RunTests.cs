@@ -54,6 +54,7 @@ public class RunTests : IDisposable
     public void LoadingTheLevelOpensTheRunWithItsHud()
     {
         Enter(4);
+        Assert.True(LoadingGame.instance.objTaskContent.activeSelf);
         GameObject loading = null;
         for (int i = 0; i < 5 && loading == null; i++) { Engine.RunFrame(); loading = Find("UIRoot/_NormalRoot/LoadGameSceneUI"); }
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
