@@ -7,8 +7,13 @@ using UnityEngine.UI;
 using Xunit;
 
 [Collection("Engine")]
-public class MiniGameTests
+public class MiniGameTests : IDisposable
 {
+    // An exception the engine logs on a test's path fails the test.
+    public MiniGameTests() { Debug.logHandler += FailOnException; }
+    public void Dispose() { Debug.logHandler -= FailOnException; }
+    internal static void FailOnException(LogType type, string text) { if (type == LogType.Exception) throw new Xunit.Sdk.XunitException(text); }
+
     // The game started on a player's save, with a screen that nothing in the menu opens put up as its prefab.
     internal static GameObject Open(string prefs, string prefab, int seed)
     {
@@ -19,6 +24,8 @@ public class MiniGameTests
         Engine.Reset();
         UnityEngine.Random.InitState(seed);
         SceneManager.LoadScene(0);
+        // As the host: the start's frame, a player's moment ("frames 10"), then "open".
+        Frames(11);
         GameObject screen = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(prefab));
         Frames(20);
         return screen;

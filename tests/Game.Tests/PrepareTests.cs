@@ -3,8 +3,11 @@ using Xunit;
 using static MiniGameTests;
 
 [Collection("Engine")]
-public class PrepareTests
+public class PrepareTests : System.IDisposable
 {
+    public PrepareTests() { Debug.logHandler += FailOnException; }
+    public void Dispose() { Debug.logHandler -= FailOnException; }
+
     [Fact]
     public void OlderFlowBrowsesUpgradesFieldsAndPreviewsASkill()
     {
@@ -41,5 +44,13 @@ public class PrepareTests
         Click(scene, "ChooseUI/normal/startBtn");
         Assert.Equal(1000, RoleManager.instance.curRoleID);
         Assert.Equal("一键满级", Text(scene, "PrepareUI/oneKeyBtn/label"));
+
+        // The house starts its level as the level map does: a task on the loading screen, then the run.
+        Click(scene, "PrepareUI/startBtn");
+        scene.transform.Find("HouseScenePanel/startBtn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(LoadingGame.instance.objTaskContent.activeSelf);
+        Frames(2);
+        Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, LevelModelManager.Instance.levelID);
     }
 }
