@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// 关卡模式: the rules of the level being played — its type and target, the progress toward its
-/// stars, and its end: the road's end finishes it, the player's death fails it.
+/// stars, and its end: the road's end finishes it, the player's death fails it. A catch-the-rival
+/// level's rivals (the NpcLevelInfo its level model holds) are made here as the player comes near.
 /// </summary>
 public class LevelModelManager : MonoBehaviour
 {
@@ -20,6 +22,9 @@ public class LevelModelManager : MonoBehaviour
 	public float progress;
 
 	public bool isEnemyTutorial { get; set; }
+
+	NpcLevelInfo[] npcLevelInfos = new NpcLevelInfo[0];
+	List<NPCControl> npcs = new List<NPCControl>();
 
 	void Awake()
 	{
@@ -85,6 +90,31 @@ public class LevelModelManager : MonoBehaviour
 	public void StartLevel()
 	{
 		isLevelStart = true;
+		if (type == LevelType.CatchNPC) npcLevelInfos = GroundManager.instance.levelModel.GetComponentsInChildren<NpcLevelInfo>();
+	}
+
+	/// <summary>
+	/// Each rival is made once: at the start (isCreateOnStart) or when the player is within its
+	/// npcShowDistance of its place, npcActiveDistance ahead of the player, its info handed over before Init.
+	/// </summary>
+	void CreateNpcs()
+	{
+		Transform player = PlayerControl.Instance.trans;
+		foreach (NpcLevelInfo info in npcLevelInfos)
+		{
+			if (info.isCreated || (!info.isCreateOnStart && info.transform.position.z - player.position.z > info.npcShowDistance)) continue;
+			info.isCreated = true;
+			NPCControl npc = Instantiate(info.GetNpcPrefab(), player.position + player.forward * info.npcActiveDistance, player.rotation).GetComponent<NPCControl>();
+			npc.npcLevelInfo = info;
+			npc.scoffPlayer(info);
+			npc.Init();
+			npcs.Add(npc);
+		}
+	}
+
+	void LateUpdate()
+	{
+		foreach (NPCControl npc in npcs) npc.UpdateLate();
 	}
 
 	void SetProgress(float value)
@@ -100,8 +130,12 @@ public class LevelModelManager : MonoBehaviour
 	void Update()
 	{
 		if (Master.GameState != GameState.Running || !isLevelStart) return;
+		CreateNpcs();
 		switch (type)
 		{
+		case LevelType.CatchNPC:
+			SetProgress(UGameDataManager.getVali(GameData.Kill_NPC));
+			break;
 		case LevelType.Run:
 		case LevelType.RunAfter:
 		case LevelType.RunDistance:
