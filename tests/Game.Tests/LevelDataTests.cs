@@ -12,7 +12,7 @@ public class LevelDataTests
     public void ShippedLevelsLoadAndSaveBackToTheSameData()
     {
         Engine.Reset();
-        for (int level = 1; level <= 5; level++)
+        for (int level = 1; level <= 6; level++)
         {
             var behavior = Object.Instantiate(Resources.Load<GameObject>("LevelData/Level" + level)).GetComponent<SegmentGeneratorEditorBehavior>();
             var sequence = Assert.IsType<SegmentSequence>(behavior.segmentGenerator);

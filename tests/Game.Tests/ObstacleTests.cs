@@ -154,4 +154,17 @@ public class ObstacleTests
         Assert.Equal(4f, saved.enemys[0].runAfterEnemy.keepDistance);
         Assert.Equal(9, saved.plebs[0].selfSpawnDataList[0].num);
     }
+
+    [Fact]
+    public void EachPropOnTheRoadIsUsedWhenRunInto()
+    {
+        PlayerControl player = Level.Play(6);
+        Assert.Equal(new[] { TypeProp.Double, TypeProp.Shield, TypeProp.Clear }, Object.FindObjectsOfType<PropSpawn>().Select(p => p.propType).OrderBy(t => t));
+        Assert.True(Level.Until(() => player.skillControl.IsShield));
+        Assert.True(Level.Until(() => player.GetRunScoreMultiple() == 2));
+        // The one-hit kill turns the camera round the player, then the run goes on.
+        Assert.True(Level.Until(() => Master.GameState == GameState.Show));
+        Assert.True(Level.Until(() => Master.GameState == GameState.Running && !SkillManager.Instance.isYiJiBiSha, 150));
+        Assert.Empty(Object.FindObjectsOfType<PropSpawn>());
+    }
 }
