@@ -89,4 +89,15 @@ public class LevelMapTests
         Assert.Equal(50, DataManager.getCount(2));
         Assert.Equal(0, UPlayerUtils.GetInt(BuilderDetailUI.levelKey + build.id, 0));
     }
+
+    [Fact]
+    public void OnlyBuildingsWithLevelsShowAndEachSlotOpensItsLevel()
+    {
+        ToCarousel("\"KaiJiaCurLevelId\": 6, \"speak_system_level13001\": 1, \"UIGuide" + (int)PageID.选关界面 + "\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Assert.Null(Play.At("_NormalRoot/LevelBuilderUI/builds/build3"));
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build2");
+        Play.Click("_PopupRoot/BuilderDetailUI/build/Build2(Clone)/slot3");
+        Assert.Equal("第6关", Play.Text("_PopupRoot/LevelDetailUI/levelNameText"));
+    }
 }
