@@ -46,7 +46,7 @@ public class LevelMapTests
         LevelBuilderUI map = LevelBuilderUI.Instance;
         Assert.Equal("LevelBuilderUI", Play.Top());
         LevelBuilderUI.Show(false);
-        Assert.Equal(5, map.levelLst.Count);
+        Assert.Equal(6, map.levelLst.Count);
         UILevelItem first = map.levelLst[0], current = map.levelLst[2], locked = map.levelLst[3];
         Assert.True(first.starLst[1].activeSelf);
         Assert.False(first.starLst[2].activeSelf);
@@ -88,5 +88,16 @@ public class LevelMapTests
         Play.Frames(40);
         Assert.Equal(50, DataManager.getCount(2));
         Assert.Equal(0, UPlayerUtils.GetInt(BuilderDetailUI.levelKey + build.id, 0));
+    }
+
+    [Fact]
+    public void OnlyBuildingsWithLevelsShowAndEachSlotOpensItsLevel()
+    {
+        ToCarousel("\"KaiJiaCurLevelId\": 6, \"speak_system_level13001\": 1, \"UIGuide" + (int)PageID.选关界面 + "\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Assert.Null(Play.At("_NormalRoot/LevelBuilderUI/builds/build3"));
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build2");
+        Play.Click("_PopupRoot/BuilderDetailUI/build/Build2(Clone)/slot3");
+        Assert.Equal("第6关", Play.Text("_PopupRoot/LevelDetailUI/levelNameText"));
     }
 }
