@@ -25,8 +25,8 @@ public class GameStart : MonoBehaviour
     /// <summary>Back from a level, the level map opens over the main menu.</summary>
     void Start()
     {
-        PublishInfoUI.Show();
         MainUI.Show();
+        PublishInfoUI.Show();
         if (ModelLevelManager.instance.isBackFromLevel)
         {
             ModelLevelManager.instance.isBackFromLevel = false;

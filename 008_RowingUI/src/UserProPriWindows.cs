@@ -13,6 +13,14 @@ public class UserProPriWindows : UPanelBase<UserProPriWindows>
         UPanelManager.Instance.OpenPanel(c_name);
     }
 
+    public override void _OnEnable()
+    {
+        base._OnEnable();
+
+        // The back action refuses, as the refuse button does: the window closes only by agreeing.
+        specialBackFunction = OnRefuseClick;
+    }
+
     public void OnAgreeClick()
     {
         UPlayerUtils.Save("AGREEPRIVACY", 1);

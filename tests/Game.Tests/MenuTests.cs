@@ -58,6 +58,14 @@ public class MenuTests
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<UResourcePool>());
         Assert.NotNull(GameModelHelper.getGameModelHelperByItemIDStart(ItemIDCustom.player));
         Assert.True(MainUI.Instance.gameObject.activeSelf);
+        // Back closes the publisher splash, then on the consent window refuses as its button does.
+        Assert.Equal("PublishInfoPanel", Top());
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.Equal("UserProPriWindows", Top());
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.True(Application.quitRequested);
         Assert.Equal("UserProPriWindows", Top());
 
         Click("_PopupRoot/UserProPriWindows/agreeBtn");
@@ -71,6 +79,7 @@ public class MenuTests
     public void MainMenuMutesMusicAndStartsOnlyWithTheAgreementTicked()
     {
         Start("{\"AGREEPRIVACY\": 1}");
+        Click("_PopupRoot/PublishInfoPanel/closeBtn");
         Click("_NormalRoot/MainUI/setBtn");
         Click("_NormalRoot/MainUI/SetUpGrid/musicBtn");
         Assert.True(LTUIInterface.instance.IsMute);
