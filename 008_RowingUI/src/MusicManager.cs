@@ -26,6 +26,8 @@ public class MusicManager : MonoBehaviour
     private void PlayBGM(string bgm)
     {
         curBGM = bgm;
+        // The BGM group's one channel is not taken over while a looping track plays there.
+        StopBGM();
         Play(bgm);
     }
 

@@ -64,6 +64,8 @@ public class RunTests : IDisposable
         Assert.False(loading.activeSelf);
         Assert.Equal("倒退躲避", Find("UIRoot/_NormalRoot/GameRunUI/tip/target").GetComponent<Text>().text);
         Assert.Equal(500f, PlayerControl.Instance.character.healthy.hp);
+        // The run's music takes over from the menu's.
+        Assert.Equal("bgm_game", Find("UTools/USoundManager/BGM/Channel 0").GetComponent<AudioSource>().clip.name);
     }
 
     [Fact]
