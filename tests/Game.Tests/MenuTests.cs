@@ -101,6 +101,9 @@ public class MenuTests
         ToRoleScreen("\"DataManagerC2\": 800");
         Assert.Equal(1000, RoleUI.Instance.curRoleId);
         Assert.Equal("烈焰战士", Text("_NormalRoot/RoleUI/roleNameText"));
+        // A tab's badge number shows only with its badge.
+        foreach (ButtonEffectShow tab in RoleUI.Instance.btnEffectShowLst)
+            Assert.Equal(tab.SuperScriptObj.activeSelf, tab.superScriptText.gameObject.activeInHierarchy);
         Assert.NotNull(ModelShow.Instance.roleUIModel.getModel());
 
         Input.PressKey(KeyCode.D);
@@ -139,10 +142,11 @@ public class MenuTests
         Assert.Equal("WeaponUI", Top());
         Assert.False(RoleUI.Instance.gameObject.activeSelf);
         Assert.Equal(1000, FakeGame.videoItem);
+        Assert.False(WeaponUI.Instance.upgradeSecodnObj.activeInHierarchy);
         Click("_NormalRoot/WeaponUI/buyBtn");
         Assert.True(DataManager.isGet(DataManagerEquip.getDataByID(4001)));
         int fight = int.Parse(Text("_NormalRoot/WeaponUI/fightText"));
-        Click("_NormalRoot/WeaponUI/upgradeSecondBtn");
+        Click("_NormalRoot/WeaponUI/getWeaponShowObj/upgradeSecondBtn");
         Assert.Equal(fight + 100, int.Parse(Text("_NormalRoot/WeaponUI/fightText")));
 
         Click("_NormalRoot/WeaponUI/closeBtn");
@@ -166,18 +170,19 @@ public class MenuTests
         ToRoleScreen("\"DataManagerC1\": 500, \"DataManagerC104\": 5");
         Click("_NormalRoot/RoleUI/driveBtn");
         Frames(30);
+        Assert.False(DriverUI.Instance.driverFeedItemLst[0].feedBtn.gameObject.activeInHierarchy);
         Click("_NormalRoot/DriverUI/buyBtn");
         UDataMountConfig mount = DataManagerMount.getDataByID(8001);
         Assert.True(DataManager.isGet(mount));
         Assert.Equal(8001, DataManager.getDataCurrent(DataManager.DATA_TYPE_DRIVER));
 
         // Five feeds of 20 fill the 100 experience of a life level.
-        for (int i = 0; i < 5; i++) Click("_NormalRoot/DriverUI/lifeFeed/feedBtn");
+        for (int i = 0; i < 5; i++) Click("_NormalRoot/DriverUI/getDriverShowObj/lifeFeed/feedBtn");
         Assert.Equal(2, mount.getProperty(DataManagerMount.TypeProperty.Hp));
         Assert.Equal("2", Text("_NormalRoot/DriverUI/curLevelTextLst[0]"));
         Assert.Equal(0, DataManager.getCount(104));
 
-        Click("_NormalRoot/DriverUI/lifeFeed/feedBtn");
+        Click("_NormalRoot/DriverUI/getDriverShowObj/lifeFeed/feedBtn");
         Assert.Equal("DriverLackFoodUI", Top());
         Assert.Equal(2, mount.getProperty(DataManagerMount.TypeProperty.Hp));
     }

@@ -54,10 +54,11 @@ public class PetTests
         Play.Frames(30);
         Assert.Equal("PetUI", Play.Top());
         Assert.Equal("小火龙", Play.Text("_NormalRoot/PetUI/petNameText"));
+        Assert.False(PetUI.Instance.upGradeBtnObj.activeInHierarchy);
         Play.Click("_NormalRoot/PetUI/buyBtn");
         UDataPetConfig pet = DataManagerPetConfig.getDataByID(6001);
         Assert.True(DataManager.isGet(pet));
-        while (Play.At("_NormalRoot/PetUI/upgradeBtn") != null) Play.Click("_NormalRoot/PetUI/upgradeBtn");
+        while (Play.At("_NormalRoot/PetUI/getShowObj/upgradeBtn") != null) Play.Click("_NormalRoot/PetUI/getShowObj/upgradeBtn");
         Assert.True(DataManager.isMaxLevel(pet));
 
         // At its top level the pet evolves by buying its next stage, which goes to battle.
