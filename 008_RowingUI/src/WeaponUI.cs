@@ -615,9 +615,9 @@ public class WeaponUI : UPanelBase<WeaponUI>
 
         if (curWeaponData == null)
         {
-            // Going back from the first weapon wraps to equip 4013 and to start role + 5; these
+            // Going back from the first weapon wraps to equip 4016 and to start role + 5; these
             // two must stay paired.
-            curWeaponData = DataManagerEquip.getEquipCurrent(DataManagerEquip.getDataByID(4013));
+            curWeaponData = DataManagerEquip.getEquipCurrent(DataManagerEquip.getDataByID(4016));
             curRoleId = DataManagerRole.getIDStart() + 5;
         }
         else

@@ -142,6 +142,11 @@ public class MenuTests
         Assert.Equal("WeaponUI", Top());
         Assert.False(RoleUI.Instance.gameObject.activeSelf);
         Assert.Equal(1000, FakeGame.videoItem);
+        // Previous from the first weapon wraps to the last role's, next wraps back.
+        Click("_NormalRoot/WeaponUI/preBtn");
+        Assert.Equal("光明武器1", Text("_NormalRoot/WeaponUI/weaponNameText"));
+        Assert.Equal(1005, RoleUI.Instance.curRoleId);
+        Click("_NormalRoot/WeaponUI/nextBtn");
         Assert.False(WeaponUI.Instance.upgradeSecodnObj.activeInHierarchy);
         Click("_NormalRoot/WeaponUI/buyBtn");
         Assert.True(DataManager.isGet(DataManagerEquip.getDataByID(4001)));
