@@ -1,4 +1,4 @@
-// Stands in for the carrier/channel payment SDK bridge: no more-games page, music allowed; card type, special user and monthly pass come from USDKLinker's test settings.
+// Stands in for the carrier/channel payment SDK bridge: a short play help, no more-games page, music allowed; card type, special user and monthly pass come from USDKLinker's test settings.
 using UnityEngine;
 
 public class UPaymentSDK : MonoBehaviour
@@ -14,7 +14,7 @@ public class UPaymentSDK : MonoBehaviour
 
     public void initPaymentSDK() { Debug.Log("UPaymentSDK: 初始化"); }
     public string GetAbout() { return "版本 " + Application.version; }
-    public string GetHelp() { return ""; }
+    public string GetHelp() { return "左右滑动换道，上滑跳跃，下滑翻滚；躲开障碍，收集金币，冲向终点。"; }
     public bool HaveMoreGame() { return false; }
     public void StartMoreGame() { Debug.Log("UPaymentSDK: 没有更多游戏页面"); }
     public bool IsMusicOpen() { return true; }

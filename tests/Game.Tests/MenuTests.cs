@@ -81,6 +81,9 @@ public class MenuTests
         Start("{\"AGREEPRIVACY\": 1}");
         Click("_PopupRoot/PublishInfoPanel/closeBtn");
         Click("_NormalRoot/MainUI/setBtn");
+        Click("_NormalRoot/MainUI/SetUpGrid/helpBtn");
+        Assert.NotEqual("", Text("_PopupRoot/UIHelp/helpText"));
+        Click("_PopupRoot/UIHelp/closeBtn");
         Click("_NormalRoot/MainUI/SetUpGrid/musicBtn");
         Assert.True(LTUIInterface.instance.IsMute);
         Assert.False(MusicManager.instance.IsMusicOn);
