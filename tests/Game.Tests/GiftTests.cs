@@ -24,6 +24,25 @@ public class GiftTests
     }
 
     [Fact]
+    public void ShopTopUpsGoThroughTheBillingAndTheGiftWindowNamesItsGift()
+    {
+        Play.ToRoleScreen("\"DataManagerC2\": 300");
+        Play.Click("_NormalRoot/RoleUI/storeBtn");
+        Assert.Equal("10元", Play.Text("_PopupRoot/ShopUI/coinBtn/priceText"));
+        Play.Click("_PopupRoot/ShopUI/coinBtn");
+        Assert.Equal(300, DataManager.getCount(2));
+        UPayment.AnswerPaidForTest = true;
+        try { Play.Click("_PopupRoot/ShopUI/dimonBtn"); }
+        finally { UPayment.AnswerPaidForTest = false; }
+        Assert.Equal("100", Play.Text("_PopupRoot/ShopUI/dimonText"));
+
+        // The role screen's gift button (a role's or a wing's, at random) names the first one not owned.
+        bool wing = Play.At("_NormalRoot/RoleUI/wingGiftBtn") != null;
+        Play.Click(wing ? "_NormalRoot/RoleUI/wingGiftBtn" : "_NormalRoot/RoleUI/roleGiftBtn");
+        Assert.Equal(wing ? "烈焰战翅" : "雷霆战士", Play.Text("_PopupRoot/UIReward/giftNameText"));
+    }
+
+    [Fact]
     public void PushedPacksShowOnTheirPageUntilTheirShowsRunOut()
     {
         Play.Start("");
