@@ -56,7 +56,16 @@ public class Running : CharacterState
 		case SwipeDir.Right:
 			bool isLeft = swipeDir == SwipeDir.Left;
 			int next = character.trackId + (isLeft ? -1 : 1);
-			if (!character.isCanShift || next < -1 || next > 1 || GetTurnChangePathState(isLeft) != 1) break;
+			if (!character.isCanShift) break;
+			int pathState = GetTurnChangePathState(isLeft);
+			if (pathState == 0)
+			{
+				// Switched path: the lane beside, on the new path, is the one taken; info was put on that
+				// path at the probe, one road width aside, so the runner moves over from where it is.
+				next = Mathf.Clamp(Mathf.RoundToInt(info.shift / playerCtrl.roadWidth), -1, 1);
+				info.shift -= (isLeft ? -1f : 1f) * playerCtrl.roadWidth;
+			}
+			else if (pathState != 1 || next < -1 || next > 1) break;
 			character.trackId = next;
 			character.isShiftMove = true;
 			if (isLeft) playerCtrl.OnTurnLeft(false);

@@ -96,6 +96,20 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void OnThePipeRoadASwipeFromTheOuterLaneTakesThePathBeside()
+    {
+        PlayerControl player = Play(3);
+        for (int i = 0; i < 900 && player.trans.position.z < 25; i++) Engine.RunFrame();
+        Swipe(new Vector2(150, 0));
+        Assert.Equal(1, GroundManager.instance.curGround.curRoadID);
+        Swipe(new Vector2(150, 0));
+        Assert.Equal(2, GroundManager.instance.curGround.curRoadID);
+        Frames(60);
+        // On the second path, past the first one's edge.
+        Assert.True(player.trans.position.x > 6f);
+    }
+
+    [Fact]
     public void TheCameraFollowsBehindAndAboveTheRunner()
     {
         PlayerControl player = Play(4);

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Collider, the base of the collider shapes (settings only; nothing collides).
+// Stands in for the Unity engine: Collider, the base of the collider shapes (its settings; the trigger pass and Physics.Raycast read them).
 namespace UnityEngine
 {
     public class Collider : Component
