@@ -84,8 +84,9 @@ public class PlayerControl : CharacterControl
 	{
 		if (Master.GameState != GameState.Running) return;
 		SwipeDir dir = ReadSwipe();
-		// A swipe with an enemy in reach strikes it (滑怪) instead of moving the player.
-		if (EnableInput && dir != SwipeDir.None && !EnemyManager.instance.SlideAttack(weaponAttackForce, dir == SwipeDir.Left)) HandleControl(dir);
+		// A side swipe with an enemy in reach strikes it (滑怪) from that side instead of moving the player.
+		bool side = dir == SwipeDir.Left || dir == SwipeDir.Right;
+		if (EnableInput && dir != SwipeDir.None && !(side && EnemyManager.instance.SlideAttack(weaponAttackForce, dir == SwipeDir.Left))) HandleControl(dir);
 		characterState.Move();
 		characterData.updateInfo();
 		float delta = running.GetDeltaDistance();

@@ -14,6 +14,10 @@ public class EnemyTests
         Assert.True(Level.Until(() => (enemy = Level.Nearest<EnemyBase>(e => true)) != null && enemy.slideCollider.enabled));
         int lying = Object.FindObjectsOfType<PickupSpawn>().Length;
 
+        // Up and down jump and roll as anywhere; only a side swipe strikes.
+        Level.Swipe(new Vector2(0, 150));
+        Assert.True(player.character.isJump);
+        Assert.Equal(150f, enemy.enemyLogic.hp);
         Level.Swipe(new Vector2(150, 0));
         Assert.Equal(150f - player.weaponAttackForce, enemy.enemyLogic.hp);
         Assert.Equal(0, player.character.trackId);
