@@ -117,9 +117,12 @@ public class LevelModelManager : MonoBehaviour
 		if (!PlayerControl.Instance.running.IsRoadEnd) return;
 		if (GroundManager.instance.isBossRoadLoop)
 		{
-			// The boss's road begins again until the boss is beaten.
+			// The boss's road begins again until the boss is beaten; the tank boss comes along.
+			TankBoss boss = FindObjectOfType<TankBoss>();
+			float gap = boss != null ? boss.Gap() : 0f;
 			PlayerControl.Instance.trans.position = GroundManager.instance.curGround.StartPoint.position;
 			PlayerControl.Instance.running.Init();
+			if (boss != null) boss.KeepGap(gap);
 			return;
 		}
 		GameOver(true);

@@ -51,6 +51,8 @@ public class TankBoss : MovementBehaviour
 	private float curTime;
 	private float maxDistance;
 	private EnemyTrackInfo trackInfo;
+	/// <summary>How far the boss would be past the road's end, where it waits (the boss road loops).</summary>
+	private float overrun;
 	private bool isRobot;
 	private int curState;
 	private int attackId;
@@ -84,6 +86,7 @@ public class TankBoss : MovementBehaviour
 		this.trackInfo.curGround = ground;
 		this.trackInfo.curGroundNodes = ground.trackNodes[0].nodes;
 		this.RefreshGroundNode(this.trackInfo);
+		this.overrun = 0f;
 		this.isRobot = false;
 		this.isRunning = true;
 		this.attackData = tankAttackData;
@@ -376,10 +379,10 @@ public class TankBoss : MovementBehaviour
 		// After a slide, the boss dashes at maxSpeed until the gap reaches maxDistance. It then
 		// steps back by the overshoot. Example: maxDistance 20 with a gap of 22.5 moves it back
 		// 2.5.
-		this.tr.position += this.MoveForward(this.trackInfo, this.maxSpeed * Time.deltaTime, true);
-		if (this.trackInfo - PlayerControl.Instance.playerTrackInfo >= this.maxDistance)
+		this.Advance(this.maxSpeed * Time.deltaTime);
+		if (this.Gap() >= this.maxDistance)
 		{
-			this.tr.position -= this.MoveBack(this.trackInfo, this.trackInfo - PlayerControl.Instance.playerTrackInfo - this.maxDistance, true);
+			this.Advance(this.maxDistance - this.Gap());
 			PlayerControl.Instance.RestRun();
 			PlayerControl.Instance.EnableInput = true;
 			PlayerControl.Instance.character.isCanShift = true;
@@ -398,7 +401,30 @@ public class TankBoss : MovementBehaviour
 	private void Move()
 	{
 		// The boss advances by the player's distance for this frame, which keeps the gap constant.
-		this.tr.position += this.MoveForward(this.trackInfo, PlayerControl.Instance.running.GetDeltaDistance(), true);
+		this.Advance(PlayerControl.Instance.running.GetDeltaDistance());
+	}
+	/// <summary>Moves the boss's place along the road (back when negative); what the road's end holds it from stays as overrun.</summary>
+	private void Advance(float distance)
+	{
+		EnemyTrackInfo before = new EnemyTrackInfo();
+		before.Clone(this.trackInfo);
+		distance += this.overrun;
+		this.tr.position += this.MoveForward(this.trackInfo, distance, true);
+		this.overrun = distance - (this.trackInfo - before);
+	}
+	/// <summary>How far the boss is ahead of the player along the road.</summary>
+	public float Gap()
+	{
+		return this.trackInfo - PlayerControl.Instance.playerTrackInfo + this.overrun;
+	}
+	/// <summary>The boss road began again: the boss comes along to gap ahead of the player's new place.</summary>
+	public void KeepGap(float gap)
+	{
+		Vector3 from = this.trackInfo.start + this.trackInfo.moveDir * this.trackInfo.trackPoint.deltaDistance;
+		this.trackInfo.Clone(PlayerControl.Instance.playerTrackInfo);
+		this.tr.position += this.trackInfo.start + this.trackInfo.moveDir * this.trackInfo.trackPoint.deltaDistance - from;
+		this.overrun = 0f;
+		this.Advance(gap);
 	}
 	/// <summary>
 	/// duration is the time in seconds for the player to reach nearPoint. Example: 6 units over 0.5

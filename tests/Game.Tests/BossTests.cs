@@ -27,4 +27,16 @@ public class BossTests
         Assert.Equal(500f, player.character.healthy.hp);
         Assert.Equal(player.speed, player.currentSpeed);
     }
+
+    [Fact]
+    public void WhenTheBossRoadBeginsAgainTheTankBossComesAlongKeepingItsGap()
+    {
+        PlayerControl player = Level.Play(5);
+        TankBoss boss = null;
+        Assert.True(Level.Until(() => (boss = Object.FindObjectOfType<TankBoss>()) != null && player.currentSpeed > 0));
+        float gap = Level.Ahead(boss);
+        Assert.True(Level.Until(() => player.trans.position.z > 200));
+        Assert.True(Level.Until(() => player.trans.position.z < 20));
+        Assert.InRange(Level.Ahead(boss), gap - 1, gap + 1);
+    }
 }
