@@ -150,11 +150,20 @@ public class PlayerControl : CharacterControl
 		return GetRunScoreMultiple() > 1;
 	}
 
-	/// <summary>A running, not invincible player loses health (a shield takes the hit instead) and dies at none.</summary>
+	/// <summary>A running, not invincible player loses health (a shield, or the mount ridden, takes the hit instead) and dies at none.</summary>
 	public void GetHurt(float damage)
 	{
 		if (Master.GameState != GameState.Running || character.isInvicinble) return;
 		if (skillControl != null && skillControl.IsShield && characterData.isCanUseShield()) return;
+		if (shipsContrl != null && shipsContrl.isHaveDriver)
+		{
+			// Riding, the mount takes the hurt; once its HP is gone the player runs on without it.
+			shipsContrl.driverHp = Mathf.Max(0f, shipsContrl.driverHp - damage);
+			shipsContrl.isHaveDriver = shipsContrl.driverHp > 0f;
+			if (UPanelBase<GameRunUI>.Instance != null) UPanelBase<GameRunUI>.Instance.m_mountUI.Refesh(shipsContrl.driverHp);
+			OnHurt();
+			return;
+		}
 		character.healthy.Hurt(damage);
 		if (UPanelBase<GameRunUI>.Instance != null) UPanelBase<GameRunUI>.Instance.m_normalUI.Refesh(character.healthy.hp);
 		OnHurt();

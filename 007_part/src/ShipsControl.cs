@@ -14,6 +14,9 @@ public class ShipsControl : MonoBehaviour
 	public int petId = -1;
 	[HideInInspector]
 	public bool isHaveDriver;
+	/// <summary>The ridden mount's HP: its gasoline at its level when taken; hurts while riding come off it.</summary>
+	[HideInInspector]
+	public float driverHp;
 
 	private CharacterControl characterCtrl;
 
@@ -27,20 +30,56 @@ public class ShipsControl : MonoBehaviour
 	{
 		if (characterCtrl == null) characterCtrl = GetComponent<CharacterControl>();
 		playerId = UGameDataManager.getVali(GameData.Role_Id) - DataManagerRole.getIDStart();
-		int pet = UGameDataManager.getVali(GameData.Pet_Id);
-		petId = DataManagerPetConfig.getDataByID(pet) != null ? pet - DataManagerPetConfig.getIDStart() : -1;
-		int driverId = UGameDataManager.getVali(GameData.Driver_Id);
-		isHaveDriver = LevelModelManager.Instance.levelData.mount && DataManagerMount.getDataByID(driverId) != null;
+		TakePet();
+		TakeMount();
 
 		characterCtrl.characterModelCtrl = GetComponentInChildren<PlayerModelController>();
 		Instantiate(Resources.Load<GameObject>(WordConfig.PLAYER_MODEL_RESOURCE_PATH + (playerId + 1)), characterCtrl.characterModelCtrl.transform);
 		characterCtrl.characterModelCtrl.aniControl.Init(Resources.Load<RuntimeAnimatorController>("AnimatorController/Game/Player" + (playerId + 1) + "Game"));
 		characterCtrl.characterModelCtrl.init(characterCtrl, false);
 		characterCtrl.Init();
+		InitSkillPrefab();
+		UGameEventDispatcher.listeners -= OnGameEvent;
+		UGameEventDispatcher.listeners += OnGameEvent;
+		if (callback != null) callback();
+	}
+
+	void TakePet()
+	{
+		int pet = UGameDataManager.getVali(GameData.Pet_Id);
+		petId = DataManagerPetConfig.getDataByID(pet) != null ? pet - DataManagerPetConfig.getIDStart() : -1;
+	}
+
+	void TakeMount()
+	{
+		UDataMountConfig mount = DataManagerMount.getDataByID(UGameDataManager.getVali(GameData.Driver_Id));
+		isHaveDriver = LevelModelManager.Instance.levelData.mount && mount != null;
+		driverHp = isHaveDriver ? DataManagerMount.getGasolineByLevel(mount, DataManager.getLevel(mount)) : 0f;
+	}
+
+	void InitSkillPrefab()
+	{
 		if (GameControl.instance.skillInf != null)
 		{
-			GameControl.instance.skillInf.InitSkillPrefab(playerId, petId, driverId, isHaveDriver);
+			GameControl.instance.skillInf.InitSkillPrefab(playerId, petId, UGameDataManager.getVali(GameData.Driver_Id), isHaveDriver);
 		}
-		if (callback != null) callback();
+	}
+
+	/// <summary>A pet or mount bought (or a pet offered) during the run joins it; a new mount is ridden at once.</summary>
+	void OnGameEvent(object sender, object evt)
+	{
+		if (evt is PetLevelUpEvent) TakePet();
+		else if (evt is MountChangeEvent)
+		{
+			TakeMount();
+			if (UPanelBase<GameRunUI>.Instance != null) UPanelBase<GameRunUI>.Instance.ShowHpUI();
+		}
+		else return;
+		InitSkillPrefab();
+	}
+
+	void OnDestroy()
+	{
+		UGameEventDispatcher.listeners -= OnGameEvent;
 	}
 }

@@ -23,7 +23,7 @@ public class GameRunUI : UPanelBase<GameRunUI>
     public static void Show()
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(c_name);
-        Instance.ShowNormalUI();
+        Instance.ShowHpUI();
         Instance.ShowTargetPanel(true);
         Instance.m_skillUI.Show();
         Instance.HideCombo();
@@ -32,6 +32,20 @@ public class GameRunUI : UPanelBase<GameRunUI>
     public static void Hide()
     {
         USingletonMono<UPanelManager>.Instance.HidePanel(c_name);
+    }
+
+    /// <summary>While the player rides a mount the HUD is the mount's, fed its HP; else the normal one.</summary>
+    public void ShowHpUI()
+    {
+        ShipsControl ships = PlayerControl.Instance.shipsContrl;
+        if (!ships.isHaveDriver)
+        {
+            ShowNormalUI();
+            return;
+        }
+        m_normalUI.Hide();
+        m_mountUI.Show();
+        m_mountUI.Refesh(ships.driverHp);
     }
 
     public void ShowNormalUI()

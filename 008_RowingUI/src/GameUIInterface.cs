@@ -52,6 +52,13 @@ public class GameUIInterface : MonoBehaviour, UIInterface
     public bool UsePetSkill(SkillV2 skill) { return GameControl.instance.skillInf.UsePetSkill(skill); }
     public bool UseProp(TypeProp type, float duration) { return GameControl.instance.skillInf.UseProp(type, duration); }
 
+    /// <summary>The mount's skill, by its id in the skill config.</summary>
+    public bool UseDriverSkill(int skillID)
+    {
+        SkillV2 skill = SkillConfigManager.getSkill(skillID);
+        return skill != null && GameControl.instance.skillInf.UseDriverSkill(skill);
+    }
+
     /// <summary>The mount button shows in levels that allow a mount while none is ridden.</summary>
     public bool IsShowMountButton()
     {
@@ -109,7 +116,6 @@ public class GameUIInterface : MonoBehaviour, UIInterface
     public void PlayRoleFailAnim() { }
     public void UseBufferProp() { }
     public void UseRedPaperProp() { }
-    public bool UseDriverSkill(int skillID) { return false; }
     public void setCallsAndDistance(int count, int money) { }
     public int[][] getRankInfo() { return new int[0][]; }
     public bool setRelay(bool bl) { return false; }

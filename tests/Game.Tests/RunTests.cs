@@ -140,6 +140,41 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void APetBoughtDuringTheRunJoinsItAndCastsItsSkill()
+    {
+        PlayerControl player = Play(4);
+        DataManager.setCount(2, 1000);
+        Click("UIRoot/_NormalRoot/GameRunUI/skill/petSkillBtn");
+        Assert.Equal(-1, player.shipsContrl.petId);
+        Click("UIRoot/_PopupRoot/UIPetBuy/buyBtn");
+        Assert.Equal(0, player.shipsContrl.petId);
+        Assert.True(SkillManager.Instance.GetComponentInChildren<Skill>().IsPlaySkill());
+    }
+
+    [Fact]
+    public void AMountBoughtDuringTheRunIsRiddenWithItsHudTillItsHpIsGone()
+    {
+        PlayerControl player = Play(4);
+        DataManager.setCount(1, 1000);
+        Click("UIRoot/_NormalRoot/GameRunUI/skill/mountCallBtn");
+        Click("UIRoot/_PopupRoot/UIMountBuy/buyBtn");
+        Assert.True(player.shipsContrl.isHaveDriver);
+        Assert.Null(Find("UIRoot/_NormalRoot/GameRunUI/normal"));
+        Assert.True(LTUIInterface.instance.mInf.UseDriverSkill(2001));
+
+        // The mount takes the hurts; with its HP gone the normal HUD is back and the player is hurt.
+        float full = player.shipsContrl.driverHp;
+        player.GetHurt(full / 4);
+        Assert.Equal(0.75f, Find("UIRoot/_NormalRoot/GameRunUI/mount").GetComponent<GameMountUI>().mountHpSlider.value, 3);
+        player.GetHurt(full);
+        Assert.Null(Find("UIRoot/_NormalRoot/GameRunUI/mount"));
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/normal"));
+        Assert.Equal(500f, player.character.healthy.hp);
+        player.GetHurt(10);
+        Assert.Equal(490f, player.character.healthy.hp);
+    }
+
+    [Fact]
     public void PauseHoldsTheRunUntilResumed()
     {
         PlayerControl player = Play(4);
