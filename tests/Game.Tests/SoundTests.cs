@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [Collection("Engine")]
@@ -20,5 +21,18 @@ public class SoundTests
         Assert.Equal(new[] { "bgm_menu", "click", "hit" }, Clips());
         for (int i = 0; i < 40; i++) Engine.RunFrame();
         Assert.Equal(new[] { "bgm_menu" }, Clips());
+    }
+
+    [Fact]
+    public void TheEnemiesHurtSoundsHaveTheirRows()
+    {
+        Engine.Reset();
+        SceneManager.LoadScene(0);
+        Engine.RunFrame();
+        MusicManager.instance.PlayTouchEnemy(1);
+        MusicManager.instance.PlayTouchEnemy(2);
+        Engine.RunFrame();
+        Assert.Contains("touch_enemy_1", Clips());
+        Assert.Contains("touch_enemy_2", Clips());
     }
 }
