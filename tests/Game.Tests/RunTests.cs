@@ -99,6 +99,20 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void OnThePipeRoadASwipeFromTheOuterLaneTakesThePathBeside()
+    {
+        PlayerControl player = Play(3);
+        for (int i = 0; i < 900 && player.trans.position.z < 25; i++) Engine.RunFrame();
+        Swipe(new Vector2(150, 0));
+        Assert.Equal(1, GroundManager.instance.curGround.curRoadID);
+        Swipe(new Vector2(150, 0));
+        Assert.Equal(2, GroundManager.instance.curGround.curRoadID);
+        Frames(60);
+        // On the second path, past the first one's edge.
+        Assert.True(player.trans.position.x > 6f);
+    }
+
+    [Fact]
     public void TheCameraFollowsBehindAndAboveTheRunner()
     {
         PlayerControl player = Play(4);
@@ -126,6 +140,41 @@ public class RunTests : IDisposable
         Click("UIRoot/_NormalRoot/GameRunUI/skill/weapon2SkillBtn");
         Assert.True(Find("UIRoot/_PopupRoot/UIEquipmentSkill").activeSelf);
         Assert.Equal(GameState.Pause, Master.GameState);
+    }
+
+    [Fact]
+    public void APetBoughtDuringTheRunJoinsItAndCastsItsSkill()
+    {
+        PlayerControl player = Play(4);
+        DataManager.setCount(2, 1000);
+        Click("UIRoot/_NormalRoot/GameRunUI/skill/petSkillBtn");
+        Assert.Equal(-1, player.shipsContrl.petId);
+        Click("UIRoot/_PopupRoot/UIPetBuy/buyBtn");
+        Assert.Equal(0, player.shipsContrl.petId);
+        Assert.True(SkillManager.Instance.GetComponentInChildren<Skill>().IsPlaySkill());
+    }
+
+    [Fact]
+    public void AMountBoughtDuringTheRunIsRiddenWithItsHudTillItsHpIsGone()
+    {
+        PlayerControl player = Play(4);
+        DataManager.setCount(1, 1000);
+        Click("UIRoot/_NormalRoot/GameRunUI/skill/mountCallBtn");
+        Click("UIRoot/_PopupRoot/UIMountBuy/buyBtn");
+        Assert.True(player.shipsContrl.isHaveDriver);
+        Assert.Null(Find("UIRoot/_NormalRoot/GameRunUI/normal"));
+        Assert.True(LTUIInterface.instance.mInf.UseDriverSkill(2001));
+
+        // The mount takes the hurts; with its HP gone the normal HUD is back and the player is hurt.
+        float full = player.shipsContrl.driverHp;
+        player.GetHurt(full / 4);
+        Assert.Equal(0.75f, Find("UIRoot/_NormalRoot/GameRunUI/mount").GetComponent<GameMountUI>().mountHpSlider.value, 3);
+        player.GetHurt(full);
+        Assert.Null(Find("UIRoot/_NormalRoot/GameRunUI/mount"));
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/normal"));
+        Assert.Equal(500f, player.character.healthy.hp);
+        player.GetHurt(10);
+        Assert.Equal(490f, player.character.healthy.hp);
     }
 
     [Fact]
