@@ -32,6 +32,8 @@ public class BossControl : MonoBehaviour
 	{
 		GameObject go = UResourceManager.Spawn(PrefabGroupNameConfig.BossName, data.bossId.ToString());
 		if (go == null) return;
+		// Under the plan, a boss still standing when the level ends goes with the level's scene.
+		go.transform.parent = transform;
 		go.transform.position = transform.position;
 		go.transform.rotation = transform.rotation;
 		TankBoss tank = go.GetComponent<TankBoss>();

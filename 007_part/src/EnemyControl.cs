@@ -77,6 +77,8 @@ public class EnemyControl : MonoBehaviour
 	{
 		GameObject go = UResourceManager.Spawn(PrefabGroupNameConfig.MonsterName, enemyId.ToString());
 		if (go == null) return;
+		// Under the plan, an enemy still about when the level ends goes with the level's scene.
+		go.transform.parent = transform;
 		go.transform.position = start.position;
 		go.transform.rotation = start.rotation;
 		EnemyBase enemy = go.GetComponent<EnemyBase>();

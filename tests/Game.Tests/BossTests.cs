@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,5 +27,35 @@ public class BossTests
         Assert.False(GroundManager.instance.isBossRoadLoop);
         Assert.Equal(500f, player.character.healthy.hp);
         Assert.Equal(player.speed, player.currentSpeed);
+    }
+
+    [Fact]
+    public void TheZombieBossBehindTheRunAfterRunnerThrowsAndFallsToSwipesAtItsThrowWeakPointAndBody()
+    {
+        PlayerControl player = Level.Play(4);
+        ZomBoss boss = ZomBoss.instance;
+        Assert.False(boss.gameObject.activeInHierarchy);
+        Assert.True(Level.Until(() => boss.collider.enabled));
+        Assert.True(Level.Ahead(boss) < -9);
+
+        ThrowItemFlyToPlayer thrown = null;
+        Assert.True(Level.Until(() => (thrown = Object.FindObjectsOfType<ThrowItemFlyToPlayer>().FirstOrDefault(t => t.col.enabled)) != null));
+        Level.Swipe(new Vector2(-150, 0));
+        Assert.False(thrown.obj.activeSelf);
+        Assert.Equal(2f / 3f, boss.HPPercent(), 3);
+
+        WeakPoint weak = null;
+        Assert.True(Level.Until(() => (weak = Object.FindObjectOfType<WeakPoint>()) != null));
+        float hp = player.character.healthy.hp;
+        Level.Swipe(new Vector2(-150, 0));
+        Assert.True(Level.Until(() => boss.anim.IsPlaying("breakClip"), 5));
+        Level.Until(() => false, 30);
+        Assert.Equal(hp, player.character.healthy.hp);
+
+        Level.Swipe(new Vector2(-150, 0));
+        Assert.True(Level.Until(() => boss == null, 300));
+        Assert.Null(Object.FindObjectOfType<EnemyBase>());
+        Assert.True(Level.Until(() => Master.GameState != GameState.Running));
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
     }
 }

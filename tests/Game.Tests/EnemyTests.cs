@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -36,5 +37,25 @@ public class EnemyTests
         Assert.True(Level.Until(() => (enemy = Level.Nearest<EnemyBase>(e => true)) != null && Level.Ahead(enemy) < -2));
         Assert.Equal(485f, player.character.healthy.hp);
         Assert.False(enemy.isDead());
+    }
+
+    [Fact]
+    public void OnTheRunAfterLevelAnEnemyKeepsItsGapBehindAndGoesWithTheLevel()
+    {
+        PlayerControl player = Level.Play(4);
+        EnemyBase chaser = null;
+        Assert.True(Level.Until(() => (chaser = Object.FindObjectOfType<EnemyBase>()) != null, 30));
+        Assert.True(Level.Until(() => Level.Ahead(chaser) < -7.9f, 60));
+        // Past the log row across the road, unjumped, it is still 8 behind.
+        Level.Until(() => DynamicData.RunDistance > 50);
+        Assert.Equal(-8f, Level.Ahead(chaser), 1);
+        Assert.Equal(475f, player.character.healthy.hp);
+
+        // The level's boss comes too; leaving the level takes both with its scene.
+        Assert.True(Level.Until(() => ZomBoss.instance.gameObject.activeInHierarchy));
+        SceneManager.LoadScene(0);
+        Engine.RunFrame();
+        Assert.Null(Object.FindObjectOfType<EnemyBase>());
+        Assert.Null(Object.FindObjectOfType<ZomBoss>());
     }
 }

@@ -21,6 +21,28 @@ public class LevelDataTests
         }
     }
 
+    static ObstacleGroupData Plan(int level)
+    {
+        var behavior = Object.Instantiate(Resources.Load<GameObject>("LevelData/Level" + level)).GetComponent<SegmentGeneratorEditorBehavior>();
+        return ((SegmentSequence)behavior.segmentGenerator).obstacles[0];
+    }
+
+    [Fact]
+    public void EachLevelPreloadsTheObstaclesEnemiesAndBossesItsPlanPlaces()
+    {
+        Engine.Reset();
+        for (int level = 1; level <= 5; level++)
+        {
+            ObstacleGroupData plan = Plan(level);
+            PreloadingData preload = XMLReader<PreloadingData>.ImportXMLDataInPlayingMode("PreloadingData/Level" + level);
+            Assert.Equal((plan.obstacleInfoList ?? new ObstacleComponentFieldInfoData[0]).GroupBy(o => o.obstacleID).Select(g => g.Key + "x" + g.Count()).OrderBy(k => k),
+                preload.obstacleDataList.Select(o => o.obstacleID + "x" + o.count).OrderBy(k => k));
+            Assert.Equal((plan.enemys ?? new EnemyControlData[0]).GroupBy(e => e.enemyId).Select(g => g.Key + "x" + g.Count()),
+                preload.enemyDataList.Select(e => e.enemyID + "x" + e.count));
+            Assert.Equal((plan.bossList ?? new BossControlData[0]).Select(b => b.bossId), preload.bossDataList);
+        }
+    }
+
     [Fact]
     public void GeneratorsAndModifiersComeBackAsTheirOwnTypes()
     {

@@ -143,14 +143,16 @@ public class RunTests : IDisposable
     [Fact]
     public void TheRoadsEndGivesStarsAndRewardsAndOpensTheNextLevel()
     {
-        Play(4);
+        Play(3);
         for (int i = 0; i < 2000 && Master.GameState == GameState.Running; i++) Engine.RunFrame();
         Assert.Equal(GameState.LevelComplete, Master.GameState);
         Assert.Equal("挑战成功", Find("UIRoot/_PopupRoot/GameResultUI/title").GetComponent<Text>().text);
         Assert.Equal("star_full", Find("UIRoot/_PopupRoot/GameResultUI/stars/star3").GetComponent<Image>().sprite.name);
-        Assert.Equal(5, LevelModelInterface.GetGameLevelId());
-        Assert.Equal(3, UPlayerUtils.GetInt("11004LevelStar", 0));
-        Assert.Equal(400, DataManager.getCount(2));
+        Assert.Equal(4, LevelModelInterface.GetGameLevelId());
+        Assert.Equal(3, UPlayerUtils.GetInt("11003LevelStar", 0));
+        Assert.Equal(300, DataManager.getCount(2));
+        // Never steering, the runner met the rock in its lane and the log and bar rows across the road.
+        Assert.Equal(440f, PlayerControl.Instance.character.healthy.hp);
 
         Click("UIRoot/_PopupRoot/GameResultUI/backBtn");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
@@ -159,7 +161,7 @@ public class RunTests : IDisposable
     [Fact]
     public void DyingFailsTheLevelWithNoStarsSaved()
     {
-        PlayerControl player = Play(4);
+        PlayerControl player = Play(3);
         Frames(200);
         player.GetHurt(499);
         Assert.Equal(GameState.Running, Master.GameState);
