@@ -28,6 +28,22 @@ public class LevelDataTests
     }
 
     [Fact]
+    public void EachKillBossAndCoinLevelHoldsWhatItsTopStarAsks()
+    {
+        Engine.Reset();
+        for (int level = 1; level <= 5; level++)
+        {
+            UDataLevelConfig row = DataManagerLevel.getDataByID(DataManagerLevel.getIDStart() + level - 1);
+            ObstacleGroupData plan = Plan(level);
+            int held = int.MaxValue;
+            if (row.levelType == (int)LevelType.Enemy) held = plan.enemys.Count(e => e.enemyId == row.levelTarget);
+            if (row.levelType == (int)LevelType.Boss) held = plan.bossList.Count(b => b.bossId == row.levelTarget);
+            if (row.levelType == (int)LevelType.GetPickup) held = plan.pickupGroups.Where(g => g.spawnID == row.levelTarget).Sum(g => g.position.Length);
+            Assert.True(row.getStarCondition().Max() <= held, "level " + level);
+        }
+    }
+
+    [Fact]
     public void EachLevelPreloadsTheObstaclesEnemiesAndBossesItsPlanPlaces()
     {
         Engine.Reset();
