@@ -496,6 +496,7 @@ public class SkillManager : MonoBehaviour
 				if(isDoubleAttack) return false;
 
 				isDoubleAttack = true;
+				if(UPanelBase<GameRunUI>.Instance.m_propUI != null) UPanelBase<GameRunUI>.Instance.m_propUI.ShowDouble(true);
 				StartCoroutine("OverDoubleAttack", _duration);
 				break;
 				

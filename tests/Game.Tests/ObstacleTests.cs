@@ -161,7 +161,10 @@ public class ObstacleTests
         PlayerControl player = Level.Play(6);
         Assert.Equal(new[] { TypeProp.Double, TypeProp.Shield, TypeProp.Clear }, Object.FindObjectsOfType<PropSpawn>().Select(p => p.propType).OrderBy(t => t));
         Assert.True(Level.Until(() => player.skillControl.IsShield));
+        // The HUD marks the double prop only while it runs.
+        Assert.Null(GameObject.Find("UIRoot/_NormalRoot/GameRunUI/prop/doubleObj"));
         Assert.True(Level.Until(() => player.GetRunScoreMultiple() == 2));
+        Assert.NotNull(GameObject.Find("UIRoot/_NormalRoot/GameRunUI/prop/doubleObj"));
         // The one-hit kill turns the camera round the player, then the run goes on.
         Assert.True(Level.Until(() => Master.GameState == GameState.Show));
         Assert.True(Level.Until(() => Master.GameState == GameState.Running && !SkillManager.Instance.isYiJiBiSha, 150));
