@@ -423,6 +423,7 @@ public class ZomBoss : MovementBehaviour
                 // Before the boss object is destroyed, minions are cleared and the player resumes
                 // running.
                 EnemyManager.instance.ClearEnemy();
+                GroundManager.instance.CloseBossRoadLoop();
                 PlayerControl.Instance.RestRun();
 
                 // Outside run-after levels, the player is taken out of the standing pose.

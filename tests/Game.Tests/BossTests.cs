@@ -70,4 +70,17 @@ public class BossTests
         Assert.True(Level.Until(() => Master.GameState != GameState.Running));
         Assert.Equal(GameState.LevelComplete, Master.GameState);
     }
+
+    [Fact]
+    public void TheZombieBossAheadInItsBossLevelChargesInFrontAndBeatingItWinsTheLevel()
+    {
+        Level.Play(7);
+        Assert.True(Level.Until(() => Object.FindObjectOfType<WeakPoint>() != null));
+        Assert.InRange(Level.Ahead(ZomBoss.instance), 5, 7);
+        for (int i = 0; i < 3; i++) Level.Swipe(new Vector2(-150, 0));
+        Assert.True(Level.Until(() => LevelModelManager.Instance.progress == 1, 60));
+        Assert.True(Level.Until(() => Master.GameState != GameState.Running));
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        Assert.Equal(3, UPlayerUtils.GetInt("11007LevelStar", 0));
+    }
 }

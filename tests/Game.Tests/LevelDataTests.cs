@@ -12,7 +12,7 @@ public class LevelDataTests
     public void ShippedLevelsLoadAndSaveBackToTheSameData()
     {
         Engine.Reset();
-        for (int level = 1; level <= 6; level++)
+        for (int level = 1; level <= 7; level++)
         {
             var behavior = Object.Instantiate(Resources.Load<GameObject>("LevelData/Level" + level)).GetComponent<SegmentGeneratorEditorBehavior>();
             var sequence = Assert.IsType<SegmentSequence>(behavior.segmentGenerator);
@@ -31,7 +31,7 @@ public class LevelDataTests
     public void EachKillBossAndCoinLevelHoldsWhatItsTopStarAsks()
     {
         Engine.Reset();
-        for (int level = 1; level <= 5; level++)
+        for (int level = 1; level <= 7; level++)
         {
             UDataLevelConfig row = DataManagerLevel.getDataByID(DataManagerLevel.getIDStart() + level - 1);
             ObstacleGroupData plan = Plan(level);
@@ -47,7 +47,7 @@ public class LevelDataTests
     public void EachLevelPreloadsTheObstaclesEnemiesAndBossesItsPlanPlaces()
     {
         Engine.Reset();
-        for (int level = 1; level <= 5; level++)
+        for (int level = 1; level <= 7; level++)
         {
             ObstacleGroupData plan = Plan(level);
             PreloadingData preload = XMLReader<PreloadingData>.ImportXMLDataInPlayingMode("PreloadingData/Level" + level);

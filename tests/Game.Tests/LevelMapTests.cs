@@ -46,7 +46,7 @@ public class LevelMapTests
         LevelBuilderUI map = LevelBuilderUI.Instance;
         Assert.Equal("LevelBuilderUI", Play.Top());
         LevelBuilderUI.Show(false);
-        Assert.Equal(6, map.levelLst.Count);
+        Assert.Equal(7, map.levelLst.Count);
         UILevelItem first = map.levelLst[0], current = map.levelLst[2], locked = map.levelLst[3];
         Assert.True(first.starLst[1].activeSelf);
         Assert.False(first.starLst[2].activeSelf);
