@@ -170,4 +170,22 @@ public class ObstacleTests
         Assert.True(Level.Until(() => Master.GameState == GameState.Running && !SkillManager.Instance.isYiJiBiSha, 150));
         Assert.Empty(Object.FindObjectsOfType<PropSpawn>());
     }
+
+    [Fact]
+    public void ABoostPadRaisesTheRunSpeedAndASpringboardFliesTheRunnerToItsTarget()
+    {
+        PlayerControl player = Level.Play(6);
+        ObstacleComponent pad = null;
+        Assert.True(Level.Until(() => (pad = Level.Nearest<ObstacleComponent>(o => o.obstacleID == 1010)) != null && Level.Ahead(pad) < 10));
+        float before = player.running.GetDeltaDistance() / Time.deltaTime, most = 0f;
+        while (Level.Ahead(pad) > -5) { Engine.RunFrame(); most = Mathf.Max(most, player.running.GetDeltaDistance() / Time.deltaTime); }
+        Assert.True(most > before * 1.5f, before + " then " + most);
+
+        ObstacleComponent spring = null;
+        Assert.True(Level.Until(() => (spring = Level.Nearest<ObstacleComponent>(o => o.obstacleID == 1012)) != null));
+        Vector3 target = spring.triggerData.bounceTarget.position;
+        Assert.True(Level.Until(() => player.character.isBounce));
+        Assert.True(Level.Until(() => !player.character.isBounce));
+        Assert.True(Vector3.Distance(target, player.trans.position) < 0.01f, target + " " + player.trans.position);
+    }
 }
