@@ -58,9 +58,16 @@ public static class Program
                 // As a prefab placed in the scene: the copy keeps the prefab's name.
                 GameObject prefab = Resources.Load<GameObject>(arg);
                 if (prefab == null) { Console.WriteLine("no prefab at Resources/" + arg); return true; }
-                UnityEngine.Object.Instantiate(prefab).name = prefab.name;
+                string opened = prefab.name;
+                if (prefab.GetComponent<UVisualPanel>() != null)
+                {
+                    // A panel (UPanelBase) opens through the panel manager, as its own Show does, under its root.
+                    UPanelManager.Instance.OpenPanel(prefab.name);
+                    for (Transform p = UPanelManager.Instance.GetTopShownPanel().parent; p != null; p = p.parent) opened = p.name + "/" + opened;
+                }
+                else UnityEngine.Object.Instantiate(prefab).name = prefab.name;
                 Engine.RunFrame();
-                Console.WriteLine("opened " + prefab.name);
+                Console.WriteLine("opened " + opened);
                 return true;
             case "click":
                 Console.WriteLine(Click(arg));

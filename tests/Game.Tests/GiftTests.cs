@@ -1,5 +1,8 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [Collection("Engine")]
 public class GiftTests
@@ -91,5 +94,24 @@ public class GiftTests
         try { new GameObject("box").AddComponent<IosADBox>().OnClickVideo(); }
         finally { Application.platform = RuntimePlatform.LinuxPlayer; }
         Assert.Equal(1, DataManager.getCount((int)ItemIDCustom.Diamond));
+    }
+
+    [Fact]
+    public void TheHostsOpenPutsThePushedVideoPanelUnderItsRootWhereItsButtonsWork()
+    {
+        Engine.Reset();
+        TextReader input = Console.In;
+        TextWriter output = Console.Out, log = Console.Error;
+        var seen = new StringWriter();
+        Console.SetIn(new StringReader("open UIPrefabs/IosADPushUI\nclick UIRoot/_PopupRoot/IosADPushUI/videoBtn\nclick UIRoot/_PopupRoot/IosADPushUI/closeBtn\n"));
+        Console.SetOut(seen);
+        Console.SetError(seen);
+        try { Program.Main(new[] { "--data", Path.Combine(Path.GetTempPath(), "host-tests-" + Guid.NewGuid().ToString("N")) }); }
+        finally { Console.SetIn(input); Console.SetOut(output); Console.SetError(log); }
+        Assert.DoesNotContain("[Exception]", seen.ToString());
+        Assert.Contains("clicked UIRoot/_PopupRoot/IosADPushUI/videoBtn", seen.ToString());
+        Assert.Contains("clicked UIRoot/_PopupRoot/IosADPushUI/closeBtn", seen.ToString());
+        Assert.Equal(0, DataManager.getCount((int)ItemIDCustom.Diamond));
+        Assert.Null(Play.At("_PopupRoot/IosADPushUI"));
     }
 }

@@ -38,7 +38,7 @@ namespace UnityEngine
         [Obsolete] public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
 
         /// <summary>Set when the game asks to quit; the host ends its loop.</summary>
-        public static bool quitRequested { get; private set; }
+        public static bool quitRequested { get; internal set; }
         public static void Quit() { quitRequested = true; PlayerPrefs.Save(); }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }

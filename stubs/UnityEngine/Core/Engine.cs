@@ -27,13 +27,14 @@ namespace UnityEngine
         internal static void AddRoot(GameObject go) { if (!go.isAsset && !roots.Contains(go)) roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
 
-        /// <summary>Clears every object and timer; the host and tests start each run from this.</summary>
+        /// <summary>Clears every object and timer and any quit asked for; the host and tests start each run from this.</summary>
         public static void Reset()
         {
             foreach (var r in roots.ToArray()) DestroyNow(r);
             roots.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); pendingActivation.Clear();
             suspended = 0; buildingAssets = 0;
             Time.ResetClock();
+            Application.quitRequested = false;
         }
 
         /// <summary>The method a message reaches: with an argument, the overload that takes it (as Unity picks).</summary>
