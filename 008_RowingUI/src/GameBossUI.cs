@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// 首领血条: the boss's health bar, shown full when the boss comes.
+/// 首领血条: the boss's health bar, shown full when the boss comes and hidden once its blood is gone.
 /// </summary>
 public class GameBossUI : MonoBehaviour
 {
@@ -20,5 +20,6 @@ public class GameBossUI : MonoBehaviour
     public void RefreshBlood(float blood)
     {
         bloodSlider.value = blood / maxBlood;
+        if (blood <= 0) gameObject.SetActive(false);
     }
 }

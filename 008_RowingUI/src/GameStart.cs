@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// 游戏启动: the object scene 0 holds (with the menu's swipe input). Makes the managers the menu needs from their prefabs and loads
-/// the task and skill configs, then shows the publisher splash over the main menu.
+/// the task and skill configs, then shows the publisher splash over the main menu at the program's start.
 /// </summary>
 public class GameStart : MonoBehaviour
 {
@@ -22,15 +22,15 @@ public class GameStart : MonoBehaviour
         SkillConfigManager.Initialize();
     }
 
-    /// <summary>Back from a level, the level map opens over the main menu.</summary>
+    /// <summary>Back from a level, the level map opens over the main menu instead of the publisher splash.</summary>
     void Start()
     {
         MainUI.Show();
-        PublishInfoUI.Show();
         if (ModelLevelManager.instance.isBackFromLevel)
         {
             ModelLevelManager.instance.isBackFromLevel = false;
             LevelBuilderUI.Show(false);
         }
+        else PublishInfoUI.Show();
     }
 }

@@ -83,4 +83,15 @@ public class BossTests
         Assert.Equal(GameState.LevelComplete, Master.GameState);
         Assert.Equal(3, UPlayerUtils.GetInt("11007LevelStar", 0));
     }
+
+    [Fact]
+    public void TheZombieBossBarGoesOnceItsBloodIsGone()
+    {
+        Level.Play(7);
+        Assert.True(Level.Until(() => Object.FindObjectOfType<WeakPoint>() != null));
+        GameObject bar = GameObject.Find("UIRoot/_NormalRoot/GameRunUI/boss");
+        for (int i = 0; i < 3; i++) Level.Swipe(new Vector2(-150, 0));
+        Assert.Equal(0f, ZomBoss.instance.HPPercent());
+        Assert.False(bar.activeSelf);
+    }
 }

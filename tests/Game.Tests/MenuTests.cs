@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -193,5 +194,18 @@ public class MenuTests
         Click("_NormalRoot/DriverUI/getDriverShowObj/lifeFeed/feedBtn");
         Assert.Equal("DriverLackFoodUI", Top());
         Assert.Equal(2, mount.getProperty(DataManagerMount.TypeProperty.Hp));
+    }
+
+    [Fact]
+    public void TheWeaponScreenOffersBuyingOnlyAnUnownedWeapon()
+    {
+        ToRoleScreen("\"DataManagerC2\": 1000");
+        Click("_NormalRoot/RoleUI/weaponBtn");
+        Frames(30);
+        Func<string[]> labels = () => WeaponUI.Instance.GetComponentsInChildren<PayButtonConfig>().Where(p => p.gameObject.activeInHierarchy).Select(p => p.labelText.text).ToArray();
+        Assert.Equal(new[] { "购 买", "购 买", "购 买" }, labels());
+        Click("_NormalRoot/WeaponUI/buyBtn1");
+        Assert.DoesNotContain("购 买", labels());
+        Assert.DoesNotContain("一键满级", labels());
     }
 }

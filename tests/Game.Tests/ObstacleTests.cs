@@ -170,4 +170,15 @@ public class ObstacleTests
         Assert.True(Level.Until(() => Master.GameState == GameState.Running && !SkillManager.Instance.isYiJiBiSha, 150));
         Assert.Empty(Object.FindObjectsOfType<PropSpawn>());
     }
+
+    [Fact]
+    public void TheOneHitKillsBackgroundShowsOnlyWhileItRuns()
+    {
+        Level.Play(6);
+        GameObject background = CameraFollow.Instance.yijibishaBG;
+        Assert.False(background.activeSelf);
+        Assert.True(Level.Until(() => background.activeSelf));
+        Assert.True(SkillManager.Instance.isYiJiBiSha);
+        Assert.True(Level.Until(() => !background.activeSelf, 150));
+    }
 }

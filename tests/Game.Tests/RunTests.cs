@@ -211,6 +211,18 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void BackFromALevelTheLevelMapOpensWithoutThePublisherSplash()
+    {
+        Play(4);
+        Click("UIRoot/_NormalRoot/GameRunUI/pauseBtn");
+        Click("UIRoot/_PopupRoot/PauseUI/menuBtn");
+        Click("UIRoot/_PopupRoot/TwiceConfirmUI/okBtn");
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal("LevelBuilderUI", UPanelManager.Instance.GetTopShownPanel().name);
+        Assert.Null(Find("UIRoot/_PopupRoot/PublishInfoPanel"));
+    }
+
+    [Fact]
     public void DyingFailsTheLevelWithNoStarsSaved()
     {
         PlayerControl player = Play(3);

@@ -35,4 +35,13 @@ public class SoundTests
         Assert.Contains("touch_enemy_1", Clips());
         Assert.Contains("touch_enemy_2", Clips());
     }
+
+    [Fact]
+    public void TheZombieBossSoundsWhenHit()
+    {
+        Level.Play(7);
+        Assert.True(Level.Until(() => Object.FindObjectOfType<WeakPoint>() != null));
+        Level.Swipe(new Vector2(-150, 0));
+        Assert.Contains("touch_enemy_0", Clips());
+    }
 }
