@@ -77,7 +77,10 @@ public class BossTests
         Level.Play(7);
         Assert.True(Level.Until(() => Object.FindObjectOfType<WeakPoint>() != null));
         Assert.InRange(Level.Ahead(ZomBoss.instance), 5, 7);
+        GameObject bar = GameObject.Find("UIRoot/_NormalRoot/GameRunUI/boss");
         for (int i = 0; i < 3; i++) Level.Swipe(new Vector2(-150, 0));
+        // Its health bar goes with its blood.
+        Assert.False(bar.activeSelf);
         Assert.True(Level.Until(() => LevelModelManager.Instance.progress == 1, 60));
         Assert.True(Level.Until(() => Master.GameState != GameState.Running));
         Assert.Equal(GameState.LevelComplete, Master.GameState);

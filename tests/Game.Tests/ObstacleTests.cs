@@ -159,6 +159,8 @@ public class ObstacleTests
     public void EachPropOnTheRoadIsUsedWhenRunInto()
     {
         PlayerControl player = Level.Play(6);
+        GameObject background = CameraFollow.Instance.yijibishaBG;
+        Assert.False(background.activeSelf);
         Assert.Equal(new[] { TypeProp.Double, TypeProp.Shield, TypeProp.Clear }, Object.FindObjectsOfType<PropSpawn>().Select(p => p.propType).OrderBy(t => t));
         Assert.True(Level.Until(() => player.skillControl.IsShield));
         // The HUD marks the double prop only while it runs.
@@ -167,7 +169,10 @@ public class ObstacleTests
         Assert.NotNull(GameObject.Find("UIRoot/_NormalRoot/GameRunUI/prop/doubleObj"));
         // The one-hit kill turns the camera round the player, then the run goes on.
         Assert.True(Level.Until(() => Master.GameState == GameState.Show));
+        // Its background shows only while it runs.
+        Assert.True(Level.Until(() => background.activeSelf));
         Assert.True(Level.Until(() => Master.GameState == GameState.Running && !SkillManager.Instance.isYiJiBiSha, 150));
+        Assert.False(background.activeSelf);
         Assert.Empty(Object.FindObjectsOfType<PropSpawn>());
     }
 

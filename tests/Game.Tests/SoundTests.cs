@@ -29,9 +29,11 @@ public class SoundTests
         Engine.Reset();
         SceneManager.LoadScene(0);
         Engine.RunFrame();
+        MusicManager.instance.PlayTouchEnemy(0);
         MusicManager.instance.PlayTouchEnemy(1);
         MusicManager.instance.PlayTouchEnemy(2);
         Engine.RunFrame();
+        Assert.Contains("touch_enemy_0", Clips());
         Assert.Contains("touch_enemy_1", Clips());
         Assert.Contains("touch_enemy_2", Clips());
     }
