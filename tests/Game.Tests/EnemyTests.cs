@@ -44,6 +44,24 @@ public class EnemyTests
     }
 
     [Fact]
+    public void AWeaponSkillCastHurtsTheEnemyAheadAndTheOneHitKillClearsIt()
+    {
+        Level.Play(2);
+        DataManager.setCount(4001, 1);
+        EnemyBase enemy = null;
+        Assert.True(Level.Until(() => (enemy = Level.Nearest<EnemyBase>(e => Level.Ahead(e) > 0)) != null && Level.Ahead(enemy) < 15));
+        GameObject.Find("UIRoot/_NormalRoot/GameRunUI/skill/weapon1SkillBtn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(Level.Until(() => enemy.enemyLogic.hp < 150f, 30));
+        Assert.False(enemy.isDead());
+
+        // Once the skill's casts are over, the one-hit kill takes the next enemy, still whole.
+        Assert.True(Level.Until(() => !SkillManager.Instance.GetComponentsInChildren<Skill>().Any(s => s.IsPlaySkill())
+            && (enemy = Level.Nearest<EnemyBase>(e => Level.Ahead(e) > 5 && e.enemyLogic.hp == 150f)) != null && Level.Ahead(enemy) < 40));
+        Assert.True(SkillManager.Instance.UseProp(TypeProp.一击必杀));
+        Assert.True(Level.Until(() => enemy.isDead(), 150));
+    }
+
+    [Fact]
     public void OnTheRunAfterLevelAnEnemyKeepsItsGapBehindAndGoesWithTheLevel()
     {
         PlayerControl player = Level.Play(4);

@@ -156,6 +156,19 @@ public class ObstacleTests
     }
 
     [Fact]
+    public void ThePushSkillKnocksAwayTheObstaclesAheadButNotAProtectedOne()
+    {
+        Level.Play(1);
+        DataManager.setCount(4002, 1);
+        ObstacleComponent[] ahead = null;
+        Assert.True(Level.Until(() => (ahead = Object.FindObjectsOfType<ObstacleComponent>().Where(o => o.CanUseSkill() && Level.Ahead(o) > 3 && Level.Ahead(o) < 25).ToArray()).Length >= 2));
+        ahead[1].skillProtected = true;
+        GameObject.Find("UIRoot/_NormalRoot/GameRunUI/skill/weapon2SkillBtn").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        Assert.True(Level.Until(() => ahead[0].CheckHitFly(), 30));
+        Assert.False(ahead[1].CheckHitFly());
+    }
+
+    [Fact]
     public void EachPropOnTheRoadIsUsedWhenRunInto()
     {
         PlayerControl player = Level.Play(6);
@@ -190,6 +203,7 @@ public class ObstacleTests
         Assert.True(Level.Until(() => (spring = Level.Nearest<ObstacleComponent>(o => o.obstacleID == 1012)) != null));
         Vector3 target = spring.triggerData.bounceTarget.position;
         Assert.True(Level.Until(() => player.character.isBounce));
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip != null && a.clip.name == "springboard");
         Assert.True(Level.Until(() => !player.character.isBounce));
         Assert.True(Vector3.Distance(target, player.trans.position) < 0.01f, target + " " + player.trans.position);
     }

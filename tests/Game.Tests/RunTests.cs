@@ -152,6 +152,9 @@ public class RunTests : IDisposable
         Click("UIRoot/_PopupRoot/UIPetBuy/buyBtn");
         Assert.Equal(0, player.shipsContrl.petId);
         Assert.True(SkillManager.Instance.GetComponentInChildren<Skill>().IsPlaySkill());
+        // It lays rows of coins ahead, which the runner collects in its lane.
+        int coins = Level.Coins;
+        Assert.True(Level.Until(() => Level.Coins >= coins + 5, 90), coins + " then " + Level.Coins);
     }
 
     [Fact]
