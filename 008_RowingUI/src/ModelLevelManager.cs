@@ -47,9 +47,9 @@ public class ModelLevelManager : ModelLevelInterface
     }
 
     /// <summary>
-    /// The stars the point earns and the rewards of each star earned (doubled with isDouble). With
-    /// isSave and at least one star, the best stars are kept, the rewards given and, outside the
-    /// endless mode, the next level opened.
+    /// The stars the point earns and the rewards of each star earned, with at least one star also
+    /// the run's coins (doubled with isDouble). With isSave and at least one star, the best stars
+    /// are kept, the rewards given and, outside the endless mode, the next level opened.
     /// </summary>
     public GameOverMessage gameOverAndGetReward(int point, bool isEndless, bool isDouble, bool isSave)
     {
@@ -60,6 +60,8 @@ public class ModelLevelManager : ModelLevelInterface
         message.starNum = level.getResultStarNum(point);
         List<UDataItem> rewards = level.getStarReward();
         message.rewards = rewards.GetRange(0, Mathf.Min(message.starNum, rewards.Count));
+        int coins = LTUIInterface.instance.mInf.getSingleRoundCoin();
+        if (message.starNum > 0 && coins > 0) message.rewards.Add(new UDataItem { id = 2, value = coins });
         if (isSave && message.starNum > 0)
         {
             if (message.starNum > UPlayerUtils.GetInt(level.id + "LevelStar", 0)) UPlayerUtils.Save(level.id + "LevelStar", message.starNum);

@@ -211,6 +211,17 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void ALevelPassedPaysTheRunsCoinsWithItsRewards()
+    {
+        Play(1);
+        for (int i = 0; i < 2000 && Master.GameState == GameState.Running; i++) Engine.RunFrame();
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        Assert.Equal(15, UGameDataManager.getVali(GameData.PickUp_Id));
+        Assert.Equal("金币 x100 金币 x15", Find("UIRoot/_PopupRoot/GameResultUI/rewards").GetComponent<Text>().text);
+        Assert.Equal(115, DataManager.getCount(2));
+    }
+
+    [Fact]
     public void BackFromALevelTheLevelMapOpensWithoutThePublisherSplash()
     {
         Play(4);
