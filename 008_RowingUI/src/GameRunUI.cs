@@ -27,6 +27,8 @@ public class GameRunUI : UPanelBase<GameRunUI>
         Instance.ShowTargetPanel(true);
         Instance.m_skillUI.Show();
         Instance.HideCombo();
+        // Back pauses the run, as the pause button does.
+        Instance.specialBackFunction = Instance.OnClickPause;
     }
 
     public static void Hide()

@@ -190,6 +190,17 @@ public class RunTests : IDisposable
         Frames(10);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.NotEqual(at, player.trans.position);
+
+        // The back key pauses as the button does, and on the pause screen resumes.
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/pauseBtn"));
+        Assert.NotNull(Find("UIRoot/_PopupRoot/PauseUI"));
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/pauseBtn"));
     }
 
     [Fact]
