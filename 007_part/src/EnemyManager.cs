@@ -27,8 +27,10 @@ public class EnemyManager : MonoBehaviour
 	public List<EnemyBase> enemyTutorialList = new List<EnemyBase>();
 	[HideInInspector]
 	public int enemyCount;
+	/// <summary>连杀: the kills in a row, each within the HUD's continuKillLimitTime of the one before.</summary>
 	[HideInInspector]
 	public int killCount;
+	private float lastKillTime;
 
 	private List<EnemyBase> enemyList = new List<EnemyBase>();
 	private int tutorialKillCount;
@@ -50,10 +52,15 @@ public class EnemyManager : MonoBehaviour
 		enemyCount = enemyList.Count;
 	}
 
-	/// <summary>An enemy died: recounts the living ones.</summary>
+	/// <summary>An enemy died: counts the kill streak on the HUD and recounts the living ones.</summary>
 	public void Refresh()
 	{
+		GameTipUI tip = GameRunUI.Instance.m_gameTipUI;
+		if (Time.time - lastKillTime > tip.continuKillLimitTime) killCount = 0;
+		lastKillTime = Time.time;
 		killCount++;
+		tip.RefeshContinueKillNum(killCount);
+		if (killCount > 1) tip.ShowContinueKillSignObj();
 		if (enemyTutorialList.Count > 0) tutorialKillCount++;
 		enemyList.RemoveAll(e => e == null || e.isDead() || !e.gameObject.activeInHierarchy);
 		enemyCount = enemyList.Count;

@@ -28,6 +28,23 @@ public class EnemyTests
         Assert.Equal(1f, LevelModelManager.Instance.progress);
         Assert.True(Level.Until(() => !enemy.gameObject.activeInHierarchy, 60));
         Assert.Equal(500f, player.character.healthy.hp);
+
+        // The HUD counts the kill streak; it hides when no kill follows in time, and the next kill starts again.
+        GameTipUI tip = GameRunUI.Instance.m_gameTipUI;
+        Assert.Equal("1", tip.continueKillCounttext.text);
+        Assert.True(tip.continueKillShowObj.activeInHierarchy);
+        Assert.True(Level.Until(() => !tip.continueKillShowObj.activeSelf, 200));
+        void StrikeNext()
+        {
+            Assert.True(Level.Until(() => (enemy = Level.Nearest<EnemyBase>(e => !e.isDead())) != null && enemy.slideCollider.enabled));
+            while (!enemy.isDead()) Level.Swipe(new Vector2(150, 0));
+        }
+        StrikeNext();
+        Assert.Equal("1", tip.continueKillCounttext.text);
+        Assert.False(tip.continueKillSignObj.activeSelf);
+        StrikeNext();
+        Assert.Equal("2", tip.continueKillCounttext.text);
+        Assert.True(tip.continueKillSignObj.activeSelf);
     }
 
     [Fact]
