@@ -193,6 +193,17 @@ public class RunTests : IDisposable
         Frames(10);
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.NotEqual(at, player.trans.position);
+
+        // The back key pauses as the button does, and on the pause screen resumes.
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.Equal(GameState.Pause, Master.GameState);
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/pauseBtn"));
+        Assert.NotNull(Find("UIRoot/_PopupRoot/PauseUI"));
+        Input.PressKey(KeyCode.Escape);
+        Engine.RunFrame();
+        Assert.Equal(GameState.Running, Master.GameState);
+        Assert.NotNull(Find("UIRoot/_NormalRoot/GameRunUI/pauseBtn"));
     }
 
     [Fact]
@@ -211,6 +222,17 @@ public class RunTests : IDisposable
 
         Click("UIRoot/_PopupRoot/GameResultUI/backBtn");
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void ALevelPassedPaysTheRunsCoinsWithItsRewards()
+    {
+        Play(1);
+        for (int i = 0; i < 2000 && Master.GameState == GameState.Running; i++) Engine.RunFrame();
+        Assert.Equal(GameState.LevelComplete, Master.GameState);
+        Assert.Equal(15, UGameDataManager.getVali(GameData.PickUp_Id));
+        Assert.Equal("金币 x100 金币 x15", Find("UIRoot/_PopupRoot/GameResultUI/rewards").GetComponent<Text>().text);
+        Assert.Equal(115, DataManager.getCount(2));
     }
 
     [Fact]
