@@ -107,6 +107,10 @@ public class MiniGameTests : IDisposable
         Assert.Equal(5, drops.childCount);
         Frames(90);
         Assert.Equal(0, scene.transform.Find("HitMonsterUI/coinTips").childCount);
+        // The hammer comes back and the combo tip goes when their tweens end.
+        Assert.True(scene.transform.Find("HitMonsterUI/hit/hammer").gameObject.activeSelf);
+        Assert.False(scene.transform.Find("HitMonsterUI/hit/hammerHit").gameObject.activeSelf);
+        Assert.False(Active(scene, "HitMonsterUI/comboTips"));
         var touch = new UnityEngine.EventSystems.PointerEventData(null);
         foreach (ThrowItem coin in drops.GetComponentsInChildren<ThrowItem>()) { touch.pointerEnter = coin.gameObject; coin.OnPointerEnter(touch); }
         Frames(20);

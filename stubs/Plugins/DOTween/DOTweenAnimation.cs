@@ -1,5 +1,6 @@
-// Stands in for DOTween Pro (Demigiant): the DOTweenAnimation component, a tween set up in the inspector (here the prefab) and made on Awake.
+// Stands in for DOTween Pro (Demigiant): the DOTweenAnimation component, a tween set up in the inspector (here the prefab) and made on Awake (its onComplete event fired when the tween ends).
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace DG.Tweening
@@ -21,6 +22,8 @@ namespace DG.Tweening
         public Vector3 endValueV3;
         public float endValueFloat;
         public Color endValueColor = Color.white;
+
+        public UnityEvent onComplete = new UnityEvent();
 
         public Tween tween;
 
@@ -45,7 +48,7 @@ namespace DG.Tweening
             }
             if (tw == null) return;
             if (isFrom) tw.From();
-            tw.SetDelay(delay).SetEase(easeType).SetId(string.IsNullOrEmpty(id) ? (object)this : id);
+            tw.SetDelay(delay).SetEase(easeType).SetId(string.IsNullOrEmpty(id) ? (object)this : id).OnComplete(() => onComplete.Invoke());
             tw.loops = loops; tw.loopType = loopType; tw.autoKill = autoKill; tw.playing = autoPlay;
             tween = tw;
         }

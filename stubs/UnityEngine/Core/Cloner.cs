@@ -101,6 +101,7 @@ namespace UnityEngine
         {
             if (value == null) return null;
             if (value is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
+            if (value is Events.UnityEventBase e) return e.CopyPersistent(map);
             if (value is string || type.IsPrimitive || type.IsEnum) return value;
             Type element = Serialization.ElementType(value.GetType());
             if (element != null)
