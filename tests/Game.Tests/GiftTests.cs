@@ -49,7 +49,6 @@ public class GiftTests
     public void PushedPacksShowOnTheirPageUntilTheirShowsRunOut()
     {
         Play.Start("");
-        GiftSeverDataManager.Instance.isNeedPush = true;
         string shown = "";
         for (int i = 0; i < 4; i++)
         {

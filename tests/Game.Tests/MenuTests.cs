@@ -29,6 +29,8 @@ public class MenuTests
         File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs);
         Application.persistentDataPath = dir;
         Engine.Reset();
+        // A new run of the program: the pushed packs' shows, which GiftSeverDataManager counts for the program's run, start again.
+        ((System.Collections.IDictionary)typeof(GiftSeverDataManager).GetField("GiftPanelDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         SceneManager.LoadScene(0);
         Frames(3);
     }
@@ -45,6 +47,7 @@ public class MenuTests
         Start("{\"AGREEPRIVACY\": 1, " + prefs + "}");
         Click("_NormalRoot/MainUI/startBtn");
         Frames(30);
+        Click("_PopupRoot/UIPackageRole/closeBtn");
     }
 
     [Fact]
@@ -95,6 +98,9 @@ public class MenuTests
         Assert.Equal("MainUI", Top());
         At("_NormalRoot/MainUI/agreeToggle").GetComponent<Toggle>().isOn = true;
         Click("_NormalRoot/MainUI/startBtn");
+        // The role screen's own schedule pushes its role pack over it.
+        Assert.Equal("UIPackageRole", Top());
+        Click("_PopupRoot/UIPackageRole/closeBtn");
         Assert.Equal("RoleUI", Top());
         Assert.False(MainUI.Instance.gameObject.activeSelf);
     }
@@ -160,6 +166,7 @@ public class MenuTests
 
         Click("_NormalRoot/WeaponUI/closeBtn");
         Frames(30);
+        Click("_PopupRoot/UIPackageRole/closeBtn");
         Assert.Equal("RoleUI", Top());
         Assert.False(WeaponUI.Instance.gameObject.activeSelf);
 

@@ -28,13 +28,15 @@ static class Play
         File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"AGREEPRIVACY\": 1" + (prefs == "" ? "" : ", " + prefs) + "}");
         Application.persistentDataPath = dir;
         Engine.Reset();
+        // A new run of the program: the pushed packs' shows, which GiftSeverDataManager counts for the program's run, start again.
+        ((System.Collections.IDictionary)typeof(GiftSeverDataManager).GetField("GiftPanelDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         SceneManager.LoadScene(0);
         LTUIInterface.instance.mInf = DispatchProxy.Create<UIInterface, RunningGame>();
         RunningGame.calls = "";
         Frames(3);
     }
 
-    public static void ToRoleScreen(string prefs) { Start(prefs); Click("_NormalRoot/MainUI/startBtn"); Frames(30); }
+    public static void ToRoleScreen(string prefs) { Start(prefs); Click("_NormalRoot/MainUI/startBtn"); Frames(30); Click("_PopupRoot/UIPackageRole/closeBtn"); }
     public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.RunFrame(); }
     public static GameObject At(string path) { return GameObject.Find("UIRoot/" + path); }
     public static void Click(string path) { At(path).GetComponent<Button>().onClick.Invoke(); Engine.RunFrame(); }
@@ -52,6 +54,7 @@ public class PetTests
         Play.ToRoleScreen("\"DataManagerC2\": 10000");
         Play.Click("_NormalRoot/RoleUI/petBtn");
         Play.Frames(30);
+        Play.Click("_PopupRoot/UIPackageWing/closeBtn");
         Assert.Equal("PetUI", Play.Top());
         Assert.Equal("小火龙", Play.Text("_NormalRoot/PetUI/petNameText"));
         Assert.False(PetUI.Instance.upGradeBtnObj.activeInHierarchy);
