@@ -69,6 +69,8 @@ public class PayTests
         finally { UPayment.AnswerPaidForTest = false; }
         Assert.Equal(1, DataManager.getCount(5011));
         Assert.Equal(1, USDKUtils.UPay.GetPaySuccessTimes(5011));
+        // The pack's gift item, linked to its shop row by shopId, is given with it.
+        Assert.Equal(1, DataManager.getCount(115));
     }
 
     [Fact]
