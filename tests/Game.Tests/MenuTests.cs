@@ -215,4 +215,18 @@ public class MenuTests
         Assert.DoesNotContain("购 买", labels());
         Assert.DoesNotContain("一键满级", labels());
     }
+
+    [Fact]
+    public void TheRoleScreensFreeDiamondButtonPlaysAVideoWhenOneIsAvailable()
+    {
+        GMGHelper.VideoAvailableForTest = true;
+        try
+        {
+            ToRoleScreen("\"DataManagerC1\": 0");
+            Application.platform = RuntimePlatform.Android;
+            Click("_NormalRoot/RoleUI/AndroidFreeDiamondBtn");
+        }
+        finally { GMGHelper.VideoAvailableForTest = false; Application.platform = RuntimePlatform.LinuxPlayer; }
+        Assert.Equal(1, DataManager.getCount((int)ItemIDCustom.Diamond));
+    }
 }
