@@ -29,8 +29,7 @@ public class MenuTests
         File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), prefs);
         Application.persistentDataPath = dir;
         Engine.Reset();
-        // A new run of the program: the pushed packs' shows, which GiftSeverDataManager counts for the program's run, start again.
-        ((System.Collections.IDictionary)typeof(GiftSeverDataManager).GetField("GiftPanelDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        Play.NewProgramRun();
         SceneManager.LoadScene(0);
         Frames(3);
     }

@@ -28,12 +28,17 @@ static class Play
         File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"AGREEPRIVACY\": 1" + (prefs == "" ? "" : ", " + prefs) + "}");
         Application.persistentDataPath = dir;
         Engine.Reset();
-        // A new run of the program: the pushed packs' shows, which GiftSeverDataManager counts for the program's run, start again.
-        ((System.Collections.IDictionary)typeof(GiftSeverDataManager).GetField("GiftPanelDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        NewProgramRun();
         SceneManager.LoadScene(0);
         LTUIInterface.instance.mInf = DispatchProxy.Create<UIInterface, RunningGame>();
         RunningGame.calls = "";
         Frames(3);
+    }
+
+    /// <summary>A new run of the program: the pushed packs' shows, which GiftSeverDataManager counts for the program's run, start again.</summary>
+    public static void NewProgramRun()
+    {
+        ((System.Collections.IDictionary)typeof(GiftSeverDataManager).GetField("GiftPanelDic", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 
     public static void ToRoleScreen(string prefs) { Start(prefs); Click("_NormalRoot/MainUI/startBtn"); Frames(30); Click("_PopupRoot/UIPackageRole/closeBtn"); }
