@@ -283,9 +283,7 @@ public class UDataRole : UDataBase
         AddValue(icon_角色Logo, icon);
         AddValue(roleModel_模型名称, roleModel);
         AddValue(speed_移动速度, speed.ToString());
-        // This entry is keyed by the literal "_s_skillBox", not by skillBox_角色技能, so whoever reads
-        // it from the store must use this literal.
-        AddValue("_s_skillBox", _s_skillBox);
+        AddValue(skillBox_角色技能, _s_skillBox);
         // Must stay after the raw text is read. The parsed array is rebuilt on every call.
         skillBox = ParseToIntArray(_s_skillBox);
         AddValue(describe_角色描述, describe);

@@ -25,6 +25,7 @@ public class DataTests
         Assert.Same(role, DataManagerRole.getDataByID(1002));
         Assert.Equal(role.hp + 2 * role.hpInc, role.getHPByLevel(3));
         Assert.Equal(new[] { 2001, 2002 }, role.skillBox);
+        Assert.Contains(role, UDataManager.Find<UDataRole>(UDataRole.skillBox_角色技能, "2001,2002"));
         Assert.Equal(role.wings, role.getWing().id);
         Assert.Same(role, role.getEquips()[2].getRole());
     }
