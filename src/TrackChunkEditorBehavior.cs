@@ -55,7 +55,7 @@ public class TrackChunkEditorBehavior : MonoBehaviour
     {
         // Walks backwards so removing children does not shift the indices still to visit.
         for (int i = this.transform.childCount - 1; i >= 0; --i)
-            UnityEngine.Object.Destroy(this.transform.GetChild(i).gameObject);
+            UnityEngine.Object.DestroyImmediate(this.transform.GetChild(i).gameObject);
     }
 
     /// <summary>

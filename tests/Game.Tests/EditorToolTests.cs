@@ -84,6 +84,11 @@ public class EditorToolTests
         marks.InitFromChunk(chunk);
         Assert.Equal(new Vector3(3, 0, 42), marks.transform.Find("Waypoints/Waypoint-1").localPosition);
         Assert.NotNull(marks.transform.Find("Start Position").GetComponent<ArrowEditorBehavior>());
+        // Again in the editor: the earlier markers go at once, leaving one set.
+        Application.isPlaying = false;
+        marks.InitFromChunk(chunk);
+        Application.isPlaying = true;
+        Assert.Equal(2, marks.transform.childCount);
     }
 
     [Fact]
