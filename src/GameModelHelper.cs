@@ -634,7 +634,7 @@ public class GameModelHelper : MonoBehaviour
                 case "role":
                     {
                         GameObject roleModelPre = Resources.Load<GameObject>(getModelPath(itemID));
-                        m_dicModel.Add(itemID, roleModelPre);
+                        m_dicModel[itemID] = roleModelPre;
                         // This branch always passes false for the default flag, whatever isDefault
                         // is.
                         model = GameHelper.InstantiateObject(m_prefab, roleModelPre, delegate()
@@ -657,7 +657,7 @@ public class GameModelHelper : MonoBehaviour
                         // is stored under the group key S+3.
                         GameObject petModelPre = Resources.Load<GameObject>(getModelPath((int)m_itemIDStart + ((itemID - (int)m_itemIDStart) / 3)));
                         int petModelId = (int)m_itemIDStart + ((itemID - (int)m_itemIDStart) / 3) * 3;
-                        m_dicModel.Add(petModelId, petModelPre);
+                        m_dicModel[petModelId] = petModelPre;
 
                         model = GameHelper.InstantiateObject(m_prefab, petModelPre, delegate()
                         {
@@ -680,7 +680,7 @@ public class GameModelHelper : MonoBehaviour
                         GameObject equipModelPre = Resources.Load<GameObject>(getModelPath((int)m_itemIDStart + ((itemID - (int)m_itemIDStart) / 3)));
 
                         int eqpId = (int)m_itemIDStart + ((itemID - (int)m_itemIDStart) / 3) * 3;
-                        m_dicModel.Add(eqpId, equipModelPre);
+                        m_dicModel[eqpId] = equipModelPre;
                         GameObject equipModel = GameHelper.InstantiateObject(equipModelPre, null, null);
                         equipModel.name = "Model";
                         GameObject equipWrapper = null;
@@ -700,7 +700,7 @@ public class GameModelHelper : MonoBehaviour
                 case "Driver":
                     {
                         GameObject driverModelPre = Resources.Load<GameObject>(getModelPath(itemID));
-                        m_dicModel.Add(itemID, driverModelPre);
+                        m_dicModel[itemID] = driverModelPre;
                         model = GameHelper.InstantiateObject(m_prefab, driverModelPre, delegate()
                         {
                             GameObject target = GameObject.Instantiate(driverModelPre);
@@ -716,7 +716,7 @@ public class GameModelHelper : MonoBehaviour
                     break;
                 default:
                     GameObject itemModelPre = Resources.Load<GameObject>(getModelPath(itemID));
-                    m_dicModel.Add(itemID, itemModelPre);
+                    m_dicModel[itemID] = itemModelPre;
                     GameObject itemModel = GameHelper.InstantiateObject(itemModelPre, null, null);
                     itemModel.name = "Model";
                     GameObject itemWrapper = null;
