@@ -76,10 +76,9 @@ namespace UDataMember
         public const string shopId_商店ID = "shopId";
 
         /// <summary>
-        /// Item ids run from -100 to 999 inclusive, so negative ids are valid items; this is why
-        /// DataBase uses -1 as its default id.
+        /// Item ids run from 1 to 999 inclusive, so an unset id (-1 in DataBase) is no item.
         /// </summary>
-        public const int MIN_ID = -100;
+        public const int MIN_ID = 1;
         public const int MAX_ID = 999;
         
         
