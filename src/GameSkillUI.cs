@@ -538,12 +538,14 @@ public class GameSkillUI : MonoBehaviour
     }
     /// <summary>
     /// Reloads the pet from saved data on every tap, because GamePetPush or a purchase may have
-    /// changed Pet_Id. A stored -1 falls back to the first pet config.
+    /// changed Pet_Id. A stored -1 falls back to the first pet config, and petId is then
+    /// overwritten with the id actually loaded.
     /// </summary>
     public void OnPetSkillBtnClick()
     {
         petId = UGameDataManager.getVali(GameData.Pet_Id);
         petData = DataManagerPetConfig.getDataByID(petId == -1 ? DataManagerPetConfig.getIDStart() : petId);
+        petId = petData.id;
         pushObj.SetActive(false);
         if (isNeedResumeGame)
         {

@@ -159,6 +159,17 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void WithNoPetThePetButtonThenThePetPromptOfferTheFirstPet()
+    {
+        Play(4);
+        Click("UIRoot/_NormalRoot/GameRunUI/skill/petSkillBtn");
+        GameSkillUI skillUI = GameRunUI.Instance.m_skillUI;
+        skillUI.GamePetPush();
+        Assert.Equal(DataManagerPetConfig.getIDStart(), skillUI.GetPushId());
+        Assert.Equal(DataManagerPetConfig.getIDStart(), UGameDataManager.getVali(GameData.Pet_Id));
+    }
+
+    [Fact]
     public void AMountBoughtDuringTheRunIsRiddenWithItsHudTillItsHpIsGone()
     {
         PlayerControl player = Play(4);
