@@ -68,9 +68,9 @@ public class BuilderDetailUI : UPanelBase<BuilderDetailUI>
         curBuilderData = DataManagerBuild.getBuildCurrent(builderData);
         Debug.Log(curBuilderData.name);
         if (curBuilderData.pinji != 3)
-            nextPijiBuilderData = DataManagerBuild.GetDataByIndex(builderData, builderData.pinji + 1);
+            nextPijiBuilderData = DataManagerBuild.GetDataByIndex(curBuilderData, curBuilderData.pinji + 1);
         else
-            nextPijiBuilderData = builderData;
+            nextPijiBuilderData = curBuilderData;
         // Order matters: the slider is set before Refesh, because Refesh may force the fill to 1
         // for a fully upgraded final tier.
         RefeshSlider();

@@ -102,6 +102,27 @@ public class LevelMapTests
     }
 
     [Fact]
+    public void BuildingReopenedAfterATierAdvanceGoesOnToTheTierAfterIt()
+    {
+        ToCarousel("\"DataManagerC2\": 1000000, \"DataManagerL12016\": 4, \"" + BuilderDetailUI.levelKey + "12016\": 4, \"speak_system_level13001\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build1");
+        Play.Click("_PopupRoot/BuilderDetailUI/upgradeBtn");
+        Play.Frames(40);
+        Assert.True(DataManager.isGet(DataManagerBuild.getDataByID(12017)));
+        Play.Click("_PopupRoot/BuilderDetailUI/closeBtn");
+
+        // Levels 1 to 4 of the second tier take 2 + 3 + 4 + 5 upgrades; the last moves on to the third.
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build1");
+        for (int i = 0; i < 14; i++)
+        {
+            Play.Click("_PopupRoot/BuilderDetailUI/upgradeBtn");
+            Play.Frames(40);
+        }
+        Assert.True(DataManager.isGet(DataManagerBuild.getDataByID(12018)));
+    }
+
+    [Fact]
     public void OnlyBuildingsWithLevelsShowAndEachSlotOpensItsLevel()
     {
         ToCarousel("\"KaiJiaCurLevelId\": 6, \"speak_system_level13001\": 1, \"UIGuide" + (int)PageID.选关界面 + "\": 1");
