@@ -52,6 +52,7 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
     private float space = 0;
     private int sliderIndex = 8;
     private int curLevelId;
+    private float levelItemStartX;
     public List<UIBuilderItem> builderItemLst;
     private List<int> giftLst = new List<int>();
     #region 共有静态方法
@@ -84,6 +85,11 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
     #endregion
 
     #region 重写方法
+    public override void _Awake()
+    {
+        levelItemStartX = levelItemParent.localPosition.x;
+    }
+
     public override void _OnEnable()
     {
 
@@ -230,9 +236,9 @@ public class LevelBuilderUI : UPanelBase<LevelBuilderUI>
         size = group.cellSize.x;
         space = group.spacing.x;
         // Level ids 0 to 2 leave the grid in place. Higher ids shift it left by (id - 2) pitches
-        // over 0.8 s, so id 5 with a pitch of 193 moves 579 units. The move is relative to the
-        // current position, so calling it again shifts the grid further.
-        levelItemParent.DOLocalMoveX(levelItemParent.localPosition.x - (sliderIndex - 2) * (size + space - 17), 0.8f);
+        // over 0.8 s, so id 5 with a pitch of 193 moves 579 units. The move is from the grid's
+        // starting position, so opening the panel again brings it to the same place.
+        levelItemParent.DOLocalMoveX(levelItemStartX - (sliderIndex - 2) * (size + space - 17), 0.8f);
     }
     public void RefeshGift()
     {

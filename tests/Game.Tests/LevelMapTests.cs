@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Reflection;
 using Xunit;
 
@@ -99,6 +100,23 @@ public class LevelMapTests
         Play.Frames(40);
         Assert.Equal(50, DataManager.getCount(2));
         Assert.Equal(0, UPlayerUtils.GetInt(BuilderDetailUI.levelKey + build.id, 0));
+    }
+
+    [Fact]
+    public void LevelMapReopenedSlidesItsLevelsToTheSamePlace()
+    {
+        ToCarousel("\"KaiJiaCurLevelId\": 5, \"speak_system_level13001\": 1, \"UIGuide" + (int)PageID.选关界面 + "\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Frames(30);
+        Transform levels = LevelBuilderUI.Instance.levelItemParent;
+        float x = levels.localPosition.x;
+        Assert.True(x < 0);
+        Play.Click("_NormalRoot/LevelBuilderUI/closeBtn");
+        Play.Click("_NormalRoot/RoleUI/startBtn");
+        Play.Frames(30);
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Frames(30);
+        Assert.Equal(x, levels.localPosition.x, 1);
     }
 
     [Fact]
