@@ -170,7 +170,20 @@ public class PetFarmUI : UPanelBase<PetFarmUI>
         {
             if (!petModelDic.ContainsKey(alardyBuyPetLst[i].id))
             {
-                UIModelHelper ui = GetFreeUiModle();
+                UIModelHelper ui = null;
+                // An evolved pet takes over the model slot of the earlier stage it replaces.
+                for (int evolution = 1; evolution < alardyBuyPetLst[i].evolution; evolution++)
+                {
+                    UDataPetConfig earlierStage = DataManagerPetConfig.getPetByEvolution(alardyBuyPetLst[i], evolution);
+                    if (petModelDic.ContainsKey(earlierStage.id))
+                    {
+                        ui = petModelDic[earlierStage.id];
+                        petModelDic.Remove(earlierStage.id);
+                        awardImgDic.Remove(earlierStage.id);
+                    }
+                }
+                if (ui == null)
+                    ui = GetFreeUiModle();
                 // When every model slot is already showing a pet, the pet gets no model and no
                 // award image entry.
                 if (ui != null)
@@ -178,8 +191,8 @@ public class PetFarmUI : UPanelBase<PetFarmUI>
                     ui.Init(alardyBuyPetLst[i].id, "pet");
                     petModelDic.Add(alardyBuyPetLst[i].id, ui);
 
-                    // The award image is chosen by the position of this pet's model slot; entries
-                    // are added once and never removed, so a pet keeps the image it first got.
+                    // The award image is chosen by the position of this pet's model slot, so an
+                    // evolved pet keeps the image of the stage before it.
                     awardImgDic.Add(alardyBuyPetLst[i].id, awardImgLst[petMdoelHelperLst.IndexOf(ui)]);
                 }
 

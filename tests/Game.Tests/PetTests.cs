@@ -121,6 +121,28 @@ public class PetTests
     }
 
     [Fact]
+    public void PetFarmWithEveryPetShowsAnEvolvedPetInItsOwnSlot()
+    {
+        string started = DateTime.Now.AddSeconds(-61).ToString();
+        Play.ToRoleScreen("\"DataManagerC2\": 10000, \"DataManagerC6001\": 1, \"DataManagerC6004\": 1, \"DataManagerC6007\": 1, \"DataManagerC6010\": 1, \"DataManagerC6013\": 1, \"DataManagerL6001\": 9, \"小火龙ProduceTime\": \"" + started + "\"");
+        Play.Click("_NormalRoot/RoleUI/petBtn");
+        Play.Frames(30);
+        Play.Click("_NormalRoot/PetUI/farmBtn");
+        Play.Frames(2);
+        PetFarmItem item = PetFarmUI.Instance.buyPetLst.Single(p => p.petData.id == 6001);
+        UIModelHelper slot = PetFarmUI.Instance.petMdoelHelperLst[0];
+        GameObject firstStage = slot.getModel();
+        item.upGradeBtnObj.GetComponent<Button>().onClick.Invoke();
+        item.OneKeyEvelutionBtnObj.GetComponent<Button>().onClick.Invoke();
+        Play.Frames(2);
+        Assert.Equal(6002, item.petData.id);
+        Assert.NotSame(firstStage, slot.getModel());
+        int coins = DataManager.getCount(2);
+        item.collectBtnObj.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(coins + DataManager.getLevel(item.petData) * 2 + 10, DataManager.getCount(2));
+    }
+
+    [Fact]
     public void InRunPetOfferPausesBuysDeploysAndResumes()
     {
         Play.Start("\"DataManagerC2\": 1000");
