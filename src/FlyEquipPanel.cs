@@ -376,9 +376,8 @@ public class FlyEquipPanel : MonoBehaviour
                 }
                 // Only skills whose bonus grows at the next level flash; the flash width is
                 // next-level bonus over max bonus times the fill area width, e.g. 30 of 50 over
-                // 200 px gives 120 px. obj_Twintle and SliderFillArea must line up with the skill
-                // arrays.
-                if (cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipItem.Level - 1] != cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipItem.Level])
+                // 200 px gives 120 px. A flash past the gear's skills stays hidden.
+                if (i < cur_FlyEquipSkillAttr.Length && cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipItem.Level - 1] != cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipItem.Level])
                 {
                     int max = cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipAttr.maxLevel - 1];
                     int current = cur_FlyEquipSkillAttr[i].skillAdditions[cur_FlyEquipItem.Level];

@@ -348,7 +348,7 @@ public class PartnerPanel : MonoBehaviour
 
         // At max level every highlight bar is hidden. Below it, a skill whose bonus changes at the
         // next level gets a bar of next bonus / max bonus × fill width. For example, 10/20 on a
-        // 300-wide area gives 150. obj_Twintle is indexed like the skill arrays.
+        // 300-wide area gives 150. A bar past the partner's skills stays hidden.
         if (cur_PartnerItem.Level == cur_PartnerAttr.maxLevel)
         {
             for (int i = 0; i < obj_Twintle.Length; i++)
@@ -367,7 +367,8 @@ public class PartnerPanel : MonoBehaviour
                 {
                     obj_Twintle[i].SetActive(false);
                 }
-                if (cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level - 1] !=
+                if (i < cur_PartnerSkillAttr.Length &&
+                    cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level - 1] !=
                     cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerItem.Level])
                 {
                     int maxVal = cur_PartnerSkillAttr[i].skillAdditions[cur_PartnerAttr.maxLevel - 1];

@@ -357,9 +357,9 @@ public class WeaponPanel : MonoBehaviour
                 if (obj_Twintle[i].activeSelf)
                     obj_Twintle[i].SetActive(false);
 
-                // Skills whose bonus does not change at the next level get no next-level
-                // highlight.
-                if (cur_WeaponSkillAttr[i].skillAdditions[cur_WeaponItem.Level - 1] == cur_WeaponSkillAttr[i].skillAdditions[cur_WeaponItem.Level])
+                // Highlights past the weapon's skills, and skills whose bonus does not change at
+                // the next level, get no next-level highlight.
+                if (i >= cur_WeaponSkillAttr.Length || cur_WeaponSkillAttr[i].skillAdditions[cur_WeaponItem.Level - 1] == cur_WeaponSkillAttr[i].skillAdditions[cur_WeaponItem.Level])
                     continue;
 
                 int preciserAdditioN = cur_WeaponSkillAttr[i].skillAdditions[cur_WeaponAttr.maxLevel - 1];
@@ -369,8 +369,6 @@ public class WeaponPanel : MonoBehaviour
 
                 // Highlight width is the next-level bonus over the max bonus, times the fill area
                 // width. Example: 8/20 of 300 px gives 120 px. Height is kept as it is.
-                // obj_Twintle must not be longer than the skill arrays, because it indexes
-                // cur_WeaponSkillAttr.
                 obj_Twintle[i].GetComponent<RectTransform>().sizeDelta = new Vector2((float)curPreciserAdditioN / preciserAdditioN * (SliderFillArea[i].GetComponent<RectTransform>().rect.width), obj_Twintle[i].GetComponent<RectTransform>().rect.height);
             }
         }

@@ -53,4 +53,18 @@ public class PrepareTests : System.IDisposable
         Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(1, LevelModelManager.Instance.levelID);
     }
+
+    [Fact]
+    public void UpgradeViewLeavesHighlightsPastThePartnersSkillsHidden()
+    {
+        GameObject scene = Open("\"DataManagerC1000\": 1, \"DataManagerC6001\": 1", "UIPrefabs/DemoScene", 1);
+        Click(scene, "ChooseUI/partnerBtn");
+        // A panel laid out with a second skill slot shows a partner that has one skill.
+        PartnerPanel panel = scene.transform.Find("PartnerPanel").GetComponent<PartnerPanel>();
+        GameObject spare = new GameObject("twinkle1");
+        panel.obj_Twintle = new[] { panel.obj_Twintle[0], spare };
+        Click(scene, "PartnerPanel/buyBtn");
+        Assert.True(Active(scene, "PartnerPanel/upgrade"));
+        Assert.False(spare.activeSelf);
+    }
 }
