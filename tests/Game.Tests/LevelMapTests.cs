@@ -1,3 +1,4 @@
+using UnityEngine;
 using System.Reflection;
 using Xunit;
 
@@ -99,6 +100,44 @@ public class LevelMapTests
         Play.Frames(40);
         Assert.Equal(50, DataManager.getCount(2));
         Assert.Equal(0, UPlayerUtils.GetInt(BuilderDetailUI.levelKey + build.id, 0));
+    }
+
+    [Fact]
+    public void LevelMapReopenedSlidesItsLevelsToTheSamePlace()
+    {
+        ToCarousel("\"KaiJiaCurLevelId\": 5, \"speak_system_level13001\": 1, \"UIGuide" + (int)PageID.选关界面 + "\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Frames(30);
+        Transform levels = LevelBuilderUI.Instance.levelItemParent;
+        float x = levels.localPosition.x;
+        Assert.True(x < 0);
+        Play.Click("_NormalRoot/LevelBuilderUI/closeBtn");
+        Play.Click("_NormalRoot/RoleUI/startBtn");
+        Play.Frames(30);
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Frames(30);
+        Assert.Equal(x, levels.localPosition.x, 1);
+    }
+
+    [Fact]
+    public void BuildingReopenedAfterATierAdvanceGoesOnToTheTierAfterIt()
+    {
+        ToCarousel("\"DataManagerC2\": 1000000, \"DataManagerL12016\": 4, \"" + BuilderDetailUI.levelKey + "12016\": 4, \"speak_system_level13001\": 1");
+        Play.Click("_NormalRoot/ReadyFightUI/startBtn");
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build1");
+        Play.Click("_PopupRoot/BuilderDetailUI/upgradeBtn");
+        Play.Frames(40);
+        Assert.True(DataManager.isGet(DataManagerBuild.getDataByID(12017)));
+        Play.Click("_PopupRoot/BuilderDetailUI/closeBtn");
+
+        // Levels 1 to 4 of the second tier take 2 + 3 + 4 + 5 upgrades; the last moves on to the third.
+        Play.Click("_NormalRoot/LevelBuilderUI/builds/build1");
+        for (int i = 0; i < 14; i++)
+        {
+            Play.Click("_PopupRoot/BuilderDetailUI/upgradeBtn");
+            Play.Frames(40);
+        }
+        Assert.True(DataManager.isGet(DataManagerBuild.getDataByID(12018)));
     }
 
     [Fact]
