@@ -641,9 +641,9 @@ public class UAssetBundleManager: MonoBehaviour
         if (LocalInfoData.TryGetValue(rootName, out vo))
         {//find ab
             StartLoopList(vo.id);
-            for (int i = 0; i < loadList.Count; i++)
+            for (int i = 0; i < depList.Count; i++)
             {
-                ABInfoVO info = LocalInfoData[loadList[i]];
+                ABInfoVO info = LocalInfoData[depList[i]];
                 if (info.bundle == null)
                 {
                     byte[] bytes = File.ReadAllBytes(GetFilePath(info.name));
@@ -672,15 +672,15 @@ public class UAssetBundleManager: MonoBehaviour
     }
     void StartLoopList(int ind)
     {
-        loadList.Clear();
+        depList.Clear();
         LoopQueue(ind);
     }
     void LoopQueue(int ind)
     {
         ABInfoVO info = LocalInfoData[ind];
-        if (loadList.IndexOf(info.id) == -1)
+        if (depList.IndexOf(info.id) == -1)
         {
-            loadList.Add(info.id);
+            depList.Add(info.id);
             for (int i = 0; i < info.dep.Count; i++) {
                 LoopQueue(info.dep[i]);
             }
@@ -690,7 +690,8 @@ public class UAssetBundleManager: MonoBehaviour
 
     #region 加载流程
 
-    private List<int> loadList = new List<int>();//压栈依赖数据
+    private List<int> loadList = new List<int>();//待下载数据
+    private List<int> depList = new List<int>();//压栈依赖数据
 
     #endregion
 }

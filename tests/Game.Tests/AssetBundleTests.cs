@@ -68,4 +68,61 @@ public class AssetBundleTests
             Directory.Delete(cache, true);
         }
     }
+
+    [Fact]
+    public void GetAssetWhileTheNetworkTipWaitsLeavesTheBundlesToFetchAlone()
+    {
+        Engine.Reset();
+        string server = Path.Combine(Path.GetDirectoryName(Application.dataPath), "Bundle", "Release", "20240101");
+        string cache = Path.Combine(Path.GetTempPath(), "abtest" + Guid.NewGuid().ToString("N"));
+        string oldData = Application.persistentDataPath;
+        RuntimePlatform oldPlatform = Application.platform;
+        Directory.CreateDirectory(server);
+        try
+        {
+            Application.platform = RuntimePlatform.WindowsEditor;
+            Application.persistentDataPath = cache;
+            Action<string, string> publish = (version, aBody) =>
+            {
+                string info = version + "\r\n";
+                foreach (string name in new[] { "$a", "$b", "$c" })
+                {
+                    byte[] stored = Flip(Encoding.UTF8.GetBytes(name == "$a" ? aBody : "bundle body"));
+                    info += stored.Length + "," + Sum(stored) + "," + name + ",\r\n";
+                    File.WriteAllBytes(Path.Combine(server, "20240101_" + name), Seal(Lzma(stored)));
+                }
+                File.WriteAllBytes(Path.Combine(server, "20240101_time"), Seal(Encoding.UTF8.GetBytes(version)));
+                File.WriteAllBytes(Path.Combine(server, "20240101_info"), Seal(Lzma(Seal(Encoding.UTF8.GetBytes(info)))));
+            };
+            publish("2", "bundle body");
+            new GameObject("AB").AddComponent<UAssetBundleManager>();
+            bool? ok = null;
+            UAssetBundleManager.SetCompleteCallback(r => ok = r);
+            UAssetBundleManager.SetNetworkTipCallback(() => UAssetBundleManager.DownAsset(true));
+            UAssetBundleManager.DownAsset(false);
+            for (int i = 0; i < 5; i++) Engine.RunFrame();
+            Assert.True(ok);
+
+            // Version 3 changes $a only; while its download waits on the tip, an asset of $c is read.
+            publish("3", "bundle body two");
+            int asked = 0;
+            UAssetBundleManager.SetNetworkTipCallback(() => asked++);
+            ok = null;
+            UAssetBundleManager.DownAsset(false);
+            for (int i = 0; i < 5; i++) Engine.RunFrame();
+            Assert.Equal(1, asked);
+            Assert.Equal("button", UAssetBundleManager.GetAsset<GameObject>("ui/$c/button").name);
+            UAssetBundleManager.DownAsset(true);
+            for (int i = 0; i < 5; i++) Engine.RunFrame();
+            Assert.True(ok);
+            Assert.Equal(Flip(Encoding.UTF8.GetBytes("bundle body two")), File.ReadAllBytes(Path.Combine(cache, "20240101_$a")));
+        }
+        finally
+        {
+            Application.platform = oldPlatform;
+            Application.persistentDataPath = oldData;
+            Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(server)), true);
+            Directory.Delete(cache, true);
+        }
+    }
 }
