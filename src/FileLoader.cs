@@ -137,9 +137,11 @@ public class FileLoader : MonoBehaviour
         byte[] pictureData = texture2D.EncodeToPNG();
 
         //存储图片 参数1：存储路径  参数2：图片文件
-        File.WriteAllBytes(path + url.GetHashCode(), pictureData);
+        if (string.IsNullOrEmpty(www.error))
+            File.WriteAllBytes(path + url.GetHashCode(), pictureData);
 
-        // The file is written before the waiting slots or callbacks receive the texture.
+        // A good download's file is written before the waiting slots or callbacks receive the
+        // texture; a failed one is not kept, so a later load tries the url again.
         onImgLoadComplete(texture2D, url);
     }
 

@@ -125,4 +125,19 @@ public class AssetBundleTests
             Directory.Delete(cache, true);
         }
     }
+
+    [Fact]
+    public void ImageLoaderCachesNoFailedDownloadAndLoadsTheImageOnceItIsThere()
+    {
+        Play.Start("");
+        string file = Path.Combine(Application.persistentDataPath, "late.png");
+        string url = "file://" + file;
+        Texture got = null;
+        FileLoader.instance.loadAsyncImage(url, tex => got = tex);
+        Play.Frames(2);
+        File.WriteAllBytes(file, new Texture2D(8, 4).EncodeToPNG());
+        FileLoader.instance.loadAsyncImage(url, tex => got = tex);
+        Play.Frames(2);
+        Assert.Equal(8, got.width);
+    }
 }
