@@ -22,11 +22,11 @@ public class AssetBundleTests
         return props.Concat(BitConverter.GetBytes((long)data.Length)).Concat(body.ToArray()).ToArray();
     }
 
-    [Fact]
-    public void DownAssetFetchesChangedBundlesFromTheTestFolderAndGetAssetLoadsThem()
+    // Runs body(server, cache) with the editor's test bundle folder and a new cache as the data folder:
+    // config "pathType":"1" (测试) reads bundles from file://<above the program>/Bundle/Release/<version>/.
+    static void WithBundleFolders(Action<string, string> body)
     {
         Engine.Reset();
-        // Config "pathType":"1" (测试) reads bundles from file://<above the program>/Bundle/Release/<version>/.
         string server = Path.Combine(Path.GetDirectoryName(Application.dataPath), "Bundle", "Release", "20240101");
         string cache = Path.Combine(Path.GetTempPath(), "abtest" + Guid.NewGuid().ToString("N"));
         string oldData = Application.persistentDataPath;
@@ -36,6 +36,22 @@ public class AssetBundleTests
         {
             Application.platform = RuntimePlatform.WindowsEditor;
             Application.persistentDataPath = cache;
+            body(server, cache);
+        }
+        finally
+        {
+            Application.platform = oldPlatform;
+            Application.persistentDataPath = oldData;
+            Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(server)), true);
+            Directory.Delete(cache, true);
+        }
+    }
+
+    [Fact]
+    public void DownAssetFetchesChangedBundlesFromTheTestFolderAndGetAssetLoadsThem()
+    {
+        WithBundleFolders((server, cache) =>
+        {
             byte[] stored = Flip(Encoding.UTF8.GetBytes("bundle body"));
             File.WriteAllBytes(Path.Combine(server, "20240101_time"), Seal(Encoding.UTF8.GetBytes("2")));
             File.WriteAllBytes(Path.Combine(server, "20240101_info"), Seal(Lzma(Seal(Encoding.UTF8.GetBytes("2\r\n" + stored.Length + "," + Sum(stored) + ",$ui,\r\n")))));
@@ -59,29 +75,14 @@ public class AssetBundleTests
             for (int i = 0; i < 5; i++) Engine.RunFrame();
             Assert.True(ok);
             Assert.Equal(stored, File.ReadAllBytes(Path.Combine(cache, "20240101_$ui")));
-        }
-        finally
-        {
-            Application.platform = oldPlatform;
-            Application.persistentDataPath = oldData;
-            Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(server)), true);
-            Directory.Delete(cache, true);
-        }
+        });
     }
 
     [Fact]
     public void GetAssetWhileTheNetworkTipWaitsLeavesTheBundlesToFetchAlone()
     {
-        Engine.Reset();
-        string server = Path.Combine(Path.GetDirectoryName(Application.dataPath), "Bundle", "Release", "20240101");
-        string cache = Path.Combine(Path.GetTempPath(), "abtest" + Guid.NewGuid().ToString("N"));
-        string oldData = Application.persistentDataPath;
-        RuntimePlatform oldPlatform = Application.platform;
-        Directory.CreateDirectory(server);
-        try
+        WithBundleFolders((server, cache) =>
         {
-            Application.platform = RuntimePlatform.WindowsEditor;
-            Application.persistentDataPath = cache;
             Action<string, string> publish = (version, aBody) =>
             {
                 string info = version + "\r\n";
@@ -116,14 +117,7 @@ public class AssetBundleTests
             for (int i = 0; i < 5; i++) Engine.RunFrame();
             Assert.True(ok);
             Assert.Equal(Flip(Encoding.UTF8.GetBytes("bundle body two")), File.ReadAllBytes(Path.Combine(cache, "20240101_$a")));
-        }
-        finally
-        {
-            Application.platform = oldPlatform;
-            Application.persistentDataPath = oldData;
-            Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(server)), true);
-            Directory.Delete(cache, true);
-        }
+        });
     }
 
     [Fact]
