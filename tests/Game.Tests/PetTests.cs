@@ -102,27 +102,7 @@ public class PetTests
     [Fact]
     public void PetFarmEvolvesAPetInItsSlotAndKeepsItsProduction()
     {
-        string started = DateTime.Now.AddSeconds(-61).ToString();
-        Play.ToRoleScreen("\"DataManagerC2\": 10000, \"DataManagerC6001\": 1, \"DataManagerL6001\": 9, \"小火龙ProduceTime\": \"" + started + "\"");
-        Play.Click("_NormalRoot/RoleUI/petBtn");
-        Play.Frames(30);
-        Play.Click("_NormalRoot/PetUI/farmBtn");
-        Play.Frames(2);
-        PetFarmItem item = PetFarmUI.Instance.buyPetLst.Single();
-        item.upGradeBtnObj.GetComponent<Button>().onClick.Invoke();
-        item.OneKeyEvelutionBtnObj.GetComponent<Button>().onClick.Invoke();
-        Play.Frames(2);
-        Assert.Equal(6002, item.petData.id);
-        Assert.Equal(DataManagerPetConfig.getDataByID(6002).icon, item.petImg.sprite.name);
-        Assert.True(item.collectBtnObj.activeSelf);
-        int coins = DataManager.getCount(2);
-        item.collectBtnObj.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(coins + DataManager.getLevel(item.petData) * 2 + 10, DataManager.getCount(2));
-    }
-
-    [Fact]
-    public void PetFarmWithEveryPetShowsAnEvolvedPetInItsOwnSlot()
-    {
+        // With every pet owned no model slot is free: the evolved pet takes its earlier stage's.
         string started = DateTime.Now.AddSeconds(-61).ToString();
         Play.ToRoleScreen("\"DataManagerC2\": 10000, \"DataManagerC6001\": 1, \"DataManagerC6004\": 1, \"DataManagerC6007\": 1, \"DataManagerC6010\": 1, \"DataManagerC6013\": 1, \"DataManagerL6001\": 9, \"小火龙ProduceTime\": \"" + started + "\"");
         Play.Click("_NormalRoot/RoleUI/petBtn");
@@ -137,6 +117,8 @@ public class PetTests
         Play.Frames(2);
         Assert.Equal(6002, item.petData.id);
         Assert.NotSame(firstStage, slot.getModel());
+        Assert.Equal(DataManagerPetConfig.getDataByID(6002).icon, item.petImg.sprite.name);
+        Assert.True(item.collectBtnObj.activeSelf);
         int coins = DataManager.getCount(2);
         item.collectBtnObj.GetComponent<Button>().onClick.Invoke();
         Assert.Equal(coins + DataManager.getLevel(item.petData) * 2 + 10, DataManager.getCount(2));
